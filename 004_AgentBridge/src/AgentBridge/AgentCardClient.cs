@@ -1,0 +1,65 @@
+using System;
+using System.Net.Http;
+using System.Net.Http.Json;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Text.Json.Serialization;
+
+namespace AgentBridge;
+
+/// <summary>
+/// Client for the local agent card endpoint: holds the card schema
+/// constants, the shared HTTP client and the cached probe state.
+/// </summary>
+public static partial class AgentCardClient
+{
+    private const string CardPath = "/api/velrelix/agent/card";
+    public const int SchemaVersion = 1;
+    public const string SchemaId = "velrelix.agent.card/1";
+
+    private static readonly HttpClient _http = new()
+    {
+        Timeout = TimeSpan.FromSeconds(20),
+    };
+    /// <summary>
+    /// Allows one probe at a time, so concurrent callers don't race on the cached port and
+    /// diagnostics.
+    /// </summary>
+    private static readonly SemaphoreSlim _probeGate = new(1, 1);
+
+    private static string _cachedVerDiag = "";
+
+    /// <summary>Clear the cached port and diagnostics so the next call re-reads the card.</summary>
+    public static void Reset()
+    {
+        _cachedSuccessPort = null;
+        _cachedVerDiag = "";
+    }
+
+    private sealed class ErrorResponse
+    {
+        [JsonPropertyName("error")]
+        public string? Error { get; set; }
+        [JsonPropertyName("message")]
+        public string? Message { get; set; }
+        [JsonPropertyName("minimum_plugin_version")]
+        public string? MinimumPluginVersion { get; set; }
+    }
+
+    /// <summary>
+    /// Any failure to parse the body, including non-JSON or empty content, yields null so the
+    /// caller can fall back to the status code alone.
+    /// </summary>
+    private static async Task<ErrorResponse?> TryReadBridgeErrorAsync(
+        HttpResponseMessage resp)
+    {
+        try
+        {
+            return await resp.Content.ReadFromJsonAsync<ErrorResponse>();
+        }
+        catch
+        {
+            return null;
+        }
+    }
+}
