@@ -41,9 +41,9 @@ public sealed class ArchitectureDefinition
     public string Kind { get; set; } = StringTable.GetString397();
     public JsonObject Source { get; set; } = new();
 
-    public ElementDefinition? FindComponent(string id) => Components.FirstOrDefault(c => c.Id == id);
-    public ComponentDefinition? FindSection(string id) => Sections.FirstOrDefault(s => s.Id == id);
-    public NodeDefinition? FindOption(string id) => Options.FirstOrDefault(o => o.Id == id);
+    public ElementDefinition? FindComponent(string id) => Components.FirstOrDefault(c => c.Id() == id);
+    public ComponentDefinition? FindSection(string id) => Sections.FirstOrDefault(s => s.Id() == id);
+    public NodeDefinition? FindOption(string id) => Options.FirstOrDefault(o => o.Id() == id);
 
     /// <summary>
     /// Returns one entry per component id holding a deep copy of its value, so callers can change
@@ -53,7 +53,7 @@ public sealed class ArchitectureDefinition
     {
         var o = new Dictionary<string, JsonNode?>(StringComparer.Ordinal);
         // A later component with a repeated id overwrites the earlier entry.
-        foreach (var c in Components) o[c.Id] = c.Value?.DeepClone();
+        foreach (var c in Components) o[c.Id()] = c.Default?.DeepClone();
         // Override keys that match no component are ignored, so overrides cannot add entries.
         if (overrides is not null)
             foreach (var (k, val) in overrides)

@@ -86,7 +86,7 @@ public static class DefinitionValidator
         {
             // Keys that are absent or not numeric are skipped. With none present the result is an
             // empty string.
-            if (MetricsReader.FindMetricNode(source.Document(), key) is not JsonValue value || !JsonValues.IsNumber(value))
+            if (MetricsReader.FindMetricNode(source.Document, key) is not JsonValue value || !JsonValues.IsNumber(value))
                 continue;
 
             parts.Add(key + StringTable.GetString85() + JsonValues.FormatNumber(JsonValues.ToDouble(value)));
@@ -101,17 +101,17 @@ public static class DefinitionValidator
         List<string> problems,
         List<string> blocks)
     {
-        foreach (var grp in def.Options().GroupBy(k => k.Id()).Where(grp => grp.Count() > 1))
+        foreach (var grp in def.Options.GroupBy(k => k.Id()).Where(grp => grp.Count() > 1))
         {
             problems.Add(StringTable.GetString86() + grp.Key + StringTable.GetString87());
         }
 
-        foreach (var grp in def.Components().GroupBy(p => p.Id()).Where(grp => grp.Count() > 1))
+        foreach (var grp in def.Components.GroupBy(p => p.Id()).Where(grp => grp.Count() > 1))
         {
             problems.Add(StringTable.GetString88() + grp.Key + StringTable.GetString87());
         }
 
-        foreach (var grp in def.Sections().GroupBy(blk => blk.Id()).Where(grp => grp.Count() > 1))
+        foreach (var grp in def.Sections.GroupBy(blk => blk.Id()).Where(grp => grp.Count() > 1))
         {
             problems.Add(StringTable.GetString89() + grp.Key + StringTable.GetString87());
         }
@@ -120,7 +120,7 @@ public static class DefinitionValidator
         // blocks rather than problems.
         if (docGuids is not null)
         {
-            foreach (var key in def.Options())
+            foreach (var key in def.Options)
             {
                 var keyRef = key.References();
                 foreach (var p in keyRef.Where(g => !docGuids.Contains(g)))
@@ -130,7 +130,7 @@ public static class DefinitionValidator
             }
         }
 
-        foreach (var element in def.Components())
+        foreach (var element in def.Components)
         {
             string kind = element.Kind();
 
@@ -189,13 +189,13 @@ public static class DefinitionValidator
         }
 
         // Ordinal comparison, so parameter ids match case-sensitively.
-        var paramIds = def.Components().Select(param => param.Id()).ToHashSet(StringComparer.Ordinal);
-        var numericParams = def.Components().Where(param => param.IsNumeric()).Select(param => param.Id()).ToHashSet(StringComparer.Ordinal);
+        var paramIds = def.Components.Select(param => param.Id()).ToHashSet(StringComparer.Ordinal);
+        var numericParams = def.Components.Where(param => param.IsNumeric()).Select(param => param.Id()).ToHashSet(StringComparer.Ordinal);
         var resolvedValues = new Dictionary<string, string>(StringComparer.Ordinal);
 
         // Options are keyed by the GetString108 prefix plus id. Sections are keyed by bare id
         // further down, so the two cannot collide.
-        foreach (var key in def.Options())
+        foreach (var key in def.Options)
         {
             resolvedValues[StringTable.GetString108() + key.Id()] = Glob.KindOf(key.DefaultValue());
         }
@@ -205,13 +205,13 @@ public static class DefinitionValidator
         // Sections of unknown kind are still added, so references to them are not reported as
         // missing.
         var resolvedKeys = new HashSet<string>(StringComparer.Ordinal);
-        foreach (var blk in def.Sections())
+        foreach (var blk in def.Sections)
         {
-            var schema = SchemaRegistry.Find(blk.Kind());
+            var schema = CommandCatalog.FindSpec(blk.Kind());
             if (schema is null)
             {
                 problems.Add(StringTable.GetString109() + blk.Id() + StringTable.GetString110() + blk.Kind()
-                    + StringTable.GetString111() + string.Join(StringTable.GetString45(), SchemaRegistry.Kinds()) + StringTable.GetString112());
+                    + StringTable.GetString111() + string.Join(StringTable.GetString45(), CommandCatalog.GetSpecNames()) + StringTable.GetString112());
                 resolvedKeys.Add(blk.Id());
                 continue;
             }
@@ -222,13 +222,13 @@ public static class DefinitionValidator
                 // this throws.
                 var rawSource = new KeyValuePair<string, string>(src.Key, src.Value[0]);
 
-                var key = schema.FindParameter(rawSource.Key);
+                var key = schema.FindInput(rawSource.Key);
                 if (key is null)
                 {
                     problems.Add(StringTable.GetString109() + blk.Id() + StringTable.GetString113() + blk.Kind()
                         + StringTable.GetString114() + rawSource.Key + StringTable.GetString87()
-                        + ClosestMatch(rawSource.Key, schema.Parameters().Select(k => k.Name()))
-                        + StringTable.GetString115() + string.Join(StringTable.GetString45(), schema.Parameters().Select(k => k.Name()))
+                        + ClosestMatch(rawSource.Key, schema.GetInputs().Select(k => k.GetName()))
+                        + StringTable.GetString115() + string.Join(StringTable.GetString45(), schema.GetInputs().Select(k => k.GetName()))
                         + StringTable.GetString112());
                     continue;
                 }
@@ -277,7 +277,7 @@ public static class DefinitionValidator
                         {
                             problems.Add(StringTable.GetString109() + blk.Id() + StringTable.GetString116() + rawSource.Key
                                 + StringTable.GetString124() + rawTgt + StringTable.GetString125()
-                                + OrNone(def.Options().Select(k => k.Id())) + StringTable.GetString126()
+                                + OrNone(def.Options.Select(k => k.Id())) + StringTable.GetString126()
                                 + OrNone(resolvedKeys) + StringTable.GetString112());
                             continue;
                         }
@@ -300,21 +300,21 @@ public static class DefinitionValidator
                 }
             }
 
-            foreach (var ctr in schema.Parameters().Where(p => p.IsRequired() && !blk.Inputs().ContainsKey(p.Name())))
+            foreach (var ctr in schema.GetInputs().Where(p => p.IsRequired() && !blk.Inputs().ContainsKey(p.GetName())))
             {
                 problems.Add(StringTable.GetString109() + blk.Id() + StringTable.GetString113() + blk.Kind()
-                    + StringTable.GetString133() + ctr.Name() + StringTable.GetString87());
+                    + StringTable.GetString133() + ctr.GetName() + StringTable.GetString87());
             }
 
             foreach (var entry in blk.Settings)
             {
-                var valueDef = schema.FindValue(entry.Key);
+                var valueDef = schema.FindArg(entry.Key);
                 if (valueDef is null)
                 {
                     problems.Add(StringTable.GetString109() + blk.Id() + StringTable.GetString113() + blk.Kind()
                         + StringTable.GetString134() + entry.Key + StringTable.GetString87()
-                        + ClosestMatch(entry.Key, schema.Values().Select(x => x.Name()))
-                        + StringTable.GetString135() + string.Join(StringTable.GetString45(), schema.Values().Select(x => x.Name()))
+                        + ClosestMatch(entry.Key, schema.GetArgs().Select(x => x.GetName()))
+                        + StringTable.GetString135() + string.Join(StringTable.GetString45(), schema.GetArgs().Select(x => x.GetName()))
                         + StringTable.GetString112());
                 }
                 else
@@ -323,13 +323,13 @@ public static class DefinitionValidator
                 }
             }
 
-            foreach (var missing in schema.Values().Where(x => x.IsRequired() && !blk.Settings.ContainsKey(x.Name())))
+            foreach (var missing in schema.GetArgs().Where(x => x.IsRequired() && !blk.Settings.ContainsKey(x.GetName())))
             {
                 problems.Add(StringTable.GetString136() + StringTable.GetString137() + blk.Id() + StringTable.GetString138()
-                    + blk.Kind() + StringTable.GetString139() + missing.Name() + StringTable.GetString140() + missing.Kind());
+                    + blk.Kind() + StringTable.GetString139() + missing.GetName() + StringTable.GetString140() + missing.Kind());
             }
 
-            if (SchemaRegistry.ExclusiveGroups.TryGetValue(blk.Kind(), out var groups))
+            if (CommandCatalog.PairRules.TryGetValue(blk.Kind(), out var groups))
             {
                 foreach (var group in groups)
                 {
@@ -346,11 +346,11 @@ public static class DefinitionValidator
             // With the GetString142 output kind, the section passes through the kind of whatever
             // its GetString129 input resolves to. If that input is absent or unresolved, the
             // result falls back to GetString129.
-            string result = schema.OutputKind() == StringTable.GetString142()
+            string result = schema.GetOutput() == StringTable.GetString142()
                 ? blk.Inputs().TryGetValue(StringTable.GetString129(), out var inputRef) && resolvedValues.TryGetValue(inputRef, out var inputKind)
                     ? inputKind
                     : StringTable.GetString129()
-                : schema.OutputKind();
+                : schema.GetOutput();
 
             // When the GetString143 input resolves to GetString144 and the schema's mode parameter
             // accepts that kind, the output becomes the collection form of the kind. This must
@@ -359,7 +359,7 @@ public static class DefinitionValidator
                 && resolvedValues.TryGetValue(modeRef, out var mode)
                 && mode == StringTable.GetString144())
             {
-                var modeParam = schema.FindParameter(StringTable.GetString143());
+                var modeParam = schema.FindInput(StringTable.GetString143());
                 if (modeParam is not null && modeParam.AcceptedKinds().Contains(StringTable.GetString144()))
                 {
                     result = Glob.ToCollection(result);
@@ -374,7 +374,7 @@ public static class DefinitionValidator
 
         // A tag must name a section in resolvedKeys. A tag whose resolved kind is GetString143 or
         // GetString144 is reported.
-        foreach (var tag in def.Tags())
+        foreach (var tag in def.Tags)
         {
             if (!resolvedKeys.Contains(tag))
             {
@@ -387,33 +387,33 @@ public static class DefinitionValidator
             }
         }
 
-        var keepIds = new HashSet<string>(def.Tags(), StringComparer.Ordinal);
+        var keepIds = new HashSet<string>(def.Tags, StringComparer.Ordinal);
 
         // Sections are walked from last to first. A valid source only points at an earlier
         // section, so one backward pass collects every section reachable from a tag, directly or
         // through a chain. Sources with the GetString120 prefix are skipped here, just as they are
         // rejected as targets above.
-        for (int ib = def.Sections().Count - 1; ib >= 0; ib--)
+        for (int ib = def.Sections.Count - 1; ib >= 0; ib--)
         {
-            if (keepIds.Contains(def.Sections()[ib].Id()))
+            if (keepIds.Contains(def.Sections[ib].Id()))
             {
-                foreach (var vs in def.Sections()[ib].Sources().SelectMany(kv => kv.Value).Where(s => !s.StartsWith(StringTable.GetString120())))
+                foreach (var vs in def.Sections[ib].Sources().SelectMany(kv => kv.Value).Where(s => !s.StartsWith(StringTable.GetString120())))
                 {
                     keepIds.Add(vs);
                 }
             }
         }
 
-        foreach (var blk in def.Sections().Where(blk => !keepIds.Contains(blk.Id())))
+        foreach (var blk in def.Sections.Where(blk => !keepIds.Contains(blk.Id())))
         {
             problems.Add(StringTable.GetString109() + blk.Id() + StringTable.GetString148());
         }
 
         // A parameter counts as used only if some section setting references it, either directly
         // or within a path object.
-        foreach (var element in def.Components())
+        foreach (var element in def.Components)
         {
-            if (!def.Sections().Any(blk => blk.Settings.Values.Any(v => IsPidRef(v, element.Id()))))
+            if (!def.Sections.Any(blk => blk.Settings.Values.Any(v => IsPidRef(v, element.Id()))))
             {
                 problems.Add(StringTable.GetString97() + element.Id() + StringTable.GetString149());
             }
@@ -463,9 +463,9 @@ public static class DefinitionValidator
     /// Check one value of a section against its value definition: path objects, parameter
     /// and scope references, allowed members and the literal's kind.
     /// </summary>
-    private static void CheckValue(ComponentDefinition n, ValueDefinition a, JsonNode? v, ISet<string> paramIds, ISet<string> numericParams, List<string> problems)
+    private static void CheckValue(ComponentDefinition n, RecipeArg a, JsonNode? v, ISet<string> paramIds, ISet<string> numericParams, List<string> problems)
     {
-        string where = StringTable.GetString109() + n.Id() + StringTable.GetString153() + a.Name() + StringTable.GetString87();
+        string where = StringTable.GetString109() + n.Id() + StringTable.GetString153() + a.GetName() + StringTable.GetString87();
 
         if (v is JsonObject o)
         {
@@ -494,12 +494,12 @@ public static class DefinitionValidator
             var parsedRefs = parsed.Where(s => s.StartsWith(StringTable.GetString597())).ToList();
             // Substring(6) drops the first six characters, so the GetString597 prefix checked just
             // above must be exactly that long.
-            var unknownRefs = parsedRefs.Where(s => !SchemaRegistry.Scopes.Contains(s.Substring(6))).ToList();
+            var unknownRefs = parsedRefs.Where(s => !CommandCatalog.KnownNames.Contains(s.Substring(6))).ToList();
 
             if (unknownRefs.Count > 0)
             {
                 problems.Add(where + StringTable.GetString157() + string.Join(StringTable.GetString45(), unknownRefs)
-                    + StringTable.GetString158() + string.Join(StringTable.GetString159(), SchemaRegistry.Scopes) + StringTable.GetString112());
+                    + StringTable.GetString158() + string.Join(StringTable.GetString159(), CommandCatalog.KnownNames) + StringTable.GetString112());
             }
 
             if (parsedRefs.Count > 0 && !a.AllowsScope())
@@ -556,10 +556,10 @@ public static class DefinitionValidator
                     return;
                 }
 
-                if (!SchemaRegistry.Scopes.Contains(name))
+                if (!CommandCatalog.KnownNames.Contains(name))
                 {
                     problems.Add(where + StringTable.GetString169() + name + StringTable.GetString170()
-                        + string.Join(StringTable.GetString171(), SchemaRegistry.Scopes) + StringTable.GetString112());
+                        + string.Join(StringTable.GetString171(), CommandCatalog.KnownNames) + StringTable.GetString112());
                 }
 
                 return;

@@ -1957,6 +1957,445 @@ namespace Localization
         {
             return Cache[373] ?? DecodeString(373, 8083, 23);
         }
+
+        /// <summary>
+        /// The ids from here on are read by callers, but their ranges and bytes are not part of this
+        /// table: each getter keeps the form above and decodes nothing until data is assigned.
+        /// </summary>
+        public static string GetString374()
+        {
+            return Cache[374] ?? DecodeString(374, 8106, 0);
+        }
+
+        public static string GetString375()
+        {
+            return Cache[375] ?? DecodeString(375, 8106, 0);
+        }
+
+        public static string GetString376()
+        {
+            return Cache[376] ?? DecodeString(376, 8106, 0);
+        }
+
+        public static string GetString377()
+        {
+            return Cache[377] ?? DecodeString(377, 8106, 0);
+        }
+
+        public static string GetString378()
+        {
+            return Cache[378] ?? DecodeString(378, 8106, 0);
+        }
+
+        public static string GetString379()
+        {
+            return Cache[379] ?? DecodeString(379, 8106, 0);
+        }
+
+        public static string GetString380()
+        {
+            return Cache[380] ?? DecodeString(380, 8106, 0);
+        }
+
+        public static string GetString381()
+        {
+            return Cache[381] ?? DecodeString(381, 8106, 0);
+        }
+
+        public static string GetString382()
+        {
+            return Cache[382] ?? DecodeString(382, 8106, 0);
+        }
+
+        public static string GetString383()
+        {
+            return Cache[383] ?? DecodeString(383, 8106, 0);
+        }
+
+        public static string GetString384()
+        {
+            return Cache[384] ?? DecodeString(384, 8106, 0);
+        }
+
+        public static string GetString385()
+        {
+            return Cache[385] ?? DecodeString(385, 8106, 0);
+        }
+
+        public static string GetString386()
+        {
+            return Cache[386] ?? DecodeString(386, 8106, 0);
+        }
+
+        public static string GetString387()
+        {
+            return Cache[387] ?? DecodeString(387, 8106, 0);
+        }
+
+        public static string GetString388()
+        {
+            return Cache[388] ?? DecodeString(388, 8106, 0);
+        }
+
+        public static string GetString389()
+        {
+            return Cache[389] ?? DecodeString(389, 8106, 0);
+        }
+
+        public static string GetString390()
+        {
+            return Cache[390] ?? DecodeString(390, 8106, 0);
+        }
+
+        public static string GetString391()
+        {
+            return Cache[391] ?? DecodeString(391, 8106, 0);
+        }
+
+        public static string GetString392()
+        {
+            return Cache[392] ?? DecodeString(392, 8106, 0);
+        }
+
+        public static string GetString393()
+        {
+            return Cache[393] ?? DecodeString(393, 8106, 0);
+        }
+
+        public static string GetString394()
+        {
+            return Cache[394] ?? DecodeString(394, 8106, 0);
+        }
+
+        public static string GetString395()
+        {
+            return Cache[395] ?? DecodeString(395, 8106, 0);
+        }
+
+        public static string GetString396()
+        {
+            return Cache[396] ?? DecodeString(396, 8106, 0);
+        }
+
+        public static string GetString397()
+        {
+            return Cache[397] ?? DecodeString(397, 8106, 0);
+        }
+
+        public static string GetString398()
+        {
+            return Cache[398] ?? DecodeString(398, 8106, 0);
+        }
+
+        public static string GetString399()
+        {
+            return Cache[399] ?? DecodeString(399, 8106, 0);
+        }
+
+        public static string GetString400()
+        {
+            return Cache[400] ?? DecodeString(400, 8106, 0);
+        }
+
+        public static string GetString401()
+        {
+            return Cache[401] ?? DecodeString(401, 8106, 0);
+        }
+
+        public static string GetString402()
+        {
+            return Cache[402] ?? DecodeString(402, 8106, 0);
+        }
+
+        public static string GetString403()
+        {
+            return Cache[403] ?? DecodeString(403, 8106, 0);
+        }
+
+        public static string GetString404()
+        {
+            return Cache[404] ?? DecodeString(404, 8106, 0);
+        }
+
+        public static string GetString415()
+        {
+            return Cache[415] ?? DecodeString(415, 8106, 0);
+        }
+
+        public static string GetString416()
+        {
+            return Cache[416] ?? DecodeString(416, 8106, 0);
+        }
+
+        public static string GetString417()
+        {
+            return Cache[417] ?? DecodeString(417, 8106, 0);
+        }
+
+        public static string GetString418()
+        {
+            return Cache[418] ?? DecodeString(418, 8106, 0);
+        }
+
+        public static string GetString419()
+        {
+            return Cache[419] ?? DecodeString(419, 8106, 0);
+        }
+
+        public static string GetString421()
+        {
+            return Cache[421] ?? DecodeString(421, 8106, 0);
+        }
+
+        public static string GetString424()
+        {
+            return Cache[424] ?? DecodeString(424, 8106, 0);
+        }
+
+        public static string GetString426()
+        {
+            return Cache[426] ?? DecodeString(426, 8106, 0);
+        }
+
+        public static string GetString454()
+        {
+            return Cache[454] ?? DecodeString(454, 8106, 0);
+        }
+
+        public static string GetString464()
+        {
+            return Cache[464] ?? DecodeString(464, 8106, 0);
+        }
+
+        public static string GetString465()
+        {
+            return Cache[465] ?? DecodeString(465, 8106, 0);
+        }
+
+        public static string GetString471()
+        {
+            return Cache[471] ?? DecodeString(471, 8106, 0);
+        }
+
+        public static string GetString477()
+        {
+            return Cache[477] ?? DecodeString(477, 8106, 0);
+        }
+
+        public static string GetString478()
+        {
+            return Cache[478] ?? DecodeString(478, 8106, 0);
+        }
+
+        public static string GetString486()
+        {
+            return Cache[486] ?? DecodeString(486, 8106, 0);
+        }
+
+        public static string GetString492()
+        {
+            return Cache[492] ?? DecodeString(492, 8106, 0);
+        }
+
+        public static string GetString493()
+        {
+            return Cache[493] ?? DecodeString(493, 8106, 0);
+        }
+
+        public static string GetString502()
+        {
+            return Cache[502] ?? DecodeString(502, 8106, 0);
+        }
+
+        public static string GetString508()
+        {
+            return Cache[508] ?? DecodeString(508, 8106, 0);
+        }
+
+        public static string GetString509()
+        {
+            return Cache[509] ?? DecodeString(509, 8106, 0);
+        }
+
+        public static string GetString510()
+        {
+            return Cache[510] ?? DecodeString(510, 8106, 0);
+        }
+
+        public static string GetString513()
+        {
+            return Cache[513] ?? DecodeString(513, 8106, 0);
+        }
+
+        public static string GetString514()
+        {
+            return Cache[514] ?? DecodeString(514, 8106, 0);
+        }
+
+        public static string GetString522()
+        {
+            return Cache[522] ?? DecodeString(522, 8106, 0);
+        }
+
+        public static string GetString523()
+        {
+            return Cache[523] ?? DecodeString(523, 8106, 0);
+        }
+
+        public static string GetString524()
+        {
+            return Cache[524] ?? DecodeString(524, 8106, 0);
+        }
+
+        public static string GetString525()
+        {
+            return Cache[525] ?? DecodeString(525, 8106, 0);
+        }
+
+        public static string GetString526()
+        {
+            return Cache[526] ?? DecodeString(526, 8106, 0);
+        }
+
+        public static string GetString527()
+        {
+            return Cache[527] ?? DecodeString(527, 8106, 0);
+        }
+
+        public static string GetString528()
+        {
+            return Cache[528] ?? DecodeString(528, 8106, 0);
+        }
+
+        public static string GetString529()
+        {
+            return Cache[529] ?? DecodeString(529, 8106, 0);
+        }
+
+        public static string GetString530()
+        {
+            return Cache[530] ?? DecodeString(530, 8106, 0);
+        }
+
+        public static string GetString531()
+        {
+            return Cache[531] ?? DecodeString(531, 8106, 0);
+        }
+
+        public static string GetString532()
+        {
+            return Cache[532] ?? DecodeString(532, 8106, 0);
+        }
+
+        public static string GetString533()
+        {
+            return Cache[533] ?? DecodeString(533, 8106, 0);
+        }
+
+        public static string GetString534()
+        {
+            return Cache[534] ?? DecodeString(534, 8106, 0);
+        }
+
+        public static string GetString535()
+        {
+            return Cache[535] ?? DecodeString(535, 8106, 0);
+        }
+
+        public static string GetString536()
+        {
+            return Cache[536] ?? DecodeString(536, 8106, 0);
+        }
+
+        public static string GetString537()
+        {
+            return Cache[537] ?? DecodeString(537, 8106, 0);
+        }
+
+        public static string GetString538()
+        {
+            return Cache[538] ?? DecodeString(538, 8106, 0);
+        }
+
+        public static string GetString539()
+        {
+            return Cache[539] ?? DecodeString(539, 8106, 0);
+        }
+
+        public static string GetString540()
+        {
+            return Cache[540] ?? DecodeString(540, 8106, 0);
+        }
+
+        public static string GetString541()
+        {
+            return Cache[541] ?? DecodeString(541, 8106, 0);
+        }
+
+        public static string GetString542()
+        {
+            return Cache[542] ?? DecodeString(542, 8106, 0);
+        }
+
+        public static string GetString543()
+        {
+            return Cache[543] ?? DecodeString(543, 8106, 0);
+        }
+
+        public static string GetString544()
+        {
+            return Cache[544] ?? DecodeString(544, 8106, 0);
+        }
+
+        public static string GetString545()
+        {
+            return Cache[545] ?? DecodeString(545, 8106, 0);
+        }
+
+        public static string GetString546()
+        {
+            return Cache[546] ?? DecodeString(546, 8106, 0);
+        }
+
+        public static string GetString547()
+        {
+            return Cache[547] ?? DecodeString(547, 8106, 0);
+        }
+
+        public static string GetString548()
+        {
+            return Cache[548] ?? DecodeString(548, 8106, 0);
+        }
+
+        public static string GetString590()
+        {
+            return Cache[590] ?? DecodeString(590, 8106, 0);
+        }
+
+        public static string GetString591()
+        {
+            return Cache[591] ?? DecodeString(591, 8106, 0);
+        }
+
+        public static string GetString592()
+        {
+            return Cache[592] ?? DecodeString(592, 8106, 0);
+        }
+
+        public static string GetString597()
+        {
+            return Cache[597] ?? DecodeString(597, 8106, 0);
+        }
+
+        public static string GetString601()
+        {
+            return Cache[601] ?? DecodeString(601, 8106, 0);
+        }
+
+        public static string GetString602()
+        {
+            return Cache[602] ?? DecodeString(602, 8106, 0);
+        }
     }
 
 }
