@@ -56,7 +56,7 @@ public static class GeometryBuilders
     /// </summary>
     private static List<SheetFrame> GetFrames(ExportBatch v)
     {
-        if (v.IsFrameBatch())
+        if (v.IsFrameBatch)
         {
             return v.Frames;
         }
@@ -170,7 +170,7 @@ public static class GeometryBuilders
     /// </summary>
     private static SheetFrame FirstFrame(ExportBatch v)
     {
-        if (v.IsFrameBatch() && v.Frames.Count > 0)
+        if (v.IsFrameBatch && v.Frames.Count > 0)
         {
             return v.Frames[0];
         }
@@ -298,7 +298,7 @@ public static class GeometryBuilders
         // divide by.
         if (spacing <= 0.0 && count <= 0)
         {
-            throw new ExportException(StringTable.GetCachedString21() + reader.DefinitionId() + StringTable.GetCachedString115());
+            throw new ExportException(StringTable.GetCachedString21() + reader.DefinitionId + StringTable.GetCachedString115());
         }
 
         if (reader.HasValue(StringTable.GetCachedString114()))
@@ -317,7 +317,7 @@ public static class GeometryBuilders
             reader.GetText(StringTable.GetCachedString118()),
             reader.GetFlag(StringTable.GetCachedString119()),
             context,
-            reader.DefinitionId());
+            reader.DefinitionId);
 
         var framesOut = new List<SheetFrame>();
         // The strip width is the spacing, or else length divided by count. It falls back to the
@@ -380,7 +380,7 @@ public static class GeometryBuilders
             : 0;
         if (spacing <= 0.0 && count <= 0)
         {
-            throw new ExportException(StringTable.GetCachedString21() + reader.DefinitionId() + StringTable.GetCachedString120());
+            throw new ExportException(StringTable.GetCachedString21() + reader.DefinitionId + StringTable.GetCachedString120());
         }
 
         if (reader.HasValue(StringTable.GetCachedString114()))
@@ -414,14 +414,14 @@ public static class GeometryBuilders
                 // the spacing. Other failures add no frames and no warning.
                 if (spacing > 0.0 && length < spacing)
                 {
-                    context.AddWarning(StringTable.GetCachedString21() + reader.DefinitionId() + StringTable.GetCachedString121());
+                    context.AddWarning(StringTable.GetCachedString21() + reader.DefinitionId + StringTable.GetCachedString121());
                 }
             }
             else
             {
                 if (parameters.Length > 5000)
                 {
-                    throw new ExportException($"{StringTable.GetCachedString21()}{reader.DefinitionId()}{StringTable.GetCachedString106()}{parameters.Length}{StringTable.GetCachedString122()}");
+                    throw new ExportException($"{StringTable.GetCachedString21()}{reader.DefinitionId}{StringTable.GetCachedString106()}{parameters.Length}{StringTable.GetCachedString122()}");
                 }
 
                 for (var i = 0; i < parameters.Length; i++)
@@ -484,7 +484,7 @@ public static class GeometryBuilders
             StringTable.GetCachedString104(),
             reader.GetFlag(StringTable.GetCachedString119()),
             context,
-            reader.DefinitionId());
+            reader.DefinitionId);
         var ys = DistributePositions(
             frame.Height,
             reader.HasValue(StringTable.GetCachedString126()) ? context.ToModelUnits(reader.GetNumber(StringTable.GetCachedString126(), (double?)null)) : 0.0,
@@ -493,7 +493,7 @@ public static class GeometryBuilders
             StringTable.GetCachedString108(),
             reader.GetFlag(StringTable.GetCachedString119()),
             context,
-            reader.DefinitionId());
+            reader.DefinitionId);
         if (reader.HasValue(StringTable.GetCachedString123()))
         {
             context.RecordMinimum(reader.GetNumber(StringTable.GetCachedString123(), (double?)null));
@@ -508,7 +508,7 @@ public static class GeometryBuilders
         // 20000 cell cap.
         if ((long)xs.Count * (long)ys.Count > 20000L)
         {
-            throw new ExportException($"{StringTable.GetCachedString21()}{reader.DefinitionId()}{StringTable.GetCachedString129()}{xs.Count}{StringTable.GetCachedString130()}{ys.Count}{StringTable.GetCachedString131()}");
+            throw new ExportException($"{StringTable.GetCachedString21()}{reader.DefinitionId}{StringTable.GetCachedString129()}{xs.Count}{StringTable.GetCachedString130()}{ys.Count}{StringTable.GetCachedString131()}");
         }
 
         // The cell size is the given spacing, or else the frame size divided by the number of
@@ -628,7 +628,7 @@ public static class GeometryBuilders
             // not positive. Only one of the heights needs to be positive.
             if (depth <= 0.0 || span <= 0.0 || firstHeight <= 0.0 && secondHeight <= 0.0)
             {
-                context.AddWarning($"{StringTable.GetCachedString21()}{reader.DefinitionId()}{StringTable.GetCachedString141()}{k}{StringTable.GetCachedString142()}");
+                context.AddWarning($"{StringTable.GetCachedString21()}{reader.DefinitionId}{StringTable.GetCachedString141()}{k}{StringTable.GetCachedString142()}");
                 continue;
             }
 
@@ -669,7 +669,7 @@ public static class GeometryBuilders
             var surface = Surface.CreateExtrusion(profile, plane.XAxis * depth);
             if (surface is null)
             {
-                context.AddWarning($"{StringTable.GetCachedString21()}{reader.DefinitionId()}{StringTable.GetCachedString141()}{k}{StringTable.GetCachedString143()}");
+                context.AddWarning($"{StringTable.GetCachedString21()}{reader.DefinitionId}{StringTable.GetCachedString141()}{k}{StringTable.GetCachedString143()}");
                 continue;
             }
 
@@ -717,7 +717,7 @@ public static class GeometryBuilders
 
             if (width <= 0.0 || height <= 0.0 || depth <= 0.0)
             {
-                context.AddWarning($"{StringTable.GetCachedString21()}{reader.DefinitionId()}{StringTable.GetCachedString145()}{k}{StringTable.GetCachedString142()}");
+                context.AddWarning($"{StringTable.GetCachedString21()}{reader.DefinitionId}{StringTable.GetCachedString145()}{k}{StringTable.GetCachedString142()}");
                 continue;
             }
 
@@ -786,7 +786,7 @@ public static class GeometryBuilders
             {
                 if (!curve.IsClosed)
                 {
-                    context.AddWarning(StringTable.GetCachedString21() + reader.DefinitionId() + StringTable.GetCachedString150());
+                    context.AddWarning(StringTable.GetCachedString21() + reader.DefinitionId + StringTable.GetCachedString150());
                 }
 
                 // A non-planar curve falls back to world Z as its normal.
@@ -806,7 +806,7 @@ public static class GeometryBuilders
                 var surface = Surface.CreateExtrusion(profile, bothSides ? vector * 2.0 : vector);
                 if (surface is null)
                 {
-                    context.AddWarning(StringTable.GetCachedString21() + reader.DefinitionId() + StringTable.GetCachedString152());
+                    context.AddWarning(StringTable.GetCachedString21() + reader.DefinitionId + StringTable.GetCachedString152());
                     continue;
                 }
 
@@ -842,7 +842,7 @@ public static class GeometryBuilders
                     var faceSolid = face.CreateExtrusion(path, true);
                     if (faceSolid is null)
                     {
-                        context.AddWarning(StringTable.GetCachedString21() + reader.DefinitionId() + StringTable.GetCachedString153());
+                        context.AddWarning(StringTable.GetCachedString21() + reader.DefinitionId + StringTable.GetCachedString153());
                     }
                     else
                     {
@@ -852,7 +852,7 @@ public static class GeometryBuilders
             }
             else
             {
-                context.AddWarning(StringTable.GetCachedString21() + reader.DefinitionId() + StringTable.GetCachedString154() + geo.GetType().Name);
+                context.AddWarning(StringTable.GetCachedString21() + reader.DefinitionId + StringTable.GetCachedString154() + geo.GetType().Name);
             }
         }
 
@@ -899,7 +899,7 @@ public static class GeometryBuilders
 
             if (chosen is null || chosen.Length == 0)
             {
-                context.AddWarning(StringTable.GetCachedString21() + reader.DefinitionId() + StringTable.GetCachedString158());
+                context.AddWarning(StringTable.GetCachedString21() + reader.DefinitionId + StringTable.GetCachedString158());
             }
             else
             {
@@ -919,13 +919,13 @@ public static class GeometryBuilders
         var curves = ExpandCurves(curvesIn).ToList();
         if (curves.Count < 2)
         {
-            throw new ExportException($"{StringTable.GetCachedString21()}{reader.DefinitionId()}{StringTable.GetCachedString159()}{curves.Count}{StringTable.GetCachedString160()}");
+            throw new ExportException($"{StringTable.GetCachedString21()}{reader.DefinitionId}{StringTable.GetCachedString159()}{curves.Count}{StringTable.GetCachedString160()}");
         }
 
         var lofts = Brep.CreateFromLoft(curves, Point3d.Unset, Point3d.Unset, LoftType.Normal, reader.GetFlag(StringTable.GetCachedString161()));
         if (lofts is null || lofts.Length == 0)
         {
-            throw new ExportException(StringTable.GetCachedString21() + reader.DefinitionId() + StringTable.GetCachedString162());
+            throw new ExportException(StringTable.GetCachedString21() + reader.DefinitionId + StringTable.GetCachedString162());
         }
 
         return ExportBatch.FromGeometry(StringTable.GetCachedString163(), lofts);
@@ -994,7 +994,7 @@ public static class GeometryBuilders
                 }
                 else
                 {
-                    context.AddWarning(StringTable.GetCachedString21() + reader.DefinitionId() + StringTable.GetCachedString166());
+                    context.AddWarning(StringTable.GetCachedString21() + reader.DefinitionId + StringTable.GetCachedString166());
                 }
             }
             else
@@ -1022,7 +1022,7 @@ public static class GeometryBuilders
             var pipes = Brep.CreatePipe(curve, radius, false, capMode, false, context.tolerance, RhinoMath.ToRadians(1.0));
             if (pipes is null || pipes.Length == 0)
             {
-                context.AddWarning(StringTable.GetCachedString21() + reader.DefinitionId() + StringTable.GetCachedString169());
+                context.AddWarning(StringTable.GetCachedString21() + reader.DefinitionId + StringTable.GetCachedString169());
             }
             else
             {
@@ -1053,7 +1053,7 @@ public static class GeometryBuilders
             out var cellY);
         if ((long)xs.Count * (long)ys.Count > 20000L)
         {
-            throw new ExportException($"{StringTable.GetCachedString21()}{reader.DefinitionId()}{StringTable.GetCachedString106()}{xs.Count}{StringTable.GetCachedString130()}{ys.Count}{StringTable.GetCachedString172()}");
+            throw new ExportException($"{StringTable.GetCachedString21()}{reader.DefinitionId}{StringTable.GetCachedString106()}{xs.Count}{StringTable.GetCachedString130()}{ys.Count}{StringTable.GetCachedString172()}");
         }
 
         var outs = new List<GeometryBase>();
@@ -1176,7 +1176,7 @@ public static class GeometryBuilders
     /// </summary>
     private static Vector3d GetAxisVector(string axisValue, ExportBatch? frame)
     {
-        var first = frame != null && frame.IsFrameBatch() && frame.Frames.Count > 0 ? frame.Frames[0] : null;
+        var first = frame != null && frame.IsFrameBatch && frame.Frames.Count > 0 ? frame.Frames[0] : null;
         return axisValue switch
         {
             _ when axisValue == StringTable.GetCachedString130() => Vector3d.XAxis,
@@ -1205,14 +1205,14 @@ public static class GeometryBuilders
         var value = context.ToModelUnits(reader.GetNumber(StringTable.GetCachedString114(), (double?)null));
         if (count < 1)
         {
-            throw new ExportException(StringTable.GetCachedString21() + reader.DefinitionId() + StringTable.GetCachedString177());
+            throw new ExportException(StringTable.GetCachedString21() + reader.DefinitionId + StringTable.GetCachedString177());
         }
 
         // The cap applies to the total number of copies, count times items, computed in long so it
         // cannot overflow.
         if ((long)count * (long)geo.Geometry.Count > 20000L)
         {
-            throw new ExportException(StringTable.GetCachedString21() + reader.DefinitionId() + StringTable.GetCachedString178());
+            throw new ExportException(StringTable.GetCachedString21() + reader.DefinitionId + StringTable.GetCachedString178());
         }
 
         context.RecordMinimum(reader.GetNumber(StringTable.GetCachedString114(), (double?)null));
@@ -1238,12 +1238,12 @@ public static class GeometryBuilders
     /// </summary>
     private static ExportBatch CurvesOnFrames(ExportBatch? frame, ParameterReader reader, ScaleContext context, Func<SheetFrame, ParameterReader, ScaleContext, Curve?> make)
     {
-        var frames = frame is null || !frame.IsFrameBatch() || frame.Frames.Count <= 0
+        var frames = frame is null || !frame.IsFrameBatch || frame.Frames.Count <= 0
             ? new List<SheetFrame> { new SheetFrame(Plane.WorldXY, 1.0, 1.0) { Rows = 1 } }
             : frame.Frames;
         if (frames.Count > 5000)
         {
-            throw new ExportException($"{StringTable.GetCachedString21()}{reader.DefinitionId()}{StringTable.GetCachedString106()}{frames.Count}{StringTable.GetCachedString179()}");
+            throw new ExportException($"{StringTable.GetCachedString21()}{reader.DefinitionId}{StringTable.GetCachedString106()}{frames.Count}{StringTable.GetCachedString179()}");
         }
 
         var outs = new List<GeometryBase>();
@@ -1252,7 +1252,7 @@ public static class GeometryBuilders
             var curve = make(frames[i], reader, context);
             if (curve is null || !curve.IsValid)
             {
-                context.AddWarning($"{StringTable.GetCachedString21()}{reader.DefinitionId()}{StringTable.GetCachedString180()}{i}{StringTable.GetCachedString181()}");
+                context.AddWarning($"{StringTable.GetCachedString21()}{reader.DefinitionId}{StringTable.GetCachedString180()}{i}{StringTable.GetCachedString181()}");
             }
             else
             {
@@ -1341,12 +1341,12 @@ public static class GeometryBuilders
         var count = reader.GetNumber(StringTable.GetCachedString39(), (int?)null);
         if (count < 1)
         {
-            throw new ExportException(StringTable.GetCachedString21() + reader.DefinitionId() + StringTable.GetCachedString177());
+            throw new ExportException(StringTable.GetCachedString21() + reader.DefinitionId + StringTable.GetCachedString177());
         }
 
         if (count > 5000)
         {
-            throw new ExportException($"{StringTable.GetCachedString21()}{reader.DefinitionId()}{StringTable.GetCachedString106()}{count}{StringTable.GetCachedString183()}");
+            throw new ExportException($"{StringTable.GetCachedString21()}{reader.DefinitionId}{StringTable.GetCachedString106()}{count}{StringTable.GetCachedString183()}");
         }
 
         var spacing = context.ToModelUnits(reader.GetNumber(StringTable.GetCachedString114(), (double?)null));
@@ -1354,7 +1354,7 @@ public static class GeometryBuilders
         context.RecordMinimum(reader.GetNumber(StringTable.GetCachedString114(), (double?)null));
 
         Plane basePlane;
-        if (baseIn.IsFrameBatch() && baseIn.Frames.Count > 0)
+        if (baseIn.IsFrameBatch && baseIn.Frames.Count > 0)
         {
             basePlane = baseIn.Frames[0].Plane;
         }
@@ -1430,7 +1430,7 @@ public static class GeometryBuilders
         {
             if ((long)geo.Geometry.Count * (long)frames.Count > 20000L)
             {
-                throw new ExportException($"{StringTable.GetCachedString21()}{reader.DefinitionId()}{StringTable.GetCachedString106()}{geo.Geometry.Count}{StringTable.GetCachedString184()}{frames.Count}{StringTable.GetCachedString185()}");
+                throw new ExportException($"{StringTable.GetCachedString21()}{reader.DefinitionId}{StringTable.GetCachedString106()}{geo.Geometry.Count}{StringTable.GetCachedString184()}{frames.Count}{StringTable.GetCachedString185()}");
             }
 
             foreach (var frame in frames)
@@ -1451,7 +1451,7 @@ public static class GeometryBuilders
     /// </summary>
     private static List<SheetFrame>? MultipleFrames(ExportBatch? frame)
     {
-        if (frame is null || !frame.IsFrameBatch() || frame.Frames.Count <= 1)
+        if (frame is null || !frame.IsFrameBatch || frame.Frames.Count <= 1)
         {
             return null;
         }

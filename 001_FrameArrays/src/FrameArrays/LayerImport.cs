@@ -162,7 +162,7 @@ public static class LayerImport
                 Guid added = doc.Objects.Add(item.Shape, BuildAttributes(def.a(), item, layerIndex, def.B()));
                 // A failed add undoes the Added count, but a failed replacement has already
                 // deleted the old object and still counts as Replaced.
-                if (added == Guid.Empty) s.Added--;
+                if (added == Guid.Empty && prev.obj is null) s.Added--;
             }
         }
         finally { if (undoRecord != 0) doc.EndUndoRecord(undoRecord); }

@@ -1,5 +1,6 @@
 #nullable enable
 using System.Text.Json.Nodes;
+using App.Validation;
 using Resources;
 
 namespace FrameArrays;
@@ -7,14 +8,14 @@ namespace FrameArrays;
 /// <summary>Læser parameterværdier og signaturer for en definition.</summary>
 public sealed partial class ParameterReader
 {
-    readonly H spec;
+    readonly ComponentDefinition spec;
     readonly IReadOnlyDictionary<string, double> values;
     readonly ScaleContext context;
     readonly Dictionary<int, string> signatures;
 
-    public string DefinitionId => spec.a();
+    public string DefinitionId => spec.Id();
 
-    public bool HasValue(string name) => spec.C().ContainsKey(name) && spec.C()[name] is not null;
+    public bool HasValue(string name) => spec.Settings.ContainsKey(name) && spec.Settings[name] is not null;
 
     public double GetNumber(string name, double? fallback = null) => GetNumber(name, (SheetFrame?)null, fallback);
 
@@ -27,13 +28,13 @@ public sealed partial class ParameterReader
     public bool IsSet(string name)
     {
         // A missing key and an explicit JSON null both count as not set.
-        if (!spec.C().TryGetValue(name, out JsonNode? node) || node is null) return false;
-        if (I.A(node, out string? id))
+        if (!spec.Settings.TryGetValue(name, out JsonNode? node) || node is null) return false;
+        if (JsonValues.TryGetString(node, out string? id))
             return id.StartsWith(StringTable.GetCachedString54());
         // An object node counts as set when any item parsed from its tag field starts with the
         // prefix.
-        if (node is JsonObject obj && I.A(obj[StringTable.GetCachedString59()], out string? tag))
-            return O.A(tag).Any(i => i.StartsWith(StringTable.GetCachedString55()));
+        if (node is JsonObject obj && JsonValues.TryGetString(obj[StringTable.GetCachedString59()], out string? tag))
+            return IdResolver.ParseReferences(tag).Any(i => i.StartsWith(StringTable.GetCachedString55()));
         return false;
     }
 

@@ -3,6 +3,7 @@ using System.Text.Json.Nodes;
 using Rhino;
 using Rhino.DocObjects;
 using Rhino.Geometry;
+using App.Validation;
 using Resources;
 
 namespace FrameArrays;
@@ -34,7 +35,7 @@ public sealed class StatisticsWriter
 
     void WriteStatistics(h def, ExportSession result, Dictionary<string, ExportBatch> values, ScaleContext ctx)
     {
-        JsonObject a = result.Options.A();
+        JsonObject a = result.Options.Document;
 
         var area = 0.0;
         var volume = 0.0;
@@ -85,11 +86,11 @@ public sealed class StatisticsWriter
         }
 
         var choices = new JsonObject();
-        foreach (H param in def.c())
+        foreach (ComponentDefinition param in def.c())
         {
             // Parameters with no batch value are left out of the choices object entirely.
-            if (!values.TryGetValue(param.a(), out ExportBatch? v)) continue;
-            choices[param.a()] = new JsonObject
+            if (!values.TryGetValue(param.Id(), out ExportBatch? v)) continue;
+            choices[param.Id()] = new JsonObject
             {
                 [StringTable.GetCachedString39()] = v.IsFrameBatch ? v.Frames.Count : v.Geometry.Count,
                 [StringTable.GetCachedString46()] = v.Kind,
@@ -103,8 +104,8 @@ public sealed class StatisticsWriter
 
         // Cleared first so titles from an earlier run do not survive; tags are listed per title in
         // entry order.
-        result.Options.B().Clear();
+        result.Options.Groups.Clear();
         foreach (IGrouping<string, ExportEntry> group in result.Entries.GroupBy(entry => entry.Title))
-            result.Options.B()[group.Key] = group.Select(entry => entry.Tag).ToList();
+            result.Options.Groups[group.Key] = group.Select(entry => entry.Tag).ToList();
     }
 }

@@ -62,7 +62,7 @@ public static class SummaryBuilder
         }
         return new JsonObject { ["units"] = doc.ModelUnitSystem.ToString(), ["object_count"] = list.Count, ["items"] = list, ["mass_properties"] = "approximate" };
     }
-    public static string ToText(JsonObject summary) => JsonWriter.Serialize(summary);
+    public static string ToText(JsonObject summary) => summary.ToJsonString();
     public static HashSet<string> ParseNameSet(JsonObject summary)
     {
         // A missing items array gives an empty set. Every item needs a string id. Ids compare
