@@ -204,6 +204,9 @@ public class Extrusion : Surface
 
     public Brep ToBrep(bool splitKinkyFaces) => ToBrep();
 
+    /// <summary>An extrusion keeps no render mesh of its own here.</summary>
+    public Mesh? GetMesh(MeshType meshType) => null;
+
     public override Brep ToBrep()
     {
         var points = profile.TryGetPolyline(out var polyline) ? polyline.ToList()

@@ -1,6 +1,8 @@
 // Stand-in for the Rhino host API (RhinoCommon): the document in memory (units, tolerance, undo records, objects,
-// layers, user strings and views), written from the plug-in's calls.
+// selection, layers, user strings, views, sun and earth anchor), with the document events raised by the object
+// table's own operations, written from the plug-in's calls.
 using System.Drawing;
+using Rhino.Display;
 using Rhino.DocObjects;
 using Rhino.DocObjects.Tables;
 using Rhino.Geometry;
@@ -11,8 +13,6 @@ namespace Rhino
 
     public static class RhinoMath
     {
-        public const double UnsetValue = -1.23432101234321E+308;
-
         private static double Metres(UnitSystem units) => units switch
         {
             UnitSystem.Microns => 1e-6, UnitSystem.Millimeters => 1e-3, UnitSystem.Centimeters => 1e-2, UnitSystem.Meters => 1,
@@ -23,27 +23,85 @@ namespace Rhino
         public static double UnitScale(UnitSystem from, UnitSystem to) => Metres(from) / Metres(to);
 
         public static double ToRadians(double degrees) => degrees * Math.PI / 180;
+    }
 
-        public static double ToDegrees(double radians) => radians * 180 / Math.PI;
+    public class DocumentEventArgs(RhinoDoc? document) : EventArgs
+    {
+        public RhinoDoc? Document => document;
+    }
+
+    public sealed class DocumentOpenEventArgs(RhinoDoc? document) : DocumentEventArgs(document);
+
+    public sealed class LightTable
+    {
+        public Rhino.Render.Sun Sun { get; } = new();
+    }
+
+    public sealed class EarthAnchorPoint
+    {
+        private double latitude, longitude;
+        private bool set;
+
+        public double EarthBasepointLatitude { get => latitude; set { latitude = value; set = true; } }
+        public double EarthBasepointLongitude { get => longitude; set { longitude = value; set = true; } }
+        public double EarthBasepointElevation { get; set; }
+        public Point3d ModelBasePoint { get; set; }
+        public Vector3d ModelNorth { get; set; } = Vector3d.YAxis;
+        public Vector3d ModelEast { get; set; } = Vector3d.XAxis;
+        public string? Name { get; set; }
+        public bool EarthLocationIsSet() => set;
     }
 
     public sealed class RhinoDoc
     {
+        private static readonly List<RhinoDoc> open = new();
+        private static RhinoDoc? active;
+        private static uint nextSerialNumber;
         private uint nextUndoRecord;
 
         public RhinoDoc()
         {
             Objects = new ObjectTable(this);
-            Layers = new LayerTable();
+            RuntimeSerialNumber = ++nextSerialNumber;
+            open.Add(this);
+            NewDocument?.Invoke(null, new DocumentEventArgs(this));
         }
 
-        public static RhinoDoc? ActiveDoc { get; set; }
+        public static event EventHandler<RhinoObjectSelectionEventArgs>? SelectObjects;
+        public static event EventHandler<RhinoObjectSelectionEventArgs>? DeselectObjects;
+        public static event EventHandler<RhinoDeselectAllObjectsEventArgs>? DeselectAllObjects;
+        public static event EventHandler<RhinoObjectEventArgs>? AddRhinoObject;
+        public static event EventHandler<RhinoObjectEventArgs>? DeleteRhinoObject;
+        public static event EventHandler<RhinoObjectEventArgs>? UndeleteRhinoObject;
+        public static event EventHandler<RhinoReplaceObjectEventArgs>? ReplaceRhinoObject;
+        public static event EventHandler<DocumentOpenEventArgs>? EndOpenDocument;
+        public static event EventHandler<DocumentEventArgs>? NewDocument;
+        public static event EventHandler<DocumentEventArgs>? CloseDocument;
+        public static event EventHandler<DocumentEventArgs>? ActiveDocumentChanged;
 
+        /// <summary>The document the user works in; setting it raises ActiveDocumentChanged.</summary>
+        public static RhinoDoc? ActiveDoc
+        {
+            get => active;
+            set
+            {
+                if (ReferenceEquals(active, value)) return;
+                active = value;
+                ActiveDocumentChanged?.Invoke(null, new DocumentEventArgs(value));
+            }
+        }
+
+        public static RhinoDoc[] OpenDocuments() => open.ToArray();
+
+        public string Name { get; set; } = "";
+        public uint RuntimeSerialNumber { get; }
         public UnitSystem ModelUnitSystem { get; set; } = UnitSystem.Millimeters;
         public double ModelAbsoluteTolerance { get; set; } = 0.001;
         public ObjectTable Objects { get; }
-        public LayerTable Layers { get; }
+        public LayerTable Layers { get; } = new();
         public ViewTable Views { get; } = new();
+        public LightTable Lights { get; } = new();
+        public EarthAnchorPoint? EarthAnchorPoint { get; set; }
 
         /// <summary>Names of the undo records, in the order they were opened.</summary>
         public List<string> UndoRecords { get; } = new();
@@ -55,19 +113,74 @@ namespace Rhino
         }
 
         public bool EndUndoRecord(uint undoRecordSerialNumber) => undoRecordSerialNumber != 0;
+
+        public MeshingParameters GetMeshingParameters(MeshingParameterStyle style) => MeshingParameters.FastRenderMesh;
+
+        /// <summary>Closes the document, as the host does, raising CloseDocument.</summary>
+        public void Close()
+        {
+            open.Remove(this);
+            CloseDocument?.Invoke(null, new DocumentEventArgs(this));
+            if (ReferenceEquals(active, this)) ActiveDoc = null;
+        }
+
+        internal static void RaiseAdd(RhinoObject obj) => AddRhinoObject?.Invoke(null, new RhinoObjectEventArgs(obj));
+        internal static void RaiseDelete(RhinoObject obj) => DeleteRhinoObject?.Invoke(null, new RhinoObjectEventArgs(obj));
+        internal static void RaiseReplace(RhinoObject obj) => ReplaceRhinoObject?.Invoke(null, new RhinoReplaceObjectEventArgs(obj));
+
+        internal static void RaiseSelect(RhinoObject obj, bool on) =>
+            (on ? SelectObjects : DeselectObjects)?.Invoke(null, new RhinoObjectSelectionEventArgs(obj, on));
+
+        internal static void RaiseDeselectAll(RhinoDoc doc) => DeselectAllObjects?.Invoke(null, new RhinoDeselectAllObjectsEventArgs(doc));
     }
 }
 
 namespace Rhino.DocObjects
 {
-    public enum ObjectType { None = 0, Point = 1, Curve = 4, Surface = 8, Brep = 16, Mesh = 32, Annotation = 512, InstanceReference = 4096, Extrusion = 1073741824 }
+    public enum ObjectType { None = 0, Point = 1, PointSet = 2, Curve = 4, Surface = 8, Brep = 16, Mesh = 32, Annotation = 512, InstanceReference = 4096, TextDot = 8192, Hatch = 65536, SubD = 262144, Extrusion = 1073741824 }
+
+    public enum ObjectColorSource { ColorFromLayer = 0, ColorFromObject = 1 }
+
+    public class RhinoObjectEventArgs(RhinoObject obj) : EventArgs
+    {
+        public Guid ObjectId => obj.Id;
+        public RhinoObject TheObject => obj;
+    }
+
+    public sealed class RhinoReplaceObjectEventArgs(RhinoObject obj) : RhinoObjectEventArgs(obj);
+
+    public sealed class RhinoObjectSelectionEventArgs(RhinoObject obj, bool selected) : EventArgs
+    {
+        public bool Selected => selected;
+        public RhinoObject[] RhinoObjects => [obj];
+    }
+
+    public sealed class RhinoDeselectAllObjectsEventArgs(RhinoDoc document) : EventArgs
+    {
+        public RhinoDoc Document => document;
+    }
+
+    public sealed class ObjectEnumeratorSettings
+    {
+        public bool IncludeLights { get; set; }
+        public bool IncludeGrips { get; set; }
+        public bool IncludePhantoms { get; set; }
+        public bool HiddenObjects { get; set; }
+        public bool DeletedObjects { get; set; }
+        public bool ActiveObjects { get; set; } = true;
+        public bool ReferenceObjects { get; set; } = true;
+        public bool SelectedObjectsFilter { get; set; }
+    }
 
     public sealed class ObjectAttributes
     {
         private readonly Dictionary<string, string> userStrings = new(StringComparer.Ordinal);
 
+        public Guid ObjectId { get; set; }
         public int LayerIndex { get; set; }
         public string? Name { get; set; }
+        public Color ObjectColor { get; set; } = Color.Black;
+        public ObjectColorSource ColorSource { get; set; }
 
         public string? GetUserString(string key) => userStrings.TryGetValue(key, out var value) ? value : null;
 
@@ -79,9 +192,14 @@ namespace Rhino.DocObjects
 
         public bool DeleteUserString(string key) => userStrings.Remove(key);
 
+        /// <summary>The object's own colour, or its layer's.</summary>
+        public Color DrawColor(RhinoDoc document) =>
+            ColorSource == ObjectColorSource.ColorFromObject || LayerIndex < 0 || LayerIndex >= document.Layers.Count
+                ? ObjectColor : document.Layers[LayerIndex].Color;
+
         public ObjectAttributes Duplicate()
         {
-            var copy = new ObjectAttributes { LayerIndex = LayerIndex, Name = Name };
+            var copy = new ObjectAttributes { ObjectId = ObjectId, LayerIndex = LayerIndex, Name = Name, ObjectColor = ObjectColor, ColorSource = ColorSource };
             foreach (var (key, value) in userStrings) copy.userStrings[key] = value;
             return copy;
         }
@@ -89,26 +207,63 @@ namespace Rhino.DocObjects
 
     public class RhinoObject
     {
-        internal RhinoObject(Guid id, GeometryBase geometry, ObjectAttributes attributes)
+        internal RhinoObject(RhinoDoc document, Guid id, GeometryBase geometry, ObjectAttributes attributes)
         {
+            Document = document;
             Id = id;
             Geometry = geometry;
             Attributes = attributes;
         }
 
+        public RhinoDoc Document { get; }
         public Guid Id { get; }
         public GeometryBase Geometry { get; internal set; }
         public ObjectAttributes Attributes { get; internal set; }
         public string? Name => Attributes.Name;
         public ObjectType ObjectType => Geometry.ObjectType;
+        internal bool Selected;
+
+        public int IsSelected(bool checkSubObjects) => Selected ? 1 : 0;
+
+        /// <summary>Selects or deselects the object, raising the document's selection events.</summary>
+        public int Select(bool on)
+        {
+            if (Selected == on) return 0;
+            Selected = on;
+            RhinoDoc.RaiseSelect(this, on);
+            return 1;
+        }
+
+        public Mesh[] GetMeshes(MeshType meshType) => Geometry is Mesh mesh ? [mesh] : [];
+    }
+
+    /// <summary>A block instance: its parts, each with its transform.</summary>
+    public sealed class InstanceObject : RhinoObject
+    {
+        internal InstanceObject(RhinoDoc document, Guid id, GeometryBase geometry, ObjectAttributes attributes)
+            : base(document, id, geometry, attributes) { }
+
+        internal List<(RhinoObject Part, Transform Xform)> Parts { get; } = new();
+
+        public void Explode(bool explodeNestedInstances, out RhinoObject[] pieces, out ObjectAttributes[] pieceAttributes, out Transform[] pieceTransforms)
+        {
+            pieces = Parts.Select(p => p.Part).ToArray();
+            pieceAttributes = pieces.Select(p => p.Attributes).ToArray();
+            pieceTransforms = Parts.Select(p => p.Xform).ToArray();
+        }
     }
 
     public sealed class Layer
     {
         public string Name { get; set; } = "";
-        public Guid Id { get; internal set; } = Guid.NewGuid();
+        public Guid Id { get; set; } = Guid.NewGuid();
         public Guid ParentLayerId { get; set; }
         public Color Color { get; set; } = Color.Black;
+        public Color PlotColor { get; set; } = Color.Black;
+        public double PlotWeight { get; set; }
+        public bool IsVisible { get; set; } = true;
+        public bool IsLocked { get; set; }
+        public bool IsDeleted { get; internal set; }
         public int Index { get; internal set; } = -1;
         public string FullPath { get; internal set; } = "";
     }
@@ -120,26 +275,62 @@ namespace Rhino.DocObjects.Tables
     {
         private readonly List<RhinoObject> objects = new();
 
-        public RhinoDoc Document => doc;
         public int Count => objects.Count;
 
-        /// <summary>Adds a copy-free object and gives its id, or Guid.Empty for no geometry.</summary>
+        /// <summary>Adds the geometry as it is and gives the new object's id, or Guid.Empty for no geometry.</summary>
         public Guid Add(GeometryBase? geometry, ObjectAttributes? attributes = null)
         {
             if (geometry is null) return Guid.Empty;
-            var added = new RhinoObject(Guid.NewGuid(), geometry, attributes?.Duplicate() ?? new ObjectAttributes());
+            var added = new RhinoObject(doc, Guid.NewGuid(), geometry, attributes?.Duplicate() ?? new ObjectAttributes());
             objects.Add(added);
+            RhinoDoc.RaiseAdd(added);
             return added.Id;
         }
 
+        public Guid AddBrep(Brep brep, ObjectAttributes attributes) => Add(brep, attributes);
+        public Guid AddMesh(Mesh mesh, ObjectAttributes attributes) => Add(mesh, attributes);
+        public Guid AddExtrusion(Extrusion extrusion, ObjectAttributes attributes) => Add(extrusion, attributes);
+        public Guid AddCurve(Curve curve, ObjectAttributes attributes) => Add(curve, attributes);
+        public Guid AddSurface(Surface surface, ObjectAttributes attributes) => Add(surface, attributes);
+        public Guid AddSubD(SubD subD, ObjectAttributes attributes) => Add(subD, attributes);
+        public Guid AddPoint(Point3d point, ObjectAttributes attributes) => Add(new Rhino.Geometry.Point(point), attributes);
+        public Guid AddPointCloud(PointCloud cloud, ObjectAttributes attributes) => Add(cloud, attributes);
+        public Guid AddTextDot(TextDot dot, ObjectAttributes attributes) => Add(dot, attributes);
+        public Guid AddHatch(Hatch hatch, ObjectAttributes attributes) => Add(hatch, attributes);
+        public Guid AddPolyline(IEnumerable<Point3d> points, ObjectAttributes attributes) => Add(new PolylineCurve(points), attributes);
+
         public RhinoObject? FindId(Guid id) => objects.FirstOrDefault(o => o.Id == id);
 
-        public bool Delete(RhinoObject obj, bool quiet) => objects.Remove(obj);
+        public RhinoObject[] FindByLayer(Layer layer) => objects.Where(o => o.Attributes.LayerIndex == layer.Index).ToArray();
+
+        public IEnumerable<RhinoObject> GetObjectList(ObjectEnumeratorSettings settings) =>
+            objects.Where(o => !settings.SelectedObjectsFilter || o.Selected).ToList();
+
+        public IEnumerable<RhinoObject> GetSelectedObjects(bool includeLights, bool includeGrips) => objects.Where(o => o.Selected).ToList();
+
+        public int UnselectAll()
+        {
+            int count = 0;
+            foreach (var o in objects.Where(o => o.Selected)) { o.Selected = false; count++; }
+            RhinoDoc.RaiseDeselectAll(doc);
+            return count;
+        }
+
+        public bool Delete(RhinoObject obj, bool quiet)
+        {
+            if (!objects.Remove(obj)) return false;
+            RhinoDoc.RaiseDelete(obj);
+            return true;
+        }
+
+        public int Delete(IEnumerable<Guid> objectIds, bool quiet) =>
+            objectIds.ToList().Count(id => FindId(id) is { } obj && Delete(obj, quiet));
 
         public bool ModifyAttributes(RhinoObject obj, ObjectAttributes newAttributes, bool quiet)
         {
             if (!objects.Contains(obj)) return false;
             obj.Attributes = newAttributes.Duplicate();
+            RhinoDoc.RaiseReplace(obj);
             return true;
         }
 
@@ -153,6 +344,7 @@ namespace Rhino.DocObjects.Tables
 
         public int Count => layers.Count;
         public Layer this[int index] => layers[index];
+        public int CurrentLayerIndex { get; set; }
 
         /// <summary>Adds a layer under its parent, if any, and gives its index.</summary>
         public int Add(Layer layer)
@@ -165,17 +357,27 @@ namespace Rhino.DocObjects.Tables
         }
 
         public int FindByFullPath(string layerPath, int notFoundReturnValue) =>
-            layers.FirstOrDefault(l => l.FullPath == layerPath)?.Index ?? notFoundReturnValue;
+            layers.FirstOrDefault(l => l.FullPath == layerPath && !l.IsDeleted)?.Index ?? notFoundReturnValue;
 
         public IEnumerator<Layer> GetEnumerator() => layers.GetEnumerator();
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
-    public sealed class ViewTable
+    /// <summary>The four standard views; the first is the active one.</summary>
+    public sealed class ViewTable : IEnumerable<RhinoView>
     {
+        private readonly RhinoView[] views = [new("Top"), new("Front"), new("Right"), new("Perspective")];
+
         /// <summary>How many times the views were redrawn.</summary>
         public int RedrawCount { get; private set; }
 
+        public RhinoView? ActiveView => views[0];
+
+        public RhinoView[] GetStandardRhinoViews() => views.ToArray();
+
         public void Redraw() => RedrawCount++;
+
+        public IEnumerator<RhinoView> GetEnumerator() => ((IEnumerable<RhinoView>)views).GetEnumerator();
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
     }
 }

@@ -139,6 +139,9 @@ public struct BoundingBox
         Max = max;
     }
 
+    public BoundingBox(double minX, double minY, double minZ, double maxX, double maxY, double maxZ)
+        : this(new Point3d(minX, minY, minZ), new Point3d(maxX, maxY, maxZ)) { }
+
     public BoundingBox(IEnumerable<Point3d> points)
     {
         this = Empty;
@@ -272,7 +275,7 @@ public class Polyline : List<Point3d>
     public int SegmentCount => Math.Max(0, Count - 1);
     public Line SegmentAt(int index) => new(this[index], this[index + 1]);
     public IEnumerable<double> SegmentLengths() => Enumerable.Range(0, SegmentCount).Select(i => this[i].DistanceTo(this[i + 1]));
-    public PolylineCurve ToPolylineCurve() => new(this);
+    public BoundingBox BoundingBox => new(this);
     public NurbsCurve ToNurbsCurve() => new PolylineCurve(this).ToNurbsCurve();
 }
 

@@ -63,3 +63,38 @@ public static partial class AgentCardClient
         }
     }
 }
+
+public static partial class AgentCardClient
+{
+    /// <summary>The port that last served a card; later fetches go there until Reset.</summary>
+    private static int? _cachedSuccessPort;
+
+    /// <summary>
+    /// Fetches the agent card from the server and checks it. A refusal carries the server's
+    /// message, and the plug-in version it asks for is kept for diagnostics.
+    /// </summary>
+    public static async Task<App.Validation.AgentCard> FetchAsync(CancellationToken cancellationToken = default)
+    {
+        await _probeGate.WaitAsync(cancellationToken).ConfigureAwait(false);
+        try
+        {
+            var url = new UriBuilder(SiteLinks.ResolveBaseUrl() + CardPath);
+            if (_cachedSuccessPort is int port) url.Port = port;
+            using var response = await _http.GetAsync(url.Uri, cancellationToken).ConfigureAwait(false);
+            if (!response.IsSuccessStatusCode)
+            {
+                var error = await TryReadBridgeErrorAsync(response).ConfigureAwait(false);
+                _cachedVerDiag = error?.MinimumPluginVersion ?? "";
+                throw new App.Validation.AgentCardException(error?.Message ?? error?.Error ?? $"HTTP {(int)response.StatusCode}");
+            }
+            var card = App.Validation.AgentCardParser.ParseAndValidate(
+                await response.Content.ReadAsStringAsync(cancellationToken).ConfigureAwait(false), DateTimeOffset.UtcNow);
+            _cachedSuccessPort = url.Port;
+            return card;
+        }
+        finally
+        {
+            _probeGate.Release();
+        }
+    }
+}

@@ -201,7 +201,7 @@ public sealed partial class CliSession : IDisposable
         object defaultPath = e();
         // If the path cannot be resolved, a failure payload carrying the resolver's message is
         // returned.
-        string v; try { v = B(claudePath); } catch (Exception v2) { return new ProviderFailurePayload<bool, bool, string, object>(false, false, v2.Message, defaultPath); }
+        string v; try { v = App.Validation.ClaudeCli.FindExecutable(claudePath); } catch (Exception v2) { return new ProviderFailurePayload<bool, bool, string, object>(false, false, v2.Message, defaultPath); }
         string v3 = StringTable.x();
         try
         {

@@ -16,12 +16,12 @@ public sealed class EventSubscription : IDisposable
     {
         // The router keeps the callback until the returned delegate runs, so Dispose must be
         // called to stop events reaching a dead owner.
-        _unsubscribe = MessageRouter.GetInstance().Subscribe(postEvent);
+        _unsubscribe = MessageRouter.Instance.Subscribe(postEvent);
     }
 
     public Task<object> SendMessage(string type, JsonElement payload)
     {
-        return MessageRouter.GetInstance().SendMessage(type, payload);
+        return MessageRouter.Instance.SendMessage(type, payload);
     }
 
     public void Dispose()

@@ -103,13 +103,13 @@ public static class MeshPackExporter
             }
 
             var vertexRecord = writer.AddPoints(vertexPoints);
-            var indexRecord = writer.AddPoints(triangles);
+            var indexRecord = writer.AddUInts(triangles);
             int? normalsRecord = null;
             // Normals are written only when there is exactly one per vertex; otherwise the normals
             // record stays null.
             if (mesh.Normals.Count == vertexPoints.Length)
             {
-                normalsRecord = writer.AddPoints(mesh.Normals.ToArray());
+                normalsRecord = writer.AddVectors(mesh.Normals.ToArray());
             }
 
             meshes.Add(new MeshPackMeshDto(
@@ -136,8 +136,8 @@ public static class MeshPackExporter
             meshes,
             new List<string>(),
             binary.Length,
-            ErrorCode: null,
-            ErrorMessage: null);
+            Base64: null,
+            SharedBufferId: null);
 
         return (metadata, binary);
     }

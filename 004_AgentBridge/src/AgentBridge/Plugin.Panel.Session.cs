@@ -283,7 +283,7 @@ public sealed partial class AssistantSession
 			GetTitle(),
 			ActiveProposal == null ? null : DescribeIds(ActiveProposal),
 			Metadata,
-			Evaluation?.A(),
+			Evaluation?.Document,
 			IsSelected(),
 			GetRevision(),
 			IsVisible(),

@@ -68,7 +68,7 @@ internal static class ScriptHost
             StringTable.ej() + SafeInvoke(() => doc?.Views.ActiveView?.ActiveViewport.Name ?? StringTable.ba()),
             StringTable.eK() + SafeInvoke(static () => Rhino.RhinoApp.MainWindowHandle() != IntPtr.Zero ? StringTable.GetString783() : StringTable.GetString812()),
             StringTable.ek() + SafeInvoke(static () => (!Rhino.RhinoApp.InvokeRequired).ToString()),
-            StringTable.eL() + SafeInvoke(static () => VelreLixRunAgentScriptCommand.abs.ToString()),
+            StringTable.eL() + SafeInvoke(static () => VelreLixRunAgentScriptCommand.CallCount.ToString()),
             StringTable.el() + SafeInvoke(static () => VelreLixRunAgentScriptCommand.PendingScript is null ? StringTable.GetString814() : StringTable.GetString813()),
             StringTable.eM() + SafeInvoke(static () => RhinoDoc.OpenDocuments().Count().ToString()));
     }
@@ -269,7 +269,7 @@ internal static class ScriptHost
         int objectsBefore = 0;
         bool driverInstalled = false;
         int driverPasses = 0;
-        int backend = VelreLixRunAgentScriptCommand.abs;
+        int backend = VelreLixRunAgentScriptCommand.CallCount;
         bool driverBusy = false;
 
         // Runs on the UI thread from the idle driver and from the refusal paths. The handler is
@@ -312,7 +312,7 @@ internal static class ScriptHost
                     // Once the command is queued, a change of abs away from the value captured at
                     // start means the command has switched backend. The pass then waits without
                     // counting prelude stages until the command posts LastResult.
-                    if (driverInstalled && VelreLixRunAgentScriptCommand.abs != backend
+                    if (driverInstalled && VelreLixRunAgentScriptCommand.CallCount != backend
                         && VelreLixRunAgentScriptCommand.LastResult is null)
                     {
                         return;
@@ -352,7 +352,7 @@ internal static class ScriptHost
                         // is run here on the UI thread instead of through the command.
                         // PendingScript is cleared first so that a late command invocation finds
                         // nothing to run.
-                        if (VelreLixRunAgentScriptCommand.abs == backend && preludeStages >= DirectRunDelayPasses)
+                        if (VelreLixRunAgentScriptCommand.CallCount == backend && preludeStages >= DirectRunDelayPasses)
                         {
                             VelreLixRunAgentScriptCommand.PendingScript = null;
                             RhinoDoc? doc = RhinoDoc.ActiveDoc;
@@ -475,7 +475,7 @@ internal static class ScriptHost
             // The timeout does not fire while the driver is mid-pass or while the command has
             // switched backend. It is not rearmed either, so in those cases the run waits on the
             // driver's own limits.
-            if (driverBusy || VelreLixRunAgentScriptCommand.abs != backend)
+            if (driverBusy || VelreLixRunAgentScriptCommand.CallCount != backend)
             {
                 return;
             }

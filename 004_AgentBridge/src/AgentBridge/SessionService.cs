@@ -51,7 +51,7 @@ public static class SessionService
         var idToken = await AuthService.GetInstance().GetIdTokenAsync().ConfigureAwait(true)
             ?? throw new InvalidOperationException(StringTable.fJ());
 
-        using var request = new HttpRequestMessage(HttpMethod.Post, ApiConfig.GetBaseUrl() + StringTable.fj());
+        using var request = new HttpRequestMessage(HttpMethod.Post, SiteLinks.ResolveBaseUrl() + StringTable.fj());
         request.Headers.Authorization = new AuthenticationHeaderValue(StringTable.fK(), idToken);
         request.Headers.UserAgent.ParseAdd(StringTable.fk() + VelreLixRhinoPlugin.GetVersionString());
         request.Content = JsonContent.Create(new TokenRequest<string>(StringTable.fL()));

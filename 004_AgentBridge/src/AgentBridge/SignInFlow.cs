@@ -42,7 +42,7 @@ namespace AgentBridge
 
                 // The callback is escaped because it is itself a URL; source is appended only when
                 // given.
-                string url = $"{AuthConfig.WebSignInUrl()}?callback={Uri.EscapeDataString(callback)}&state={nonce}"
+                string url = $"{SiteLinks.GetOtherRootedUrl()}?callback={Uri.EscapeDataString(callback)}&state={nonce}"
                            + (string.IsNullOrEmpty(source) ? "" : $"&source={Uri.EscapeDataString(source!)}");
                 try
                 {

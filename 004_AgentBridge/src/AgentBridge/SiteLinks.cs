@@ -54,3 +54,12 @@ namespace AgentBridge
         }
     }
 }
+
+namespace AgentBridge
+{
+    public static class ServerDefaults
+    {
+        /// <summary>The server used when neither the settings nor the environment name one.</summary>
+        public static string GetDefaultUrl() => StringTable.GetString50();
+    }
+}

@@ -72,7 +72,7 @@ public static class UpdateChecker
             // The base URL and VersionPath are joined as plain strings, so VersionPath must begin
             // with the separator the base URL lacks; SetBaseUrl strips a trailing slash for this
             // reason.
-            var response = await Client.GetAsync(ApiConfig.GetBaseUrl() + VersionPath)
+            var response = await Client.GetAsync(SiteLinks.ResolveBaseUrl() + VersionPath)
                 .ConfigureAwait(false);
             if (!response.IsSuccessStatusCode)
                 return new VersionStatus(false, null, null);

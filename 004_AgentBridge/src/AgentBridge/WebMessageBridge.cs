@@ -180,7 +180,7 @@ public sealed class WebMessageBridge
     private static object ShowLegend(JsonElement payload)
     {
         var entry = LegendConduit.FromPayload(RhinoDoc.ActiveDoc ?? throw new InvalidOperationException("Kein aktives Rhino-Dokument."), payload);
-        RhinoApp.WriteLine($"Legende '{entry.Key}': {entry.Meshes.Count} Meshes, {entry.VertexCount()} Punkte, {entry.Polylines.Count} Linien.");
+        RhinoApp.WriteLine($"Legende '{entry.Key}': {entry.Meshes.Count} Meshes, {entry.VertexCount} Punkte, {entry.Polylines.Count} Linien.");
         return new { key = entry.Key, meshes = entry.Meshes.Count };
     }
 
@@ -252,10 +252,10 @@ public sealed class WebMessageBridge
         if (string.IsNullOrWhiteSpace(url)) { throw new InvalidOperationException("Keine URL angegeben."); }
         // Only URLs starting with one of the two console prefixes are opened. The comparison
         // ignores case.
-        if (!url.StartsWith(Constants.WebConsole, StringComparison.OrdinalIgnoreCase)
-            && !url.StartsWith(Constants.StagingWebConsole, StringComparison.OrdinalIgnoreCase))
+        if (!url.StartsWith(SiteLinks.GetRootedUrl(), StringComparison.OrdinalIgnoreCase)
+            && !url.StartsWith(SiteLinks.GetAltRootedUrl(), StringComparison.OrdinalIgnoreCase))
         { throw new InvalidOperationException("Es dürfen nur Adressen der VelreLix-Konsole geöffnet werden."); }
-        BrowserLauncher.Open(url);
+        SiteLinks.OpenInBrowser(url);
         return null;
     }
 

@@ -55,7 +55,7 @@ public static class WebViewEnvironmentProvider
         }
 
         // If the configured base URL cannot be parsed, every web address is refused.
-        if (!Uri.TryCreate(ApiConfig.GetBaseUrl(), UriKind.Absolute, out var baseUri))
+        if (!Uri.TryCreate(SiteLinks.ResolveBaseUrl(), UriKind.Absolute, out var baseUri))
         {
             return false;
         }
@@ -75,7 +75,7 @@ public static class WebViewEnvironmentProvider
     /// </summary>
     public static string GetBaseUrl()
     {
-        return ApiConfig.GetBaseUrl() + StringTable.ay();
+        return SiteLinks.ResolveBaseUrl() + StringTable.ay();
     }
 
     public static string BuildUserAgent(string pluginVersion)

@@ -28,7 +28,7 @@ namespace AgentBridge
     protected abstract string GetRelativePath();
 
     /// <summary>URL the host navigates to: the base URL followed by the relative path.</summary>
-    private string FullUrl => WebAssetServer.BaseUrl + GetRelativePath();
+    private string FullUrl => SiteLinks.ResolveBaseUrl() + GetRelativePath();
 
     protected WebViewPanel()
     {
@@ -68,8 +68,8 @@ namespace AgentBridge
 
       // These subscriptions are released in TeardownForKeeperHandOff, which runs on hand-off to a
       // newer keeper or on dispatcher shutdown.
-      VelreLixRhinoPlugin.BaseUrlChanged(OnBaseUrlChanged);
-      VelreLixRhinoPlugin.PanelRequested(OnNavigationChanged);
+      VelreLixRhinoPlugin.BaseUrlChanged += OnBaseUrlChanged;
+      VelreLixRhinoPlugin.PanelNavigateRequested += OnNavigationChanged;
 
       // Drop any prior keeper for the same target.
       lock (KeepersGate)
@@ -91,8 +91,8 @@ namespace AgentBridge
     /// <summary>Releases subscriptions and the WebView2 host when this instance is replaced as the target's keeper.</summary>
     private void TeardownForKeeperHandOff()
     {
-      VelreLixRhinoPlugin.BaseUrlChanged2(OnBaseUrlChanged);
-      VelreLixRhinoPlugin.PanelRequested2(OnNavigationChanged);
+      VelreLixRhinoPlugin.BaseUrlChanged -= OnBaseUrlChanged;
+      VelreLixRhinoPlugin.PanelNavigateRequested -= OnNavigationChanged;
 
       _unsubscribeBridge?.Invoke();
       _unsubscribeBridge = null;
@@ -158,7 +158,7 @@ namespace AgentBridge
         TryShowWebIfCoreReady();
         // A null Source counts as off-bundle, so a host that never reached the bundle is sent back
         // to it.
-        if (!(_core!.Source ?? string.Empty).StartsWith(WebAssetServer.BaseUrl, StringComparison.OrdinalIgnoreCase))
+        if (!(_core!.Source ?? string.Empty).StartsWith(SiteLinks.ResolveBaseUrl(), StringComparison.OrdinalIgnoreCase))
         {
           _core.Navigate(FullUrl);
         }
@@ -195,7 +195,7 @@ namespace AgentBridge
         // path, and is consumed once.
         string? pending = _pendingSourcePath;
         _pendingSourcePath = null;
-        _core.Navigate(pending is null ? FullUrl : WebAssetServer.BaseUrl + pending);
+        _core.Navigate(pending is null ? FullUrl : SiteLinks.ResolveBaseUrl() + pending);
       }
       catch (Exception ex)
       {
@@ -214,7 +214,7 @@ namespace AgentBridge
 
       // Cancelled navigations go to the system browser, so the panel only ever shows allowed URIs.
       e.Cancel = true;
-      WebAssetServer.OpenInBrowser(e.Uri);
+      SiteLinks.OpenInBrowser(e.Uri);
     }
 
     private void OnNewWindowRequested(object? sender, CoreWebView2NewWindowRequestedEventArgs e)
@@ -228,7 +228,7 @@ namespace AgentBridge
         return;
       }
 
-      WebAssetServer.OpenInBrowser(e.Uri);
+      SiteLinks.OpenInBrowser(e.Uri);
     }
 
     private bool ShareBuffer(string id, byte[] bytes)
@@ -321,7 +321,7 @@ namespace AgentBridge
           return;
         }
 
-        _core.Navigate(WebAssetServer.BaseUrl + path);
+        _core.Navigate(SiteLinks.ResolveBaseUrl() + path);
       });
     }
 

@@ -2396,6 +2396,1871 @@ namespace Localization
         {
             return Cache[602] ?? DecodeString(602, 8106, 0);
         }
+
+        public static string TextAt405()
+        {
+            return Cache[405] ?? DecodeString(405, 8106, 0);
+        }
+
+        public static string TextAt406()
+        {
+            return Cache[406] ?? DecodeString(406, 8106, 0);
+        }
+
+        public static string TextAt407()
+        {
+            return Cache[407] ?? DecodeString(407, 8106, 0);
+        }
+
+        public static string TextAt408()
+        {
+            return Cache[408] ?? DecodeString(408, 8106, 0);
+        }
+
+        public static string TextAt409()
+        {
+            return Cache[409] ?? DecodeString(409, 8106, 0);
+        }
+
+        public static string TextAt410()
+        {
+            return Cache[410] ?? DecodeString(410, 8106, 0);
+        }
+
+        public static string TextAt411()
+        {
+            return Cache[411] ?? DecodeString(411, 8106, 0);
+        }
+
+        public static string TextAt412()
+        {
+            return Cache[412] ?? DecodeString(412, 8106, 0);
+        }
+
+        public static string TextAt475()
+        {
+            return Cache[475] ?? DecodeString(475, 8106, 0);
+        }
+
+        public static string TextAt736()
+        {
+            return Cache[736] ?? DecodeString(736, 8106, 0);
+        }
+
+        public static string TextAt737()
+        {
+            return Cache[737] ?? DecodeString(737, 8106, 0);
+        }
+
+        public static string TextAt738()
+        {
+            return Cache[738] ?? DecodeString(738, 8106, 0);
+        }
+
+        public static string TextAt739()
+        {
+            return Cache[739] ?? DecodeString(739, 8106, 0);
+        }
+
+        public static string TextAt740()
+        {
+            return Cache[740] ?? DecodeString(740, 8106, 0);
+        }
+
+        public static string TextAt741()
+        {
+            return Cache[741] ?? DecodeString(741, 8106, 0);
+        }
+
+        public static string TextAt742()
+        {
+            return Cache[742] ?? DecodeString(742, 8106, 0);
+        }
+
+        public static string TextAt743()
+        {
+            return Cache[743] ?? DecodeString(743, 8106, 0);
+        }
+
+        public static string TextAt744()
+        {
+            return Cache[744] ?? DecodeString(744, 8106, 0);
+        }
+
+        public static string TextAt745()
+        {
+            return Cache[745] ?? DecodeString(745, 8106, 0);
+        }
+
+        public static string TextAt746()
+        {
+            return Cache[746] ?? DecodeString(746, 8106, 0);
+        }
+
+        public static string TextAt747()
+        {
+            return Cache[747] ?? DecodeString(747, 8106, 0);
+        }
+
+        public static string GetString748()
+        {
+            return Cache[748] ?? DecodeString(748, 8106, 0);
+        }
+
+        public static string GetString749()
+        {
+            return Cache[749] ?? DecodeString(749, 8106, 0);
+        }
+
+        public static string GetString750()
+        {
+            return Cache[750] ?? DecodeString(750, 8106, 0);
+        }
+
+        public static string GetString761()
+        {
+            return Cache[761] ?? DecodeString(761, 8106, 0);
+        }
+
+        public static string GetString762()
+        {
+            return Cache[762] ?? DecodeString(762, 8106, 0);
+        }
+
+        public static string GetString763()
+        {
+            return Cache[763] ?? DecodeString(763, 8106, 0);
+        }
+
+        public static string GetString764()
+        {
+            return Cache[764] ?? DecodeString(764, 8106, 0);
+        }
+
+        public static string GetString765()
+        {
+            return Cache[765] ?? DecodeString(765, 8106, 0);
+        }
+
+        public static string GetString766()
+        {
+            return Cache[766] ?? DecodeString(766, 8106, 0);
+        }
+
+        public static string GetString767()
+        {
+            return Cache[767] ?? DecodeString(767, 8106, 0);
+        }
+
+        public static string GetString768()
+        {
+            return Cache[768] ?? DecodeString(768, 8106, 0);
+        }
+
+        public static string GetString769()
+        {
+            return Cache[769] ?? DecodeString(769, 8106, 0);
+        }
+
+        public static string GetString770()
+        {
+            return Cache[770] ?? DecodeString(770, 8106, 0);
+        }
+
+        public static string GetString783()
+        {
+            return Cache[783] ?? DecodeString(783, 8106, 0);
+        }
+
+        public static string GetString811()
+        {
+            return Cache[811] ?? DecodeString(811, 8106, 0);
+        }
+
+        public static string GetString812()
+        {
+            return Cache[812] ?? DecodeString(812, 8106, 0);
+        }
+
+        public static string GetString813()
+        {
+            return Cache[813] ?? DecodeString(813, 8106, 0);
+        }
+
+        public static string GetString814()
+        {
+            return Cache[814] ?? DecodeString(814, 8106, 0);
+        }
+
+        public static string GetString815()
+        {
+            return Cache[815] ?? DecodeString(815, 8106, 0);
+        }
+
+        public static string GetString816()
+        {
+            return Cache[816] ?? DecodeString(816, 8106, 0);
+        }
+
+        public static string GetString817()
+        {
+            return Cache[817] ?? DecodeString(817, 8106, 0);
+        }
+
+        public static string GetString818()
+        {
+            return Cache[818] ?? DecodeString(818, 8106, 0);
+        }
+
+        public static string GetString819()
+        {
+            return Cache[819] ?? DecodeString(819, 8106, 0);
+        }
+
+        public static string GetString820()
+        {
+            return Cache[820] ?? DecodeString(820, 8106, 0);
+        }
+
+        public static string GetString821()
+        {
+            return Cache[821] ?? DecodeString(821, 8106, 0);
+        }
+
+        public static string GetString822()
+        {
+            return Cache[822] ?? DecodeString(822, 8106, 0);
+        }
+
+        public static string GetString823()
+        {
+            return Cache[823] ?? DecodeString(823, 8106, 0);
+        }
+
+        public static string GetString824()
+        {
+            return Cache[824] ?? DecodeString(824, 8106, 0);
+        }
+
+        public static string GetString825()
+        {
+            return Cache[825] ?? DecodeString(825, 8106, 0);
+        }
+
+        public static string GetString826()
+        {
+            return Cache[826] ?? DecodeString(826, 8106, 0);
+        }
+
+        public static string GetString827()
+        {
+            return Cache[827] ?? DecodeString(827, 8106, 0);
+        }
+
+        public static string GetString828()
+        {
+            return Cache[828] ?? DecodeString(828, 8106, 0);
+        }
+
+        public static string GetString829()
+        {
+            return Cache[829] ?? DecodeString(829, 8106, 0);
+        }
+
+        public static string GetString830()
+        {
+            return Cache[830] ?? DecodeString(830, 8106, 0);
+        }
+
+        public static string GetString831()
+        {
+            return Cache[831] ?? DecodeString(831, 8106, 0);
+        }
+
+        public static string GetString832()
+        {
+            return Cache[832] ?? DecodeString(832, 8106, 0);
+        }
+
+        public static string GetString833()
+        {
+            return Cache[833] ?? DecodeString(833, 8106, 0);
+        }
+
+        public static string GetString834()
+        {
+            return Cache[834] ?? DecodeString(834, 8106, 0);
+        }
+
+        public static string GetString835()
+        {
+            return Cache[835] ?? DecodeString(835, 8106, 0);
+        }
+
+        public static string GetString836()
+        {
+            return Cache[836] ?? DecodeString(836, 8106, 0);
+        }
+
+        public static string GetString837()
+        {
+            return Cache[837] ?? DecodeString(837, 8106, 0);
+        }
+
+        public static string GetString838()
+        {
+            return Cache[838] ?? DecodeString(838, 8106, 0);
+        }
+
+        public static string GetString839()
+        {
+            return Cache[839] ?? DecodeString(839, 8106, 0);
+        }
+
+        public static string GetString840()
+        {
+            return Cache[840] ?? DecodeString(840, 8106, 0);
+        }
+
+        public static string GetString841()
+        {
+            return Cache[841] ?? DecodeString(841, 8106, 0);
+        }
+
+        public static string @as()
+        {
+            return Cache[842] ?? DecodeString(842, 8106, 0);
+        }
+
+        public static string @do()
+        {
+            return Cache[843] ?? DecodeString(843, 8106, 0);
+        }
+
+        public static string BC()
+        {
+            return Cache[844] ?? DecodeString(844, 8106, 0);
+        }
+
+        public static string BD()
+        {
+            return Cache[845] ?? DecodeString(845, 8106, 0);
+        }
+
+        public static string BE()
+        {
+            return Cache[846] ?? DecodeString(846, 8106, 0);
+        }
+
+        public static string BF()
+        {
+            return Cache[847] ?? DecodeString(847, 8106, 0);
+        }
+
+        public static string BG()
+        {
+            return Cache[848] ?? DecodeString(848, 8106, 0);
+        }
+
+        public static string BH()
+        {
+            return Cache[849] ?? DecodeString(849, 8106, 0);
+        }
+
+        public static string BI()
+        {
+            return Cache[850] ?? DecodeString(850, 8106, 0);
+        }
+
+        public static string BJ()
+        {
+            return Cache[851] ?? DecodeString(851, 8106, 0);
+        }
+
+        public static string BK()
+        {
+            return Cache[852] ?? DecodeString(852, 8106, 0);
+        }
+
+        public static string BL()
+        {
+            return Cache[853] ?? DecodeString(853, 8106, 0);
+        }
+
+        public static string BM()
+        {
+            return Cache[854] ?? DecodeString(854, 8106, 0);
+        }
+
+        public static string BN()
+        {
+            return Cache[855] ?? DecodeString(855, 8106, 0);
+        }
+
+        public static string BO()
+        {
+            return Cache[856] ?? DecodeString(856, 8106, 0);
+        }
+
+        public static string BP()
+        {
+            return Cache[857] ?? DecodeString(857, 8106, 0);
+        }
+
+        public static string BQ()
+        {
+            return Cache[858] ?? DecodeString(858, 8106, 0);
+        }
+
+        public static string BR()
+        {
+            return Cache[859] ?? DecodeString(859, 8106, 0);
+        }
+
+        public static string BS()
+        {
+            return Cache[860] ?? DecodeString(860, 8106, 0);
+        }
+
+        public static string BT()
+        {
+            return Cache[861] ?? DecodeString(861, 8106, 0);
+        }
+
+        public static string BU()
+        {
+            return Cache[862] ?? DecodeString(862, 8106, 0);
+        }
+
+        public static string BV()
+        {
+            return Cache[863] ?? DecodeString(863, 8106, 0);
+        }
+
+        public static string BW()
+        {
+            return Cache[864] ?? DecodeString(864, 8106, 0);
+        }
+
+        public static string BX()
+        {
+            return Cache[865] ?? DecodeString(865, 8106, 0);
+        }
+
+        public static string BY()
+        {
+            return Cache[866] ?? DecodeString(866, 8106, 0);
+        }
+
+        public static string BZ()
+        {
+            return Cache[867] ?? DecodeString(867, 8106, 0);
+        }
+
+        public static string Bc()
+        {
+            return Cache[868] ?? DecodeString(868, 8106, 0);
+        }
+
+        public static string Bd()
+        {
+            return Cache[869] ?? DecodeString(869, 8106, 0);
+        }
+
+        public static string Be()
+        {
+            return Cache[870] ?? DecodeString(870, 8106, 0);
+        }
+
+        public static string Bf()
+        {
+            return Cache[871] ?? DecodeString(871, 8106, 0);
+        }
+
+        public static string Bg()
+        {
+            return Cache[872] ?? DecodeString(872, 8106, 0);
+        }
+
+        public static string Bh()
+        {
+            return Cache[873] ?? DecodeString(873, 8106, 0);
+        }
+
+        public static string Bi()
+        {
+            return Cache[874] ?? DecodeString(874, 8106, 0);
+        }
+
+        public static string Bj()
+        {
+            return Cache[875] ?? DecodeString(875, 8106, 0);
+        }
+
+        public static string Bk()
+        {
+            return Cache[876] ?? DecodeString(876, 8106, 0);
+        }
+
+        public static string Bl()
+        {
+            return Cache[877] ?? DecodeString(877, 8106, 0);
+        }
+
+        public static string Bm()
+        {
+            return Cache[878] ?? DecodeString(878, 8106, 0);
+        }
+
+        public static string Bn()
+        {
+            return Cache[879] ?? DecodeString(879, 8106, 0);
+        }
+
+        public static string Bo()
+        {
+            return Cache[880] ?? DecodeString(880, 8106, 0);
+        }
+
+        public static string Bp()
+        {
+            return Cache[881] ?? DecodeString(881, 8106, 0);
+        }
+
+        public static string Bq()
+        {
+            return Cache[882] ?? DecodeString(882, 8106, 0);
+        }
+
+        public static string Br()
+        {
+            return Cache[883] ?? DecodeString(883, 8106, 0);
+        }
+
+        public static string Bs()
+        {
+            return Cache[884] ?? DecodeString(884, 8106, 0);
+        }
+
+        public static string Bt()
+        {
+            return Cache[885] ?? DecodeString(885, 8106, 0);
+        }
+
+        public static string Bu()
+        {
+            return Cache[886] ?? DecodeString(886, 8106, 0);
+        }
+
+        public static string Bv()
+        {
+            return Cache[887] ?? DecodeString(887, 8106, 0);
+        }
+
+        public static string Bw()
+        {
+            return Cache[888] ?? DecodeString(888, 8106, 0);
+        }
+
+        public static string Bx()
+        {
+            return Cache[889] ?? DecodeString(889, 8106, 0);
+        }
+
+        public static string By()
+        {
+            return Cache[890] ?? DecodeString(890, 8106, 0);
+        }
+
+        public static string Bz()
+        {
+            return Cache[891] ?? DecodeString(891, 8106, 0);
+        }
+
+        public static string CA()
+        {
+            return Cache[892] ?? DecodeString(892, 8106, 0);
+        }
+
+        public static string CB()
+        {
+            return Cache[893] ?? DecodeString(893, 8106, 0);
+        }
+
+        public static string CC()
+        {
+            return Cache[894] ?? DecodeString(894, 8106, 0);
+        }
+
+        public static string CD()
+        {
+            return Cache[895] ?? DecodeString(895, 8106, 0);
+        }
+
+        public static string CE()
+        {
+            return Cache[896] ?? DecodeString(896, 8106, 0);
+        }
+
+        public static string CF()
+        {
+            return Cache[897] ?? DecodeString(897, 8106, 0);
+        }
+
+        public static string CG()
+        {
+            return Cache[898] ?? DecodeString(898, 8106, 0);
+        }
+
+        public static string CH()
+        {
+            return Cache[899] ?? DecodeString(899, 8106, 0);
+        }
+
+        public static string CI()
+        {
+            return Cache[900] ?? DecodeString(900, 8106, 0);
+        }
+
+        public static string CJ()
+        {
+            return Cache[901] ?? DecodeString(901, 8106, 0);
+        }
+
+        public static string CK()
+        {
+            return Cache[902] ?? DecodeString(902, 8106, 0);
+        }
+
+        public static string CL()
+        {
+            return Cache[903] ?? DecodeString(903, 8106, 0);
+        }
+
+        public static string CM()
+        {
+            return Cache[904] ?? DecodeString(904, 8106, 0);
+        }
+
+        public static string CN()
+        {
+            return Cache[905] ?? DecodeString(905, 8106, 0);
+        }
+
+        public static string CO()
+        {
+            return Cache[906] ?? DecodeString(906, 8106, 0);
+        }
+
+        public static string CP()
+        {
+            return Cache[907] ?? DecodeString(907, 8106, 0);
+        }
+
+        public static string CQ()
+        {
+            return Cache[908] ?? DecodeString(908, 8106, 0);
+        }
+
+        public static string CR()
+        {
+            return Cache[909] ?? DecodeString(909, 8106, 0);
+        }
+
+        public static string CS()
+        {
+            return Cache[910] ?? DecodeString(910, 8106, 0);
+        }
+
+        public static string CT()
+        {
+            return Cache[911] ?? DecodeString(911, 8106, 0);
+        }
+
+        public static string CU()
+        {
+            return Cache[912] ?? DecodeString(912, 8106, 0);
+        }
+
+        public static string Ca()
+        {
+            return Cache[913] ?? DecodeString(913, 8106, 0);
+        }
+
+        public static string Cb()
+        {
+            return Cache[914] ?? DecodeString(914, 8106, 0);
+        }
+
+        public static string Cc()
+        {
+            return Cache[915] ?? DecodeString(915, 8106, 0);
+        }
+
+        public static string Cd()
+        {
+            return Cache[916] ?? DecodeString(916, 8106, 0);
+        }
+
+        public static string Ce()
+        {
+            return Cache[917] ?? DecodeString(917, 8106, 0);
+        }
+
+        public static string Cf()
+        {
+            return Cache[918] ?? DecodeString(918, 8106, 0);
+        }
+
+        public static string Cg()
+        {
+            return Cache[919] ?? DecodeString(919, 8106, 0);
+        }
+
+        public static string Ch()
+        {
+            return Cache[920] ?? DecodeString(920, 8106, 0);
+        }
+
+        public static string Ci()
+        {
+            return Cache[921] ?? DecodeString(921, 8106, 0);
+        }
+
+        public static string Cj()
+        {
+            return Cache[922] ?? DecodeString(922, 8106, 0);
+        }
+
+        public static string Ck()
+        {
+            return Cache[923] ?? DecodeString(923, 8106, 0);
+        }
+
+        public static string Cl()
+        {
+            return Cache[924] ?? DecodeString(924, 8106, 0);
+        }
+
+        public static string Cm()
+        {
+            return Cache[925] ?? DecodeString(925, 8106, 0);
+        }
+
+        public static string Cn()
+        {
+            return Cache[926] ?? DecodeString(926, 8106, 0);
+        }
+
+        public static string Co()
+        {
+            return Cache[927] ?? DecodeString(927, 8106, 0);
+        }
+
+        public static string Cp()
+        {
+            return Cache[928] ?? DecodeString(928, 8106, 0);
+        }
+
+        public static string Cq()
+        {
+            return Cache[929] ?? DecodeString(929, 8106, 0);
+        }
+
+        public static string Cr()
+        {
+            return Cache[930] ?? DecodeString(930, 8106, 0);
+        }
+
+        public static string Cs()
+        {
+            return Cache[931] ?? DecodeString(931, 8106, 0);
+        }
+
+        public static string Ct()
+        {
+            return Cache[932] ?? DecodeString(932, 8106, 0);
+        }
+
+        public static string DW()
+        {
+            return Cache[933] ?? DecodeString(933, 8106, 0);
+        }
+
+        public static string Dw()
+        {
+            return Cache[934] ?? DecodeString(934, 8106, 0);
+        }
+
+        public static string Dy()
+        {
+            return Cache[935] ?? DecodeString(935, 8106, 0);
+        }
+
+        public static string EB()
+        {
+            return Cache[936] ?? DecodeString(936, 8106, 0);
+        }
+
+        public static string ET()
+        {
+            return Cache[937] ?? DecodeString(937, 8106, 0);
+        }
+
+        public static string EU()
+        {
+            return Cache[938] ?? DecodeString(938, 8106, 0);
+        }
+
+        public static string EV()
+        {
+            return Cache[939] ?? DecodeString(939, 8106, 0);
+        }
+
+        public static string Eh()
+        {
+            return Cache[940] ?? DecodeString(940, 8106, 0);
+        }
+
+        public static string Ej()
+        {
+            return Cache[941] ?? DecodeString(941, 8106, 0);
+        }
+
+        public static string Eu()
+        {
+            return Cache[942] ?? DecodeString(942, 8106, 0);
+        }
+
+        public static string Ey()
+        {
+            return Cache[943] ?? DecodeString(943, 8106, 0);
+        }
+
+        public static string FA()
+        {
+            return Cache[944] ?? DecodeString(944, 8106, 0);
+        }
+
+        public static string FB()
+        {
+            return Cache[945] ?? DecodeString(945, 8106, 0);
+        }
+
+        public static string FC()
+        {
+            return Cache[946] ?? DecodeString(946, 8106, 0);
+        }
+
+        public static string FD()
+        {
+            return Cache[947] ?? DecodeString(947, 8106, 0);
+        }
+
+        public static string FE()
+        {
+            return Cache[948] ?? DecodeString(948, 8106, 0);
+        }
+
+        public static string FF()
+        {
+            return Cache[949] ?? DecodeString(949, 8106, 0);
+        }
+
+        public static string FG()
+        {
+            return Cache[950] ?? DecodeString(950, 8106, 0);
+        }
+
+        public static string FH()
+        {
+            return Cache[951] ?? DecodeString(951, 8106, 0);
+        }
+
+        public static string FP()
+        {
+            return Cache[952] ?? DecodeString(952, 8106, 0);
+        }
+
+        public static string Fa()
+        {
+            return Cache[953] ?? DecodeString(953, 8106, 0);
+        }
+
+        public static string Fb()
+        {
+            return Cache[954] ?? DecodeString(954, 8106, 0);
+        }
+
+        public static string Fc()
+        {
+            return Cache[955] ?? DecodeString(955, 8106, 0);
+        }
+
+        public static string Fd()
+        {
+            return Cache[956] ?? DecodeString(956, 8106, 0);
+        }
+
+        public static string Fe()
+        {
+            return Cache[957] ?? DecodeString(957, 8106, 0);
+        }
+
+        public static string Ff()
+        {
+            return Cache[958] ?? DecodeString(958, 8106, 0);
+        }
+
+        public static string Fg()
+        {
+            return Cache[959] ?? DecodeString(959, 8106, 0);
+        }
+
+        public static string Fk()
+        {
+            return Cache[960] ?? DecodeString(960, 8106, 0);
+        }
+
+        public static string Fq()
+        {
+            return Cache[961] ?? DecodeString(961, 8106, 0);
+        }
+
+        public static string GT()
+        {
+            return Cache[962] ?? DecodeString(962, 8106, 0);
+        }
+
+        public static string GU()
+        {
+            return Cache[963] ?? DecodeString(963, 8106, 0);
+        }
+
+        public static string GV()
+        {
+            return Cache[964] ?? DecodeString(964, 8106, 0);
+        }
+
+        public static string GW()
+        {
+            return Cache[965] ?? DecodeString(965, 8106, 0);
+        }
+
+        public static string GX()
+        {
+            return Cache[966] ?? DecodeString(966, 8106, 0);
+        }
+
+        public static string GY()
+        {
+            return Cache[967] ?? DecodeString(967, 8106, 0);
+        }
+
+        public static string Gt()
+        {
+            return Cache[968] ?? DecodeString(968, 8106, 0);
+        }
+
+        public static string Gu()
+        {
+            return Cache[969] ?? DecodeString(969, 8106, 0);
+        }
+
+        public static string Gv()
+        {
+            return Cache[970] ?? DecodeString(970, 8106, 0);
+        }
+
+        public static string Gw()
+        {
+            return Cache[971] ?? DecodeString(971, 8106, 0);
+        }
+
+        public static string Gx()
+        {
+            return Cache[972] ?? DecodeString(972, 8106, 0);
+        }
+
+        public static string Gy()
+        {
+            return Cache[973] ?? DecodeString(973, 8106, 0);
+        }
+
+        public static string TextAt400()
+        {
+            return Cache[974] ?? DecodeString(974, 8106, 0);
+        }
+
+        public static string TextAt401()
+        {
+            return Cache[975] ?? DecodeString(975, 8106, 0);
+        }
+
+        public static string TextAt402()
+        {
+            return Cache[976] ?? DecodeString(976, 8106, 0);
+        }
+
+        public static string TextAt403()
+        {
+            return Cache[977] ?? DecodeString(977, 8106, 0);
+        }
+
+        public static string TextAt404()
+        {
+            return Cache[978] ?? DecodeString(978, 8106, 0);
+        }
+
+        public static string W()
+        {
+            return Cache[979] ?? DecodeString(979, 8106, 0);
+        }
+
+        public static string X()
+        {
+            return Cache[980] ?? DecodeString(980, 8106, 0);
+        }
+
+        public static string aJ()
+        {
+            return Cache[981] ?? DecodeString(981, 8106, 0);
+        }
+
+        public static string aK()
+        {
+            return Cache[982] ?? DecodeString(982, 8106, 0);
+        }
+
+        public static string aL()
+        {
+            return Cache[983] ?? DecodeString(983, 8106, 0);
+        }
+
+        public static string aM()
+        {
+            return Cache[984] ?? DecodeString(984, 8106, 0);
+        }
+
+        public static string aN()
+        {
+            return Cache[985] ?? DecodeString(985, 8106, 0);
+        }
+
+        public static string aO()
+        {
+            return Cache[986] ?? DecodeString(986, 8106, 0);
+        }
+
+        public static string aP()
+        {
+            return Cache[987] ?? DecodeString(987, 8106, 0);
+        }
+
+        public static string aQ()
+        {
+            return Cache[988] ?? DecodeString(988, 8106, 0);
+        }
+
+        public static string aR()
+        {
+            return Cache[989] ?? DecodeString(989, 8106, 0);
+        }
+
+        public static string aS()
+        {
+            return Cache[990] ?? DecodeString(990, 8106, 0);
+        }
+
+        public static string aT()
+        {
+            return Cache[991] ?? DecodeString(991, 8106, 0);
+        }
+
+        public static string aU()
+        {
+            return Cache[992] ?? DecodeString(992, 8106, 0);
+        }
+
+        public static string aV()
+        {
+            return Cache[993] ?? DecodeString(993, 8106, 0);
+        }
+
+        public static string aW()
+        {
+            return Cache[994] ?? DecodeString(994, 8106, 0);
+        }
+
+        public static string aX()
+        {
+            return Cache[995] ?? DecodeString(995, 8106, 0);
+        }
+
+        public static string aY()
+        {
+            return Cache[996] ?? DecodeString(996, 8106, 0);
+        }
+
+        public static string aZ()
+        {
+            return Cache[997] ?? DecodeString(997, 8106, 0);
+        }
+
+        public static string ai()
+        {
+            return Cache[998] ?? DecodeString(998, 8106, 0);
+        }
+
+        public static string aj()
+        {
+            return Cache[999] ?? DecodeString(999, 8106, 0);
+        }
+
+        public static string ak()
+        {
+            return Cache[1000] ?? DecodeString(1000, 8106, 0);
+        }
+
+        public static string al()
+        {
+            return Cache[1001] ?? DecodeString(1001, 8106, 0);
+        }
+
+        public static string am()
+        {
+            return Cache[1002] ?? DecodeString(1002, 8106, 0);
+        }
+
+        public static string an()
+        {
+            return Cache[1003] ?? DecodeString(1003, 8106, 0);
+        }
+
+        public static string ao()
+        {
+            return Cache[1004] ?? DecodeString(1004, 8106, 0);
+        }
+
+        public static string ap()
+        {
+            return Cache[1005] ?? DecodeString(1005, 8106, 0);
+        }
+
+        public static string aq()
+        {
+            return Cache[1006] ?? DecodeString(1006, 8106, 0);
+        }
+
+        public static string ar()
+        {
+            return Cache[1007] ?? DecodeString(1007, 8106, 0);
+        }
+
+        public static string at()
+        {
+            return Cache[1008] ?? DecodeString(1008, 8106, 0);
+        }
+
+        public static string au()
+        {
+            return Cache[1009] ?? DecodeString(1009, 8106, 0);
+        }
+
+        public static string av()
+        {
+            return Cache[1010] ?? DecodeString(1010, 8106, 0);
+        }
+
+        public static string aw()
+        {
+            return Cache[1011] ?? DecodeString(1011, 8106, 0);
+        }
+
+        public static string ax()
+        {
+            return Cache[1012] ?? DecodeString(1012, 8106, 0);
+        }
+
+        public static string ay()
+        {
+            return Cache[1013] ?? DecodeString(1013, 8106, 0);
+        }
+
+        public static string az()
+        {
+            return Cache[1014] ?? DecodeString(1014, 8106, 0);
+        }
+
+        public static string bA()
+        {
+            return Cache[1015] ?? DecodeString(1015, 8106, 0);
+        }
+
+        public static string bB()
+        {
+            return Cache[1016] ?? DecodeString(1016, 8106, 0);
+        }
+
+        public static string bM()
+        {
+            return Cache[1017] ?? DecodeString(1017, 8106, 0);
+        }
+
+        public static string bN()
+        {
+            return Cache[1018] ?? DecodeString(1018, 8106, 0);
+        }
+
+        public static string bO()
+        {
+            return Cache[1019] ?? DecodeString(1019, 8106, 0);
+        }
+
+        public static string bP()
+        {
+            return Cache[1020] ?? DecodeString(1020, 8106, 0);
+        }
+
+        public static string bQ()
+        {
+            return Cache[1021] ?? DecodeString(1021, 8106, 0);
+        }
+
+        public static string bR()
+        {
+            return Cache[1022] ?? DecodeString(1022, 8106, 0);
+        }
+
+        public static string bS()
+        {
+            return Cache[1023] ?? DecodeString(1023, 8106, 0);
+        }
+
+        public static string bT()
+        {
+            return Cache[1024] ?? DecodeString(1024, 8106, 0);
+        }
+
+        public static string bU()
+        {
+            return Cache[1025] ?? DecodeString(1025, 8106, 0);
+        }
+
+        public static string bV()
+        {
+            return Cache[1026] ?? DecodeString(1026, 8106, 0);
+        }
+
+        public static string bW()
+        {
+            return Cache[1027] ?? DecodeString(1027, 8106, 0);
+        }
+
+        public static string bX()
+        {
+            return Cache[1028] ?? DecodeString(1028, 8106, 0);
+        }
+
+        public static string bY()
+        {
+            return Cache[1029] ?? DecodeString(1029, 8106, 0);
+        }
+
+        public static string bZ()
+        {
+            return Cache[1030] ?? DecodeString(1030, 8106, 0);
+        }
+
+        public static string ba()
+        {
+            return Cache[1031] ?? DecodeString(1031, 8106, 0);
+        }
+
+        public static string bb()
+        {
+            return Cache[1032] ?? DecodeString(1032, 8106, 0);
+        }
+
+        public static string bf()
+        {
+            return Cache[1033] ?? DecodeString(1033, 8106, 0);
+        }
+
+        public static string bk()
+        {
+            return Cache[1034] ?? DecodeString(1034, 8106, 0);
+        }
+
+        public static string bm()
+        {
+            return Cache[1035] ?? DecodeString(1035, 8106, 0);
+        }
+
+        public static string bn()
+        {
+            return Cache[1036] ?? DecodeString(1036, 8106, 0);
+        }
+
+        public static string bo()
+        {
+            return Cache[1037] ?? DecodeString(1037, 8106, 0);
+        }
+
+        public static string bp()
+        {
+            return Cache[1038] ?? DecodeString(1038, 8106, 0);
+        }
+
+        public static string bq()
+        {
+            return Cache[1039] ?? DecodeString(1039, 8106, 0);
+        }
+
+        public static string br()
+        {
+            return Cache[1040] ?? DecodeString(1040, 8106, 0);
+        }
+
+        public static string bs()
+        {
+            return Cache[1041] ?? DecodeString(1041, 8106, 0);
+        }
+
+        public static string bt()
+        {
+            return Cache[1042] ?? DecodeString(1042, 8106, 0);
+        }
+
+        public static string bu()
+        {
+            return Cache[1043] ?? DecodeString(1043, 8106, 0);
+        }
+
+        public static string bv()
+        {
+            return Cache[1044] ?? DecodeString(1044, 8106, 0);
+        }
+
+        public static string bw()
+        {
+            return Cache[1045] ?? DecodeString(1045, 8106, 0);
+        }
+
+        public static string bx()
+        {
+            return Cache[1046] ?? DecodeString(1046, 8106, 0);
+        }
+
+        public static string by()
+        {
+            return Cache[1047] ?? DecodeString(1047, 8106, 0);
+        }
+
+        public static string bz()
+        {
+            return Cache[1048] ?? DecodeString(1048, 8106, 0);
+        }
+
+        public static string ct()
+        {
+            return Cache[1049] ?? DecodeString(1049, 8106, 0);
+        }
+
+        public static string dC()
+        {
+            return Cache[1050] ?? DecodeString(1050, 8106, 0);
+        }
+
+        public static string dE()
+        {
+            return Cache[1051] ?? DecodeString(1051, 8106, 0);
+        }
+
+        public static string dF()
+        {
+            return Cache[1052] ?? DecodeString(1052, 8106, 0);
+        }
+
+        public static string dG()
+        {
+            return Cache[1053] ?? DecodeString(1053, 8106, 0);
+        }
+
+        public static string dH()
+        {
+            return Cache[1054] ?? DecodeString(1054, 8106, 0);
+        }
+
+        public static string dI()
+        {
+            return Cache[1055] ?? DecodeString(1055, 8106, 0);
+        }
+
+        public static string dJ()
+        {
+            return Cache[1056] ?? DecodeString(1056, 8106, 0);
+        }
+
+        public static string dK()
+        {
+            return Cache[1057] ?? DecodeString(1057, 8106, 0);
+        }
+
+        public static string dL()
+        {
+            return Cache[1058] ?? DecodeString(1058, 8106, 0);
+        }
+
+        public static string dM()
+        {
+            return Cache[1059] ?? DecodeString(1059, 8106, 0);
+        }
+
+        public static string dN()
+        {
+            return Cache[1060] ?? DecodeString(1060, 8106, 0);
+        }
+
+        public static string dO()
+        {
+            return Cache[1061] ?? DecodeString(1061, 8106, 0);
+        }
+
+        public static string dP()
+        {
+            return Cache[1062] ?? DecodeString(1062, 8106, 0);
+        }
+
+        public static string da()
+        {
+            return Cache[1063] ?? DecodeString(1063, 8106, 0);
+        }
+
+        public static string de()
+        {
+            return Cache[1064] ?? DecodeString(1064, 8106, 0);
+        }
+
+        public static string df()
+        {
+            return Cache[1065] ?? DecodeString(1065, 8106, 0);
+        }
+
+        public static string dg()
+        {
+            return Cache[1066] ?? DecodeString(1066, 8106, 0);
+        }
+
+        public static string dh()
+        {
+            return Cache[1067] ?? DecodeString(1067, 8106, 0);
+        }
+
+        public static string di()
+        {
+            return Cache[1068] ?? DecodeString(1068, 8106, 0);
+        }
+
+        public static string dj()
+        {
+            return Cache[1069] ?? DecodeString(1069, 8106, 0);
+        }
+
+        public static string dk()
+        {
+            return Cache[1070] ?? DecodeString(1070, 8106, 0);
+        }
+
+        public static string dl()
+        {
+            return Cache[1071] ?? DecodeString(1071, 8106, 0);
+        }
+
+        public static string dm()
+        {
+            return Cache[1072] ?? DecodeString(1072, 8106, 0);
+        }
+
+        public static string dn()
+        {
+            return Cache[1073] ?? DecodeString(1073, 8106, 0);
+        }
+
+        public static string dp()
+        {
+            return Cache[1074] ?? DecodeString(1074, 8106, 0);
+        }
+
+        public static string dy()
+        {
+            return Cache[1075] ?? DecodeString(1075, 8106, 0);
+        }
+
+        public static string eH()
+        {
+            return Cache[1076] ?? DecodeString(1076, 8106, 0);
+        }
+
+        public static string eI()
+        {
+            return Cache[1077] ?? DecodeString(1077, 8106, 0);
+        }
+
+        public static string eJ()
+        {
+            return Cache[1078] ?? DecodeString(1078, 8106, 0);
+        }
+
+        public static string eK()
+        {
+            return Cache[1079] ?? DecodeString(1079, 8106, 0);
+        }
+
+        public static string eL()
+        {
+            return Cache[1080] ?? DecodeString(1080, 8106, 0);
+        }
+
+        public static string eM()
+        {
+            return Cache[1081] ?? DecodeString(1081, 8106, 0);
+        }
+
+        public static string eN()
+        {
+            return Cache[1082] ?? DecodeString(1082, 8106, 0);
+        }
+
+        public static string eO()
+        {
+            return Cache[1083] ?? DecodeString(1083, 8106, 0);
+        }
+
+        public static string eP()
+        {
+            return Cache[1084] ?? DecodeString(1084, 8106, 0);
+        }
+
+        public static string eQ()
+        {
+            return Cache[1085] ?? DecodeString(1085, 8106, 0);
+        }
+
+        public static string eR()
+        {
+            return Cache[1086] ?? DecodeString(1086, 8106, 0);
+        }
+
+        public static string eS()
+        {
+            return Cache[1087] ?? DecodeString(1087, 8106, 0);
+        }
+
+        public static string eT()
+        {
+            return Cache[1088] ?? DecodeString(1088, 8106, 0);
+        }
+
+        public static string eU()
+        {
+            return Cache[1089] ?? DecodeString(1089, 8106, 0);
+        }
+
+        public static string eV()
+        {
+            return Cache[1090] ?? DecodeString(1090, 8106, 0);
+        }
+
+        public static string eW()
+        {
+            return Cache[1091] ?? DecodeString(1091, 8106, 0);
+        }
+
+        public static string eX()
+        {
+            return Cache[1092] ?? DecodeString(1092, 8106, 0);
+        }
+
+        public static string eY()
+        {
+            return Cache[1093] ?? DecodeString(1093, 8106, 0);
+        }
+
+        public static string eZ()
+        {
+            return Cache[1094] ?? DecodeString(1094, 8106, 0);
+        }
+
+        public static string ec()
+        {
+            return Cache[1095] ?? DecodeString(1095, 8106, 0);
+        }
+
+        public static string ed()
+        {
+            return Cache[1096] ?? DecodeString(1096, 8106, 0);
+        }
+
+        public static string eh()
+        {
+            return Cache[1097] ?? DecodeString(1097, 8106, 0);
+        }
+
+        public static string ei()
+        {
+            return Cache[1098] ?? DecodeString(1098, 8106, 0);
+        }
+
+        public static string ej()
+        {
+            return Cache[1099] ?? DecodeString(1099, 8106, 0);
+        }
+
+        public static string ek()
+        {
+            return Cache[1100] ?? DecodeString(1100, 8106, 0);
+        }
+
+        public static string el()
+        {
+            return Cache[1101] ?? DecodeString(1101, 8106, 0);
+        }
+
+        public static string em()
+        {
+            return Cache[1102] ?? DecodeString(1102, 8106, 0);
+        }
+
+        public static string en()
+        {
+            return Cache[1103] ?? DecodeString(1103, 8106, 0);
+        }
+
+        public static string eo()
+        {
+            return Cache[1104] ?? DecodeString(1104, 8106, 0);
+        }
+
+        public static string ep()
+        {
+            return Cache[1105] ?? DecodeString(1105, 8106, 0);
+        }
+
+        public static string eq()
+        {
+            return Cache[1106] ?? DecodeString(1106, 8106, 0);
+        }
+
+        public static string er()
+        {
+            return Cache[1107] ?? DecodeString(1107, 8106, 0);
+        }
+
+        public static string es()
+        {
+            return Cache[1108] ?? DecodeString(1108, 8106, 0);
+        }
+
+        public static string et()
+        {
+            return Cache[1109] ?? DecodeString(1109, 8106, 0);
+        }
+
+        public static string eu()
+        {
+            return Cache[1110] ?? DecodeString(1110, 8106, 0);
+        }
+
+        public static string ev()
+        {
+            return Cache[1111] ?? DecodeString(1111, 8106, 0);
+        }
+
+        public static string ew()
+        {
+            return Cache[1112] ?? DecodeString(1112, 8106, 0);
+        }
+
+        public static string ex()
+        {
+            return Cache[1113] ?? DecodeString(1113, 8106, 0);
+        }
+
+        public static string ey()
+        {
+            return Cache[1114] ?? DecodeString(1114, 8106, 0);
+        }
+
+        public static string ez()
+        {
+            return Cache[1115] ?? DecodeString(1115, 8106, 0);
+        }
+
+        public static string fG()
+        {
+            return Cache[1116] ?? DecodeString(1116, 8106, 0);
+        }
+
+        public static string fH()
+        {
+            return Cache[1117] ?? DecodeString(1117, 8106, 0);
+        }
+
+        public static string fI()
+        {
+            return Cache[1118] ?? DecodeString(1118, 8106, 0);
+        }
+
+        public static string fJ()
+        {
+            return Cache[1119] ?? DecodeString(1119, 8106, 0);
+        }
+
+        public static string fK()
+        {
+            return Cache[1120] ?? DecodeString(1120, 8106, 0);
+        }
+
+        public static string fL()
+        {
+            return Cache[1121] ?? DecodeString(1121, 8106, 0);
+        }
+
+        public static string fM()
+        {
+            return Cache[1122] ?? DecodeString(1122, 8106, 0);
+        }
+
+        public static string fN()
+        {
+            return Cache[1123] ?? DecodeString(1123, 8106, 0);
+        }
+
+        public static string ff()
+        {
+            return Cache[1124] ?? DecodeString(1124, 8106, 0);
+        }
+
+        public static string fg()
+        {
+            return Cache[1125] ?? DecodeString(1125, 8106, 0);
+        }
+
+        public static string fh()
+        {
+            return Cache[1126] ?? DecodeString(1126, 8106, 0);
+        }
+
+        public static string fj()
+        {
+            return Cache[1127] ?? DecodeString(1127, 8106, 0);
+        }
+
+        public static string fk()
+        {
+            return Cache[1128] ?? DecodeString(1128, 8106, 0);
+        }
+
+        public static string fl()
+        {
+            return Cache[1129] ?? DecodeString(1129, 8106, 0);
+        }
+
+        public static string fm()
+        {
+            return Cache[1130] ?? DecodeString(1130, 8106, 0);
+        }
+
+        public static string fn()
+        {
+            return Cache[1131] ?? DecodeString(1131, 8106, 0);
+        }
+
+        public static string gD()
+        {
+            return Cache[1132] ?? DecodeString(1132, 8106, 0);
+        }
+
+        public static string gH()
+        {
+            return Cache[1133] ?? DecodeString(1133, 8106, 0);
+        }
+
+        public static string gI()
+        {
+            return Cache[1134] ?? DecodeString(1134, 8106, 0);
+        }
+
+        public static string gJ()
+        {
+            return Cache[1135] ?? DecodeString(1135, 8106, 0);
+        }
+
+        public static string gc()
+        {
+            return Cache[1136] ?? DecodeString(1136, 8106, 0);
+        }
+
+        public static string gd()
+        {
+            return Cache[1137] ?? DecodeString(1137, 8106, 0);
+        }
+
+        public static string gg()
+        {
+            return Cache[1138] ?? DecodeString(1138, 8106, 0);
+        }
+
+        public static string gh()
+        {
+            return Cache[1139] ?? DecodeString(1139, 8106, 0);
+        }
+
+        public static string gi()
+        {
+            return Cache[1140] ?? DecodeString(1140, 8106, 0);
+        }
+
+        public static string gj()
+        {
+            return Cache[1141] ?? DecodeString(1141, 8106, 0);
+        }
+
+        public static string gy()
+        {
+            return Cache[1142] ?? DecodeString(1142, 8106, 0);
+        }
+
+        public static string w()
+        {
+            return Cache[1143] ?? DecodeString(1143, 8106, 0);
+        }
+
+        public static string x()
+        {
+            return Cache[1144] ?? DecodeString(1144, 8106, 0);
+        }
+
+        public static string PanelBridgeUnavailable => Cache[1145] ?? DecodeString(1145, 8106, 0);
+
+        public static string PanelBridgeUnavailableSuffix => Cache[1146] ?? DecodeString(1146, 8106, 0);
+
+        public static string WebFeatureDisposeFailed => Cache[1147] ?? DecodeString(1147, 8106, 0);
+
+        public static string WebViewInitFailed => Cache[1148] ?? DecodeString(1148, 8106, 0);
+
+        public static string WebViewProcessFailedPrefix => Cache[1149] ?? DecodeString(1149, 8106, 0);
+
+        public static string WebViewProcessFailedSuffix => Cache[1150] ?? DecodeString(1150, 8106, 0);
+
+        public static string WebViewUnavailablePrefix => Cache[1151] ?? DecodeString(1151, 8106, 0);
+
+        public static string WebViewUnavailableSuffix => Cache[1152] ?? DecodeString(1152, 8106, 0);
+
+        public static string RenderingDesignerUnavailable => Cache[1153] ?? DecodeString(1153, 8106, 0);
+
+        public static string EventSessionUpdated => Cache[1154] ?? DecodeString(1154, 8106, 0);
     }
 
 }

@@ -57,7 +57,7 @@ public class VelreLixRhinoPlugin : PlugIn
         // A blank saved value leaves ApiConfig.BaseUrl at whatever it already holds, rather than
         // clearing it.
         if (!string.IsNullOrWhiteSpace(savedUrl))
-            ApiConfig.BaseUrl = savedUrl;
+            SiteLinks.BaseUrl = savedUrl;
 
         DocumentWatcher.Subscribe();
 
@@ -218,7 +218,7 @@ public class VelreLixRhinoPlugin : PlugIn
         Settings.SetString(StringTable.aM(), normalized);
         // An empty value is stored as is but exposed as null, which matches GetBaseUrl's treatment
         // of blank values.
-        ApiConfig.BaseUrl = normalized.Length == 0 ? null : normalized;
+        SiteLinks.BaseUrl = normalized.Length == 0 ? null : normalized;
         SaveSettings();
         BaseUrlChanged?.Invoke();
     }

@@ -60,7 +60,7 @@ public class VelreLixRunAgentScriptCommand : global::Rhino.Commands.Command
                 return global::Rhino.Commands.Result.Nothing;
             }
             LastResult = AgentBridge.ScriptHost.RunScript(code);
-            return LastResult.GetSucceeded() ? global::Rhino.Commands.Result.Success : global::Rhino.Commands.Result.Failure;
+            return LastResult.Ok ? global::Rhino.Commands.Result.Success : global::Rhino.Commands.Result.Failure;
         }
         catch (Exception ex)
         {
@@ -146,16 +146,16 @@ public class VelreLixGhostCommand : global::Rhino.Commands.Command
 
     protected override global::Rhino.Commands.Result RunCommand(global::Rhino.RhinoDoc doc, global::Rhino.Commands.RunMode mode)
     {
-        var plugin = AgentBridge.AgentState.GetInstance();
-        if (!plugin.IsRunning())
+        var plugin = AgentBridge.MessageRouter.Instance;
+        if (!plugin.IsRunning)
         {
             global::Rhino.RhinoApp.WriteLine(StringTable.CO());
             return global::Rhino.Commands.Result.Nothing;
         }
         // Reads the current state and flips it, so running the command twice returns to where it
         // started.
-        var paused = !plugin.IsPaused();
-        plugin.SetPaused(paused);
+        var paused = plugin.IsReady;
+        plugin.SetVisible(!paused);
         global::Rhino.RhinoApp.WriteLine(paused ? StringTable.CP() : StringTable.Co());
         return global::Rhino.Commands.Result.Success;
     }
