@@ -134,8 +134,11 @@ namespace Rhino.PlugIns
             try
             {
                 var plugIn = (PlugIn)Activator.CreateInstance(plugInType)!;
-                foreach (var type in plugInType.Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(Command)) && !t.IsAbstract))
-                    Activator.CreateInstance(type);
+                Type?[] types;
+                // Types whose dependencies this machine lacks (such as panels of a UI framework) are passed over.
+                try { types = plugInType.Assembly.GetTypes(); } catch (ReflectionTypeLoadException partial) { types = partial.Types; }
+                foreach (var type in types.Where(t => t is not null && t.IsSubclassOf(typeof(Command)) && !t.IsAbstract))
+                    Activator.CreateInstance(type!);
                 var code = plugIn.OnLoad(ref errorMessage);
                 return code == LoadReturnCode.Success ? plugIn : null;
             }
