@@ -52,16 +52,9 @@ namespace Rhino.Commands
     public enum Style { None = 0, Hidden = 1 }
 
     [AttributeUsage(AttributeTargets.Class)]
-    public sealed class CommandStyleAttribute(Style styles) : Attribute
-    {
-        public Style Styles => styles;
-    }
+    public sealed class CommandStyleAttribute(Style styles) : Attribute;
 
-    public sealed class CommandEventArgs(Command command, Result result) : EventArgs
-    {
-        public string CommandEnglishName => command.EnglishName;
-        public Result CommandResult => result;
-    }
+    public sealed class CommandEventArgs : EventArgs;
 
     public abstract class Command
     {
@@ -89,7 +82,7 @@ namespace Rhino.Commands
             Result result;
             try { result = RunCommand(doc!, RunMode.Scripted); }
             finally { Running.Pop(); }
-            EndCommand?.Invoke(this, new CommandEventArgs(this, result));
+            EndCommand?.Invoke(this, new CommandEventArgs());
             return result;
         }
     }
@@ -149,9 +142,6 @@ namespace Rhino.PlugIns
                 return null;
             }
         }
-
-        /// <summary>Calls OnShutdown, as the host does when it closes.</summary>
-        public void Shutdown() => OnShutdown();
     }
 }
 

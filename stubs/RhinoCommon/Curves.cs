@@ -13,7 +13,6 @@ public abstract class GeometryBase
     public abstract BoundingBox GetBoundingBox(bool accurate);
     public abstract bool Transform(Transform xform);
     public bool Translate(Vector3d motion) => Transform(Rhino.Geometry.Transform.Translation(motion));
-    public bool Rotate(double angle, Vector3d axis, Point3d center) => Transform(Rhino.Geometry.Transform.Rotation(angle, axis, center));
     public GeometryBase Duplicate() => (GeometryBase)MemberwiseCloneDeep();
     internal abstract object MemberwiseCloneDeep();
 }

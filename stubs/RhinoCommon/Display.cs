@@ -33,10 +33,7 @@ namespace Rhino.Display
         public Bitmap? CaptureToBitmap(Size size, bool grid, bool worldAxes, bool cplaneAxes) => null;
     }
 
-    public sealed class DisplayMaterial(Color diffuse)
-    {
-        public Color Diffuse => diffuse;
-    }
+    public sealed class DisplayMaterial(Color diffuse);
 
     public sealed class DisplayPipeline
     {

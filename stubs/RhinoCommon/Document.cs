@@ -61,7 +61,7 @@ namespace Rhino
 
         public RhinoDoc()
         {
-            Objects = new ObjectTable(this);
+            Objects = new ObjectTable();
             RuntimeSerialNumber = ++nextSerialNumber;
             open.Add(this);
             NewDocument?.Invoke(null, new DocumentEventArgs(this));
@@ -116,22 +116,11 @@ namespace Rhino
 
         public MeshingParameters GetMeshingParameters(MeshingParameterStyle style) => MeshingParameters.FastRenderMesh;
 
-        /// <summary>Closes the document, as the host does, raising CloseDocument.</summary>
-        public void Close()
-        {
-            open.Remove(this);
-            CloseDocument?.Invoke(null, new DocumentEventArgs(this));
-            if (ReferenceEquals(active, this)) ActiveDoc = null;
-        }
-
         internal static void RaiseAdd(RhinoObject obj) => AddRhinoObject?.Invoke(null, new RhinoObjectEventArgs(obj));
         internal static void RaiseDelete(RhinoObject obj) => DeleteRhinoObject?.Invoke(null, new RhinoObjectEventArgs(obj));
         internal static void RaiseReplace(RhinoObject obj) => ReplaceRhinoObject?.Invoke(null, new RhinoReplaceObjectEventArgs(obj));
 
-        internal static void RaiseSelect(RhinoObject obj, bool on) =>
-            (on ? SelectObjects : DeselectObjects)?.Invoke(null, new RhinoObjectSelectionEventArgs(obj, on));
-
-        internal static void RaiseDeselectAll(RhinoDoc doc) => DeselectAllObjects?.Invoke(null, new RhinoDeselectAllObjectsEventArgs(doc));
+        internal static void RaiseSelect(bool on) => (on ? SelectObjects : DeselectObjects)?.Invoke(null, new RhinoObjectSelectionEventArgs());
     }
 }
 
@@ -144,21 +133,13 @@ namespace Rhino.DocObjects
     public class RhinoObjectEventArgs(RhinoObject obj) : EventArgs
     {
         public Guid ObjectId => obj.Id;
-        public RhinoObject TheObject => obj;
     }
 
     public sealed class RhinoReplaceObjectEventArgs(RhinoObject obj) : RhinoObjectEventArgs(obj);
 
-    public sealed class RhinoObjectSelectionEventArgs(RhinoObject obj, bool selected) : EventArgs
-    {
-        public bool Selected => selected;
-        public RhinoObject[] RhinoObjects => [obj];
-    }
+    public sealed class RhinoObjectSelectionEventArgs : EventArgs;
 
-    public sealed class RhinoDeselectAllObjectsEventArgs(RhinoDoc document) : EventArgs
-    {
-        public RhinoDoc Document => document;
-    }
+    public sealed class RhinoDeselectAllObjectsEventArgs : EventArgs;
 
     public sealed class ObjectEnumeratorSettings
     {
@@ -207,49 +188,41 @@ namespace Rhino.DocObjects
 
     public class RhinoObject
     {
-        internal RhinoObject(RhinoDoc document, Guid id, GeometryBase geometry, ObjectAttributes attributes)
+        internal RhinoObject(Guid id, GeometryBase geometry, ObjectAttributes attributes)
         {
-            Document = document;
             Id = id;
             Geometry = geometry;
             Attributes = attributes;
         }
 
-        public RhinoDoc Document { get; }
         public Guid Id { get; }
         public GeometryBase Geometry { get; internal set; }
         public ObjectAttributes Attributes { get; internal set; }
         public string? Name => Attributes.Name;
-        public ObjectType ObjectType => Geometry.ObjectType;
         internal bool Selected;
-
-        public int IsSelected(bool checkSubObjects) => Selected ? 1 : 0;
 
         /// <summary>Selects or deselects the object, raising the document's selection events.</summary>
         public int Select(bool on)
         {
             if (Selected == on) return 0;
             Selected = on;
-            RhinoDoc.RaiseSelect(this, on);
+            RhinoDoc.RaiseSelect(on);
             return 1;
         }
 
         public Mesh[] GetMeshes(MeshType meshType) => Geometry is Mesh mesh ? [mesh] : [];
     }
 
-    /// <summary>A block instance: its parts, each with its transform.</summary>
+    /// <summary>A block instance. Blocks are not rebuilt here: no instance is ever made, and it has no parts.</summary>
     public sealed class InstanceObject : RhinoObject
     {
-        internal InstanceObject(RhinoDoc document, Guid id, GeometryBase geometry, ObjectAttributes attributes)
-            : base(document, id, geometry, attributes) { }
-
-        internal List<(RhinoObject Part, Transform Xform)> Parts { get; } = new();
+        private InstanceObject() : base(Guid.Empty, new Hatch(), new ObjectAttributes()) { }
 
         public void Explode(bool explodeNestedInstances, out RhinoObject[] pieces, out ObjectAttributes[] pieceAttributes, out Transform[] pieceTransforms)
         {
-            pieces = Parts.Select(p => p.Part).ToArray();
-            pieceAttributes = pieces.Select(p => p.Attributes).ToArray();
-            pieceTransforms = Parts.Select(p => p.Xform).ToArray();
+            pieces = [];
+            pieceAttributes = [];
+            pieceTransforms = [];
         }
     }
 
@@ -271,7 +244,7 @@ namespace Rhino.DocObjects
 
 namespace Rhino.DocObjects.Tables
 {
-    public sealed class ObjectTable(RhinoDoc doc) : IEnumerable<RhinoObject>
+    public sealed class ObjectTable : IEnumerable<RhinoObject>
     {
         private readonly List<RhinoObject> objects = new();
 
@@ -281,7 +254,7 @@ namespace Rhino.DocObjects.Tables
         public Guid Add(GeometryBase? geometry, ObjectAttributes? attributes = null)
         {
             if (geometry is null) return Guid.Empty;
-            var added = new RhinoObject(doc, Guid.NewGuid(), geometry, attributes?.Duplicate() ?? new ObjectAttributes());
+            var added = new RhinoObject(Guid.NewGuid(), geometry, attributes?.Duplicate() ?? new ObjectAttributes());
             objects.Add(added);
             RhinoDoc.RaiseAdd(added);
             return added.Id;
@@ -307,14 +280,6 @@ namespace Rhino.DocObjects.Tables
             objects.Where(o => !settings.SelectedObjectsFilter || o.Selected).ToList();
 
         public IEnumerable<RhinoObject> GetSelectedObjects(bool includeLights, bool includeGrips) => objects.Where(o => o.Selected).ToList();
-
-        public int UnselectAll()
-        {
-            int count = 0;
-            foreach (var o in objects.Where(o => o.Selected)) { o.Selected = false; count++; }
-            RhinoDoc.RaiseDeselectAll(doc);
-            return count;
-        }
 
         public bool Delete(RhinoObject obj, bool quiet)
         {
@@ -368,14 +333,11 @@ namespace Rhino.DocObjects.Tables
     {
         private readonly RhinoView[] views = [new("Top"), new("Front"), new("Right"), new("Perspective")];
 
-        /// <summary>How many times the views were redrawn.</summary>
-        public int RedrawCount { get; private set; }
-
         public RhinoView? ActiveView => views[0];
 
         public RhinoView[] GetStandardRhinoViews() => views.ToArray();
 
-        public void Redraw() => RedrawCount++;
+        public void Redraw() { }
 
         public IEnumerator<RhinoView> GetEnumerator() => ((IEnumerable<RhinoView>)views).GetEnumerator();
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();

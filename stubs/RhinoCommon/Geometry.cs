@@ -56,7 +56,6 @@ public struct Vector3d(double x, double y, double z)
     }
     public void Transform(Transform xform) => this = xform * this;
     public static Vector3d CrossProduct(Vector3d a, Vector3d b) => new(a.Y * b.Z - a.Z * b.Y, a.Z * b.X - a.X * b.Z, a.X * b.Y - a.Y * b.X);
-    public static double VectorAngle(Vector3d a, Vector3d b) => Math.Acos(Math.Clamp(a * b / (a.Length * b.Length), -1, 1));
     public static Vector3d operator +(Vector3d a, Vector3d b) => new(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
     public static Vector3d operator -(Vector3d a, Vector3d b) => new(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
     public static Vector3d operator -(Vector3d a) => new(-a.X, -a.Y, -a.Z);
@@ -124,11 +123,6 @@ public struct Plane
         this = new Plane(origin, xform * (Origin + XAxis) - origin, xform * (Origin + YAxis) - origin);
         return true;
     }
-    public bool Flip()
-    {
-        this = new Plane(Origin, YAxis, XAxis);
-        return true;
-    }
 }
 
 public struct BoundingBox
@@ -153,7 +147,6 @@ public struct BoundingBox
     public static BoundingBox Empty => new(new Point3d(1, 1, 1), new Point3d(-1, -1, -1));
     public readonly bool IsValid => Min.X <= Max.X && Min.Y <= Max.Y && Min.Z <= Max.Z;
     public readonly Point3d Center => (Min + Max) / 2;
-    public readonly Vector3d Diagonal => Max - Min;
 
     public void Union(Point3d point)
     {
@@ -222,21 +215,6 @@ public struct Transform
         return t;
     }
 
-    /// <summary>Maps the first plane's frame onto the second's.</summary>
-    public static Transform PlaneToPlane(Plane from, Plane to)
-    {
-        var t = Identity;
-        Vector3d[] f = [from.XAxis, from.YAxis, from.ZAxis], g = [to.XAxis, to.YAxis, to.ZAxis];
-        for (int r = 0; r < 3; r++)
-            for (int c = 0; c < 3; c++)
-                t[r, c] = Get(g[0], r) * Get(f[0], c) + Get(g[1], r) * Get(f[1], c) + Get(g[2], r) * Get(f[2], c);
-        var moved = t * from.Origin;
-        t[0, 3] = to.Origin.X - moved.X; t[1, 3] = to.Origin.Y - moved.Y; t[2, 3] = to.Origin.Z - moved.Z;
-        return t;
-    }
-
-    private static double Get(Vector3d v, int i) => i == 0 ? v.X : i == 1 ? v.Y : v.Z;
-
     public static Transform operator *(Transform a, Transform b)
     {
         var t = Identity;
@@ -284,7 +262,6 @@ public struct Circle(Plane plane, double radius)
     public Plane Plane { get; set; } = plane;
     public double Radius { get; set; } = radius;
     public readonly Point3d Center => Plane.Origin;
-    public readonly double Circumference => 2 * Math.PI * Radius;
     public readonly NurbsCurve ToNurbsCurve() => new ArcCurve(this).ToNurbsCurve();
 }
 

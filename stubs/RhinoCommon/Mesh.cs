@@ -11,7 +11,6 @@ public struct MeshFace(int a, int b, int c, int d)
     public int C { get; set; } = c;
     public int D { get; set; } = d;
     public readonly bool IsQuad => C != D;
-    public readonly bool IsTriangle => C == D;
 }
 
 public sealed class MeshVertexList : List<Point3f>
