@@ -141,7 +141,6 @@ public class PolylineCurve : Curve
 
 public sealed class LineCurve(Point3d from, Point3d to) : PolylineCurve([from, to])
 {
-    public Line Line => new(points[0], points[1]);
     internal override object MemberwiseCloneDeep() => new LineCurve(points[0], points[1]);
 }
 

@@ -60,7 +60,6 @@ public struct Vector3d(double x, double y, double z)
     public static Vector3d operator -(Vector3d a, Vector3d b) => new(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
     public static Vector3d operator -(Vector3d a) => new(-a.X, -a.Y, -a.Z);
     public static Vector3d operator *(Vector3d a, double s) => new(a.X * s, a.Y * s, a.Z * s);
-    public static Vector3d operator *(double s, Vector3d a) => a * s;
     public static Vector3d operator /(Vector3d a, double s) => new(a.X / s, a.Y / s, a.Z / s);
     public static double operator *(Vector3d a, Vector3d b) => a.X * b.X + a.Y * b.Y + a.Z * b.Z;
     public static implicit operator Vector3d(Vector3f v) => new(v.X, v.Y, v.Z);
@@ -113,7 +112,6 @@ public struct Plane
     public Vector3d ZAxis { get; set; }
     public readonly Vector3d Normal => ZAxis;
     public static Plane WorldXY => new(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis);
-    public readonly bool IsValid => Origin.IsValid && Math.Abs(ZAxis.Length - 1) < 1e-9;
     public readonly Point3d PointAt(double u, double v) => Origin + XAxis * u + YAxis * v;
     public readonly Point3d PointAt(double u, double v, double w) => PointAt(u, v) + ZAxis * w;
     public readonly double DistanceTo(Point3d point) => (point - Origin) * ZAxis;
@@ -241,15 +239,12 @@ public struct Line(Point3d from, Point3d to)
     public Point3d To { get; set; } = to;
     public readonly double Length => From.DistanceTo(To);
     public readonly Vector3d Direction => To - From;
-    public readonly Point3d PointAt(double t) => From + Direction * t;
 }
 
 public class Polyline : List<Point3d>
 {
     public Polyline() { }
     public Polyline(IEnumerable<Point3d> points) : base(points) { }
-    public bool IsClosed => Count > 2 && this[0].DistanceTo(this[^1]) <= 1e-12;
-    public double Length => SegmentLengths().Sum();
     public int SegmentCount => Math.Max(0, Count - 1);
     public Line SegmentAt(int index) => new(this[index], this[index + 1]);
     public IEnumerable<double> SegmentLengths() => Enumerable.Range(0, SegmentCount).Select(i => this[i].DistanceTo(this[i + 1]));
