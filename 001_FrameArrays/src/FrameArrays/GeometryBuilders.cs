@@ -986,10 +986,11 @@ public static class GeometryBuilders
                         var direction = segment.Direction;
                         var length = direction.Length;
                         _ = direction.Unitize();
-                        var normal = Vector3d.CrossProduct(direction, Vector3d.ZAxis);
+                        // The left side keeps the plane's Z pointing up; the profile's side is its opposite.
+                        var normal = Vector3d.CrossProduct(Vector3d.ZAxis, direction);
                         _ = normal.Unitize();
                         var plane = new Plane(segment.From, direction, normal);
-                        outs.Add(new Box(plane, new Interval(0.0, length), new Interval(shift, shift + width), new Interval(0.0, height)).ToBrep());
+                        outs.Add(new Box(plane, new Interval(0.0, length), new Interval(-shift - width, -shift), new Interval(0.0, height)).ToBrep());
                     }
                 }
                 else
