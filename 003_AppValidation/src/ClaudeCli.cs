@@ -33,8 +33,8 @@ public static class ClaudeCli
         {
             if (string.IsNullOrWhiteSpace(dir)) continue;
             // Names are tried in this order within each directory. The first PATH directory
-            // holding any of them wins.
-            foreach (var name in new[] { "claude", "claude.exe", "claude.cmd" })
+            // holding any of them wins. On Windows an extensionless shell shim cannot be started.
+            foreach (var name in OperatingSystem.IsWindows() ? new[] { "claude.exe", "claude.cmd" } : new[] { "claude", "claude.exe", "claude.cmd" })
             {
                 // Trim tolerates spaces around PATH separators.
                 var candidate = Path.Combine(dir.Trim(), name);
