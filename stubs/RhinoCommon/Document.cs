@@ -250,11 +250,15 @@ namespace Rhino.DocObjects.Tables
 
         public int Count => objects.Count;
 
-        /// <summary>Adds the geometry as it is and gives the new object's id, or Guid.Empty for no geometry.</summary>
+        /// <summary>
+        /// Adds the geometry as it is and gives the object's id: the attributes' id when set and free, else a new one.
+        /// Guid.Empty for no geometry.
+        /// </summary>
         public Guid Add(GeometryBase? geometry, ObjectAttributes? attributes = null)
         {
             if (geometry is null) return Guid.Empty;
-            var added = new RhinoObject(Guid.NewGuid(), geometry, attributes?.Duplicate() ?? new ObjectAttributes());
+            var id = attributes?.ObjectId is { } given && given != Guid.Empty && FindId(given) is null ? given : Guid.NewGuid();
+            var added = new RhinoObject(id, geometry, attributes?.Duplicate() ?? new ObjectAttributes());
             objects.Add(added);
             RhinoDoc.RaiseAdd(added);
             return added.Id;

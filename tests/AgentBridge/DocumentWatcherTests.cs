@@ -2,6 +2,7 @@ using System.Text.Json.Nodes;
 using AgentBridge;
 using Rhino;
 using Rhino.Commands;
+using Rhino.DocObjects;
 using Rhino.Geometry;
 using Xunit;
 
@@ -53,6 +54,39 @@ public sealed class DocumentWatcherTests : IDisposable
 
         GoIdle();
         Assert.Single(events);
+    }
+
+    [Fact]
+    public void AnIdDeletedAndAddedAgainIsOnlyAdded()
+    {
+        var id = Add();
+        GoIdle();
+        events.Clear();
+
+        doc.Objects.Delete(doc.Objects.FindId(id)!, true);
+        doc.Objects.Add(new LineCurve(Point3d.Origin, new Point3d(2, 0, 0)), new ObjectAttributes { ObjectId = id });
+        GoIdle();
+
+        var geometry = Assert.Single(events);
+        Assert.Equal(new[] { id.ToString() }, Ids(geometry["payload"]!["addedIds"]));
+        Assert.Empty(Ids(geometry["payload"]!["deletedIds"]));
+    }
+
+    [Fact]
+    public void ChangesWithoutASinkAreNotSentToTheNextOne()
+    {
+        unregister();
+        Add();
+        GoIdle();
+        var bridge = new WebMessageBridge(json => events.Add(JsonNode.Parse(json)!.AsObject()));
+        var again = DocumentWatcher.RegisterSink((name, payload) => bridge.PostEvent(name, payload));
+
+        var added = Add();
+        GoIdle();
+        again();
+
+        var geometry = Assert.Single(events);
+        Assert.Equal(new[] { added.ToString() }, Ids(geometry["payload"]!["addedIds"]));
     }
 
     [Fact]

@@ -92,6 +92,7 @@ public static class DocumentWatcher
         lock(clientsGate)
         {
             pendingAdds.Add(event_args.ObjectId);
+            pendingDeletes.Remove(event_args.ObjectId);
         }
 
         QueueGeometryEmission(StimuliNames.SelectionGeometry);
@@ -156,6 +157,7 @@ public static class DocumentWatcher
         {
             selectionDirty          = false;
             geometrySelectionDirty  = false;
+            lock(clientsGate) { pendingAdds.Clear(); pendingDeletes.Clear(); }
 
             return;
         }
