@@ -31,6 +31,15 @@ public class WebMessageBridgeTests
         doc.Objects.Add(new Box(Plane.WorldXY, new Interval(0, size), new Interval(0, size), new Interval(0, size)).ToBrep());
 
     [Fact]
+    public void EarthAnchorNorthReadsInDegreesClockwise()
+    {
+        Assert.Null(EarthAnchorService.ReadEarthAnchor(doc));
+        doc.EarthAnchorPoint = new() { EarthBasepointLatitude = 47, EarthBasepointLongitude = 8, ModelNorth = Vector3d.XAxis };
+
+        Assert.Equal(new(47, 8, 90, 0), EarthAnchorService.ReadEarthAnchor(doc));
+    }
+
+    [Fact]
     public async Task SunPositionSetsTheDocumentSun()
     {
         var reply = await SendAsync(BridgeProtocol.SunPosition, """{"azimuth":135,"altitude":40}""");

@@ -69,7 +69,7 @@ public static class EarthAnchorService
         // Rotation is in degrees clockwise. For example, 90 gives north (1, 0, 0), east (0, -1,
         // 0).
         var rad = -rotation * Math.PI / 180.0;
-        var northUnit = new Vector3d(Math.Sin(-rad) * -1, Math.Cos(rad), 0.0);
+        var northUnit = new Vector3d(Math.Sin(-rad), Math.Cos(rad), 0.0);
         anchor.ModelNorth = northUnit.IsValid ? northUnit : Vector3d.YAxis;
         // East is north crossed with Z, keeping the pair perpendicular in the XY plane.
         anchor.ModelEast = Vector3d.CrossProduct(anchor.ModelNorth, Vector3d.ZAxis);
@@ -82,8 +82,8 @@ public static class EarthAnchorService
     private static double NorthToRotation(Vector3d modelNorth)
     {
         if (!modelNorth.IsValid || modelNorth.IsZero) return 0;
-        // Inverse of the rotation formula, normalized to [0, 360): north (1, 0, 0) gives -90, then
-        // 270, matching the 90 written for that vector.
-        return (-(Math.Atan2(modelNorth.X, modelNorth.Y) * 180.0 / Math.PI) % 360 + 360) % 360;
+        // Inverse of the rotation formula, normalized to [0, 360): north (1, 0, 0) gives 90,
+        // matching the 90 written for that vector.
+        return ((Math.Atan2(modelNorth.X, modelNorth.Y) * 180.0 / Math.PI) % 360 + 360) % 360;
     }
 }
