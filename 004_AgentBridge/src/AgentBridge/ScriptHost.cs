@@ -309,11 +309,11 @@ internal static class ScriptHost
                         return;
                     }
 
-                    // Once the command is queued, a change of abs away from the value captured at
-                    // start means the command has switched backend. The pass then waits without
-                    // counting prelude stages until the command posts LastResult.
+                    // Once the command is queued, a change of CallCount away from the value captured at
+                    // start means the command has switched backend. The pass then waits until the
+                    // command posts LastResult, counting prelude stages only toward the pass limit.
                     if (driverInstalled && VelreLixRunAgentScriptCommand.CallCount != backend
-                        && VelreLixRunAgentScriptCommand.LastResult is null)
+                        && VelreLixRunAgentScriptCommand.LastResult is null && ++preludeStages < MaxPollPasses)
                     {
                         return;
                     }
