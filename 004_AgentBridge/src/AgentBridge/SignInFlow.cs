@@ -81,9 +81,9 @@ namespace AgentBridge
                 if (!ok)
                     throw new FirebaseAuthException("Sign-in was cancelled or returned an invalid response.");
 
-                // Only the ID token is passed on; the email from the query string replaces
+                // Only the refresh token is passed on; the email from the query string replaces
                 // whatever Email the refreshed session carries.
-                var session = (await FirebaseAuthService.RefreshSessionAsync(idToken!).ConfigureAwait(false)) with { Email = email };
+                var session = (await FirebaseAuthService.RefreshSessionAsync(refreshToken!).ConfigureAwait(false)) with { Email = email };
                 return session;
             }
             finally
