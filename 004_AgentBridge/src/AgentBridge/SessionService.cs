@@ -68,8 +68,10 @@ public static class SessionService
         }
 
         // The body is read before checking the status so that an error reply's message can be
-        // shown to the user.
-        var body = await response.Content.ReadFromJsonAsync<SessionResponse>().ConfigureAwait(true);
+        // shown to the user. A body that is not JSON, such as a gateway's error page, carries none.
+        SessionResponse? body;
+        try { body = await response.Content.ReadFromJsonAsync<SessionResponse>().ConfigureAwait(true); }
+        catch (System.Text.Json.JsonException) { body = null; }
         if (!response.IsSuccessStatusCode || string.IsNullOrEmpty(body?.CustomToken))
         {
             // If the body has no message, the text carries the numeric status code, for example

@@ -46,7 +46,7 @@ public static class WebViewBridge
         }
         try
         {
-            var buffer = core!.Environment!.CreateSharedBuffer((ulong)bytes.Length);
+            using var buffer = core!.Environment!.CreateSharedBuffer((ulong)bytes.Length);
             using (var stream = buffer.OpenStream())
             {
                 stream.Write(bytes, 0, bytes.Length);
@@ -56,7 +56,6 @@ public static class WebViewBridge
             // The script receives the id and length in the JSON next to the read-only buffer, so
             // it can match the data to its request.
             core!.PostSharedBufferToScript(buffer, CoreWebView2SharedBufferAccess.ReadOnly, payload);
-            buffer.Dispose();
             return true;
         }
         catch (Exception ex)

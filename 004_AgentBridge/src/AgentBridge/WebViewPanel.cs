@@ -91,6 +91,7 @@ namespace AgentBridge
     /// <summary>Releases subscriptions and the WebView2 host when this instance is replaced as the target's keeper.</summary>
     private void TeardownForKeeperHandOff()
     {
+      Dispatcher.ShutdownStarted -= OnShutdownStarted;
       VelreLixRhinoPlugin.BaseUrlChanged -= OnBaseUrlChanged;
       VelreLixRhinoPlugin.PanelNavigateRequested -= OnNavigationChanged;
 
@@ -169,6 +170,8 @@ namespace AgentBridge
       {
         CoreWebView2Environment env = await WebViewEnvironmentProvider.GetOrCreateEnvironmentAsync();
         await _web.EnsureCoreWebView2Async(env);
+        // A second Loaded that awaited alongside the first leaves the set-up to the first.
+        if (_core is not null) return;
         _core = _web.CoreWebView2;
         // Autofill and password autosave are turned off so the embedded page does not store form
         // or password data in the profile.
@@ -256,8 +259,8 @@ namespace AgentBridge
         return;
       }
 
-      // The lambda reads _core when it runs, not when it is queued.
-      _ = Dispatcher.InvokeAsync(() => _core.PostWebMessageAsJson(json));
+      // The lambda reads _core when it runs, not when it is queued, and skips a core cleared since.
+      _ = Dispatcher.InvokeAsync(() => _core?.PostWebMessageAsJson(json));
     }
 
     private void PostEventMessage(string name, object? payload)

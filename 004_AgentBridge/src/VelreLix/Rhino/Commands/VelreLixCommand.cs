@@ -186,7 +186,7 @@ public class VelreLixSetServerCommand : global::Rhino.Commands.Command
             return result;
 
         plugin.SetBaseUrl(current);
-        global::Rhino.RhinoApp.WriteLine(StringTable.Cq() + AgentBridge.ServerDefaults.GetDefaultUrl() + StringTable.CR());
+        global::Rhino.RhinoApp.WriteLine(StringTable.Cq() + plugin.GetBaseUrl() + StringTable.CR());
         return global::Rhino.Commands.Result.Success;
     }
 }
