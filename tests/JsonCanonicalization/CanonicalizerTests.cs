@@ -26,6 +26,9 @@ public class CanonicalizerTests
 
         Assert.NotEqual(Canonicalizer.Normalize(a), Canonicalizer.Normalize(b));
         Assert.NotEqual(Canonicalizer.Normalize(a), Canonicalizer.Normalize(c));
+        var strings = new JsonObject { ["a"] = Canonicalizer.Canonicalize(a!["a"]) };
+        Assert.NotEqual(Canonicalizer.Normalize(a), Canonicalizer.Normalize(strings));
+        Assert.NotEqual(Canonicalizer.Normalize(JsonNode.Parse("""[true,1,null]""")), Canonicalizer.Normalize(JsonNode.Parse("""["true","1","null"]""")));
     }
 
     [Fact]

@@ -24,17 +24,17 @@ public static class Canonicalizer
         null => StringTable.TextString00(),
         JsonNode node => Canonicalize(node),
         bool b => b ? StringTable.TextString02() : StringTable.TextString01(),
-        string s => s,
+        string s => JsonSerializer.Serialize(s),
         double d => d.ToString(StringTable.TextString03(), CultureInfo.InvariantCulture),
         float f => ((double) f).ToString(StringTable.TextString03(), CultureInfo.InvariantCulture),
         int i => ((double) i).ToString(StringTable.TextString03(), CultureInfo.InvariantCulture),
         long l => ((double) l).ToString(StringTable.TextString03(), CultureInfo.InvariantCulture),
         decimal d => ((double) d).ToString(StringTable.TextString03(), CultureInfo.InvariantCulture),
         IReadOnlyDictionary<string, object?> map => StringTable.TextString04() +
-            string.Join(StringTable.TextString05(), map.Keys.OrderBy(key => key, StringComparer.Ordinal).Select(key => key + StringTable.TextString41() + Canonicalize(map[key]))) +
+            string.Join(StringTable.TextString05(), map.Keys.OrderBy(key => key, StringComparer.Ordinal).Select(key => JsonSerializer.Serialize(key) + StringTable.TextString41() + Canonicalize(map[key]))) +
             StringTable.TextString06(),
         IDictionary<string, object?> map => StringTable.TextString04() +
-            string.Join(StringTable.TextString05(), map.Keys.OrderBy(key => key, StringComparer.Ordinal).Select(key => key + StringTable.TextString41() + Canonicalize(map[key]))) +
+            string.Join(StringTable.TextString05(), map.Keys.OrderBy(key => key, StringComparer.Ordinal).Select(key => JsonSerializer.Serialize(key) + StringTable.TextString41() + Canonicalize(map[key]))) +
             StringTable.TextString06(),
         System.Collections.IEnumerable enumerable => StringTable.TextString07() +
             string.Join(StringTable.TextString08(), enumerable.Cast<object?>().Select(Canonicalize)) +
@@ -56,7 +56,7 @@ public static class Canonicalizer
                 // insertion order nor culture.
                 return StringTable.TextString04() + string.Join(StringTable.TextString05(),
                         obj.Select(kv => kv.Key).OrderBy(key => key, StringComparer.Ordinal).Select(key =>
-                            key + StringTable.TextString41() + Canonicalize(obj[key]))) +
+                            JsonSerializer.Serialize(key) + StringTable.TextString41() + Canonicalize(obj[key]))) +
                     StringTable.TextString06();
             case JsonArray arr:
                 // Array order is significant and is kept as is.
@@ -83,8 +83,8 @@ public static class Canonicalizer
                                 return numDouble.ToString(StringTable.TextString03(), CultureInfo.InvariantCulture);
                             }
                         case JsonValueKind.String:
-                            // String content is emitted as is, with no quoting or escaping added.
-                            return elem.GetString() ?? StringTable.TextString10();
+                            // Strings are quoted and escaped as JSON, so they never read as another value.
+                            return JsonSerializer.Serialize(elem.GetString() ?? StringTable.TextString10());
                         default:
                             // Covers the remaining value kinds by emitting their raw JSON text.
                             return elem.GetRawText();
@@ -95,7 +95,7 @@ public static class Canonicalizer
                 if (val.TryGetValue(out bool bv))
                     return bv ? StringTable.TextString02() : StringTable.TextString01();
                 if (val.TryGetValue(out string? s))
-                    return s;
+                    return JsonSerializer.Serialize(s);
                 if (val.TryGetValue(out double d))
                     return d.ToString(StringTable.TextString03(), CultureInfo.InvariantCulture);
                 if (val.TryGetValue(out int i))
