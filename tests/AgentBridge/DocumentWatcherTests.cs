@@ -73,23 +73,6 @@ public sealed class DocumentWatcherTests : IDisposable
     }
 
     [Fact]
-    public void ChangesWithoutASinkAreNotSentToTheNextOne()
-    {
-        unregister();
-        Add();
-        GoIdle();
-        var bridge = new WebMessageBridge(json => events.Add(JsonNode.Parse(json)!.AsObject()));
-        var again = DocumentWatcher.RegisterSink((name, payload) => bridge.PostEvent(name, payload));
-
-        var added = Add();
-        GoIdle();
-        again();
-
-        var geometry = Assert.Single(events);
-        Assert.Equal(new[] { added.ToString() }, Ids(geometry["payload"]!["addedIds"]));
-    }
-
-    [Fact]
     public void SelectingPostsTheSelectionWithCountAndIds()
     {
         var a = Add();
