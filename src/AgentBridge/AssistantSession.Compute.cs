@@ -69,7 +69,7 @@ public sealed partial class AssistantSession
 		}
 		if (apply)
 		{
-			LayerImport.SyncDefinition(ActiveDocument(), new h(key, definition.Name, definition.Sections, definition.Name, ""), Geometry);
+			LayerImport.SyncDefinition(ActiveDocument(), new FrameDefinition(key, definition.Name, definition.Sections, definition.Name, ""), Geometry);
 		}
 		ApplyVisibility(IsVisible());
 		PublishState();

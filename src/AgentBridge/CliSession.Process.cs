@@ -22,7 +22,7 @@ public sealed partial class CliSession
     /// A session of the agent CLI that reaches this application's tools through <paramref name="server"/>;
     /// <paramref name="emit"/> receives every state change and line of output.
     /// </summary>
-    public CliSession(Action<string, object> emit, string tag, q options, McpHttpServer server, string systemPrompt)
+    public CliSession(Action<string, object> emit, string tag, SessionOptions options, McpHttpServer server, string systemPrompt)
     {
         this.emit = emit;
         this.tag = tag;
@@ -78,15 +78,15 @@ public sealed partial class CliSession
         ProcessStartInfo startInfo;
         if (codex)
         {
-            var exe = CliLaunchHelpers.ResolveExecutablePath(options.c());
-            var args = CliLaunchHelpers.BuildCliArguments(server.Endpoint, McpHttpServer.AgentHeader, server.SessionId, options.B, options.i_, SessionId!, workspace);
-            startInfo = CliLaunchHelpers.CreateStartInfo(exe, args, workspace, options.d());
+            var exe = CliLaunchHelpers.ResolveExecutablePath(options.Executable());
+            var args = CliLaunchHelpers.BuildCliArguments(server.Endpoint, McpHttpServer.AgentHeader, server.SessionId, options.Model, options.Effort, SessionId!, workspace);
+            startInfo = CliLaunchHelpers.CreateStartInfo(exe, args, workspace, options.ApiKey());
         }
         else
         {
-            var exe = ClaudeCli.FindExecutable(options.c());
-            var args = ClaudeCli.BuildArguments(server.BuildConfigJson(), systemPrompt, options.B, options.i_, SessionId);
-            startInfo = ClaudeCli.CreateStartInfo(exe, args, workspace, options.d());
+            var exe = ClaudeCli.FindExecutable(options.Executable());
+            var args = ClaudeCli.BuildArguments(server.BuildConfigJson(), systemPrompt, options.Model, options.Effort, SessionId);
+            startInfo = ClaudeCli.CreateStartInfo(exe, args, workspace, options.ApiKey());
         }
         ProviderInfo.Executable = startInfo.FileName;
         var process = Process.Start(startInfo) ?? throw new InvalidOperationException(startInfo.FileName);

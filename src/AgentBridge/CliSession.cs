@@ -25,19 +25,19 @@ public sealed partial class CliSession : IDisposable
     private long lastTick;
     private string? lastText;
     private bool codexConnected;
-    private q options;
+    private SessionOptions options;
     private bool busy;
-    private bool IsCodexProvider() => GetOptions().a == StringTable.DW() || GetOptions().a == StringTable.Dw();
-    public q GetOptions() => options;
-    private void SetOptions(q value) => options = value;
+    private bool IsCodexProvider() => GetOptions().Provider == StringTable.DW() || GetOptions().Provider == StringTable.Dw();
+    public SessionOptions GetOptions() => options;
+    private void SetOptions(SessionOptions value) => options = value;
     public string? SessionId { get; private set; }
     public bool IsRunning() => currentProcess is { HasExited: false } || (IsCodexProvider() && codexConnected);
     public bool IsBusy() => busy;
     private void SetBusy(bool value) => busy = value;
     public string? LastError { get; private set; }
-    public void ApplyOptions(q options)
+    public void ApplyOptions(SessionOptions options)
     {
-        var v = IsRunning() && (options.B != GetOptions().B || options.i_ != GetOptions().i_ || options.a != GetOptions().a || options.c() != GetOptions().c() || options.d() != GetOptions().d());
+        var v = IsRunning() && (options.Model != GetOptions().Model || options.Effort != GetOptions().Effort || options.Provider != GetOptions().Provider || options.Executable() != GetOptions().Executable() || options.ApiKey() != GetOptions().ApiKey());
         SetOptions(options);
         if (v) Stop();
     }
@@ -185,9 +185,9 @@ public sealed partial class CliSession : IDisposable
     public object GetState() => new StatePayload<bool, bool, string, string, string, string, string, double, int, string>(
         IsRunning(),
         IsBusy(),
-        GetOptions().a,
-        GetOptions().B,
-        GetOptions().i_,
+        GetOptions().Provider,
+        GetOptions().Model,
+        GetOptions().Effort,
         SessionId,
         ProviderInfo.B(),
         totalCost,

@@ -64,7 +64,7 @@ public sealed partial class MessageRouter
         await _assistantLock.WaitAsync().ConfigureAwait(true);
         try
         {
-            var options = new q(NormalizeProvider(ReadString(payload, "provider")), ReadString(payload, "model"), ReadString(payload, "effort"),
+            var options = new SessionOptions(NormalizeProvider(ReadString(payload, "provider")), ReadString(payload, "model"), ReadString(payload, "effort"),
                 ReadString(payload, "executable"), ReadString(payload, "apiKey"));
             _card ??= await AgentCardClient.FetchAsync().ConfigureAwait(true);
             if (_cli is null)

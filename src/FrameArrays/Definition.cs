@@ -7,15 +7,15 @@ namespace FrameArrays;
 /// A definition as the layer sync and the statistics read it: its id, display name, steps,
 /// target layer path and layer colour.
 /// </summary>
-public sealed class h(string id, string name, IReadOnlyList<ComponentDefinition> steps, string layerPath, string color)
+public sealed class FrameDefinition(string id, string name, IReadOnlyList<ComponentDefinition> steps, string layerPath, string color)
 {
-    public string a() => id;
+    public string Id() => id;
 
-    public string B() => name;
+    public string Name() => name;
 
-    public IReadOnlyList<ComponentDefinition> c() => steps;
+    public IReadOnlyList<ComponentDefinition> Steps() => steps;
 
-    public string d() => layerPath;
+    public string LayerPath() => layerPath;
 
-    public string E() => color;
+    public string Color() => color;
 }

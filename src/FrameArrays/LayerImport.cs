@@ -122,9 +122,9 @@ public static class LayerImport
 
     /// <summary>Persisterer resultatet med navn og farve på layerne.
     /// Ændringer erstattes; objekter der ikke matcher fjernes.</summary>
-    public static SyncResult SyncDefinition(RhinoDoc doc, h def, ExportSession result, bool replaceAll = false)
+    public static SyncResult SyncDefinition(RhinoDoc doc, FrameDefinition def, ExportSession result, bool replaceAll = false)
     {
-        var existing = CollectObjects(doc, def.a());
+        var existing = CollectObjects(doc, def.Id());
         // Keys the new result will produce; any existing key not in this set is deleted.
         var produced = result.Entries.Select(entry => entry.Title + StringTable.GetCachedString4() + entry.Order).ToHashSet(Ordinal);
 
@@ -132,10 +132,10 @@ public static class LayerImport
 
         // The layer is made before the undo record opens, so undoing the sync leaves the layer in
         // place.
-        int layerIndex = EnsureLayerPath(doc, def.d(), ParseColor(def.E()));
+        int layerIndex = EnsureLayerPath(doc, def.LayerPath(), ParseColor(def.Color()));
         s.LayerIndex = layerIndex;
 
-        uint undoRecord = doc.BeginUndoRecord(StringTable.GetCachedString14() + def.B());
+        uint undoRecord = doc.BeginUndoRecord(StringTable.GetCachedString14() + def.Name());
         try
         {
             // Stale objects are removed first so they never coexist with the newly added ones.
@@ -159,7 +159,7 @@ public static class LayerImport
                 }
                 else s.Added++;
 
-                Guid added = doc.Objects.Add(item.Shape, BuildAttributes(def.a(), item, layerIndex, def.B()));
+                Guid added = doc.Objects.Add(item.Shape, BuildAttributes(def.Id(), item, layerIndex, def.Name()));
                 // A failed add undoes the Added count, but a failed replacement has already
                 // deleted the old object and still counts as Replaced.
                 if (added == Guid.Empty && prev.obj is null) s.Added--;

@@ -33,7 +33,7 @@ public sealed class StatisticsWriter
     public double UnitScale => unitScale;
     public double Tolerance => tolerance;
 
-    void WriteStatistics(h def, ExportSession result, Dictionary<string, ExportBatch> values, ScaleContext ctx)
+    void WriteStatistics(FrameDefinition def, ExportSession result, Dictionary<string, ExportBatch> values, ScaleContext ctx)
     {
         JsonObject a = result.Options.Document;
 
@@ -86,7 +86,7 @@ public sealed class StatisticsWriter
         }
 
         var choices = new JsonObject();
-        foreach (ComponentDefinition param in def.c())
+        foreach (ComponentDefinition param in def.Steps())
         {
             // Parameters with no batch value are left out of the choices object entirely.
             if (!values.TryGetValue(param.Id(), out ExportBatch? v)) continue;

@@ -8,7 +8,7 @@ namespace VelreLix.Tests.FrameArrays;
 
 public class LayerImportTests
 {
-    private static readonly h Definition = new("def1", "Facade", [], "Frames::Walls", "#a0b0c0");
+    private static readonly FrameDefinition Definition = new("def1", "Facade", [], "Frames::Walls", "#a0b0c0");
 
     private static ExportEntry Entry(string title, int order, string tag, double size = 1) => new()
     {
@@ -23,7 +23,7 @@ public class LayerImportTests
     }
 
     private static List<RhinoObject> Managed(RhinoDoc doc) =>
-        LayerImport.CollectObjects(doc, Definition.a()).Values.Select(v => v.obj).ToList();
+        LayerImport.CollectObjects(doc, Definition.Id()).Values.Select(v => v.obj).ToList();
 
     [Fact]
     public void SyncAddsKeepsReplacesAndRemoves()
@@ -33,14 +33,14 @@ public class LayerImportTests
         var first = LayerImport.SyncDefinition(doc, Definition, Session(Entry("a", 0, "h1"), Entry("a", 1, "h1"), Entry("b", 0, "h1")));
         Assert.Equal((3, 0, 0, 0), (first.Added, first.Kept, first.Replaced, first.Removed));
         var layer = doc.Layers[first.LayerIndex];
-        Assert.Equal(Definition.d(), layer.FullPath);
+        Assert.Equal(Definition.LayerPath(), layer.FullPath);
         Assert.Equal(System.Drawing.Color.FromArgb(255, 0xa0, 0xb0, 0xc0), layer.Color);
         Assert.All(Managed(doc), o =>
         {
             Assert.Equal(first.LayerIndex, o.Attributes.LayerIndex);
             Assert.All(LayerImport.ManagedUserStrings, key => Assert.NotNull(o.Attributes.GetUserString(key)));
         });
-        var kept = LayerImport.ObjectIdsByKey(doc, Definition.a());
+        var kept = LayerImport.ObjectIdsByKey(doc, Definition.Id());
 
         var second = LayerImport.SyncDefinition(doc, Definition, Session(Entry("a", 0, "h1"), Entry("a", 1, "h2")));
         Assert.Equal((0, 1, 1, 1), (second.Added, second.Kept, second.Replaced, second.Removed));
@@ -70,18 +70,18 @@ public class LayerImportTests
     {
         var doc = new RhinoDoc();
         LayerImport.SyncDefinition(doc, Definition, Session(Entry("a", 0, "h1"), Entry("b", 0, "h1")));
-        var other = new h("def2", "Other", [], "Other", "red");
+        var other = new FrameDefinition("def2", "Other", [], "Other", "red");
         LayerImport.SyncDefinition(doc, other, Session(Entry("a", 0, "h1")));
 
-        Assert.Equal(2, LayerImport.DetachObjects(doc, Definition.a()));
+        Assert.Equal(2, LayerImport.DetachObjects(doc, Definition.Id()));
         Assert.Empty(Managed(doc));
         Assert.Equal(3, doc.Objects.Count);
-        var detached = doc.Objects.Where(o => o.Attributes.LayerIndex == doc.Layers.FindByFullPath(Definition.d(), -1)).ToList();
+        var detached = doc.Objects.Where(o => o.Attributes.LayerIndex == doc.Layers.FindByFullPath(Definition.LayerPath(), -1)).ToList();
         Assert.All(detached, o => Assert.All(LayerImport.ManagedUserStrings, key => Assert.Null(o.Attributes.GetUserString(key))));
 
-        Assert.Equal(1, LayerImport.DeleteObjects(doc, other.a()));
+        Assert.Equal(1, LayerImport.DeleteObjects(doc, other.Id()));
         Assert.Equal(2, doc.Objects.Count);
-        Assert.Equal(0, LayerImport.DeleteObjects(doc, other.a()));
+        Assert.Equal(0, LayerImport.DeleteObjects(doc, other.Id()));
     }
 
     [Fact]
@@ -92,8 +92,8 @@ public class LayerImportTests
         var copy = doc.Objects.First();
         doc.Objects.Add(copy.Geometry, copy.Attributes);
 
-        Assert.Single(LayerImport.FindDuplicateKeys(doc, Definition.a()));
-        Assert.Single(LayerImport.CollectObjects(doc, Definition.a()));
+        Assert.Single(LayerImport.FindDuplicateKeys(doc, Definition.Id()));
+        Assert.Single(LayerImport.CollectObjects(doc, Definition.Id()));
     }
 
     [Theory]

@@ -4,13 +4,13 @@ namespace VelreLix.Definition.Core;
 /// How the agent CLI session runs: the provider, model and effort, the configured executable and
 /// the API key.
 /// </summary>
-public sealed class q(string provider, string model, string effort, string executable, string apiKey)
+public sealed class SessionOptions(string provider, string model, string effort, string executable, string apiKey)
 {
-    public readonly string a = provider;
-    public readonly string B = model;
-    public readonly string i_ = effort;
+    public readonly string Provider = provider;
+    public readonly string Model = model;
+    public readonly string Effort = effort;
 
-    public string c() => executable;
+    public string Executable() => executable;
 
-    public string d() => apiKey;
+    public string ApiKey() => apiKey;
 }
