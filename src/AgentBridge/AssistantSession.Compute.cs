@@ -63,7 +63,7 @@ public sealed partial class AssistantSession
 		{
 			DocumentName = key;
 			Payload = args;
-			_proposals.RemoveAll(entry => entry.a() == key);
+			_proposals.RemoveAll(entry => entry.Key() == key);
 			_proposals.Insert(0, new ProposalEntry(key, definition.Name, key, definition.Version, DateTimeOffset.UtcNow, ++_revision, parameters, apply));
 			if (_proposals.Count > EntryLimit) _proposals.RemoveAt(EntryLimit);
 		}
@@ -86,14 +86,14 @@ public sealed partial class AssistantSession
 		return JsonSerializer.SerializeToNode(result)!.AsObject();
 	}
 
-	private static JsonArray DescribeIds(ProposalEntry entry) => new(ReadIds(entry.n_).Select(id => (JsonNode)id).ToArray());
+	private static JsonArray DescribeIds(ProposalEntry entry) => new(ReadIds(entry.Parameters).Select(id => (JsonNode)id).ToArray());
 
 	/// <summary>The parameter values of the proposals that were applied to the document.</summary>
 	public JsonArray ArtifactsForFrontend()
 	{
 		lock (_sync)
 		{
-			return new JsonArray(_proposals.Where(entry => entry.f()).Select(entry => (JsonNode)entry.n_.DeepClone()).ToArray());
+			return new JsonArray(_proposals.Where(entry => entry.IsApplied()).Select(entry => (JsonNode)entry.Parameters.DeepClone()).ToArray());
 		}
 	}
 }
@@ -102,7 +102,7 @@ public sealed partial class AssistantSession
 internal static class ProposalBuilder
 {
 	/// <summary>Selects the objects the question is about and summarises them.</summary>
-	public static JsonObject A(RhinoDoc doc, JsonObject payload, string proposalId, List<string> ids)
+	public static JsonObject SelectAndSummarize(RhinoDoc doc, JsonObject payload, string proposalId, List<string> ids)
 	{
 		var guids = ids.Select(id => Guid.TryParse(id, out var guid) ? guid : Guid.Empty).Where(guid => guid != Guid.Empty).ToList();
 		foreach (var guid in guids) doc.Objects.FindId(guid)?.Select(true);
@@ -110,7 +110,7 @@ internal static class ProposalBuilder
 	}
 
 	/// <summary>Deselects what the question selected.</summary>
-	public static void A(RhinoDoc doc)
+	public static void ClearSelection(RhinoDoc doc)
 	{
 		if (doc is null) return;
 		foreach (var obj in doc.Objects.GetSelectedObjects(false, false)) obj.Select(false);
@@ -139,14 +139,14 @@ internal static class ConduitController
 
 	private static readonly PreviewConduit Preview = new();
 
-	public static void A(RhinoDoc doc, string key, ExportSession geometry, string title)
+	public static void Show(RhinoDoc doc, string key, ExportSession geometry, string title)
 	{
 		Preview.Shown[key] = geometry;
 		Preview.Enabled = true;
 		doc.Views.Redraw();
 	}
 
-	public static void A(RhinoDoc doc, string key, bool visible)
+	public static void Hide(RhinoDoc doc, string key, bool visible)
 	{
 		Preview.Shown.Remove(key);
 		Preview.Enabled = Preview.Shown.Count > 0;

@@ -60,7 +60,7 @@ public sealed partial class AssistantSession
 
 	public void SetVisible(bool value) => _visible = value;
 
-	private ProposalEntry CurrentProposal => _proposals.FirstOrDefault(entry => entry.a() == DocumentName);
+	private ProposalEntry CurrentProposal => _proposals.FirstOrDefault(entry => entry.Key() == DocumentName);
 
 	private void Post(string name, object payload)
 	{
@@ -177,7 +177,7 @@ public sealed partial class AssistantSession
 		// object rather than aborting the request.
 		try
 		{
-			proposal = await InvokeAsync(() => ProposalBuilder.A(ActiveDocument(), Payload, proposalId, ids)).ConfigureAwait(false);
+			proposal = await InvokeAsync(() => ProposalBuilder.SelectAndSummarize(ActiveDocument(), Payload, proposalId, ids)).ConfigureAwait(false);
 		}
 		catch
 		{
@@ -216,7 +216,7 @@ public sealed partial class AssistantSession
 			{
 				await InvokeAsync(() =>
 				{
-					ProposalBuilder.A(RhinoDoc.ActiveDoc);
+					ProposalBuilder.ClearSelection(RhinoDoc.ActiveDoc);
 					return 0;
 				}).ConfigureAwait(false);
 			}
@@ -261,11 +261,11 @@ public sealed partial class AssistantSession
 			// hides the preview of the active proposal.
 			if (visible && Geometry != null && !IsSelected())
 			{
-				ConduitController.A(doc, ActiveProposal.a(), Geometry, ActiveProposal.B());
+				ConduitController.Show(doc, ActiveProposal.Key(), Geometry, ActiveProposal.Title());
 			}
 			else
 			{
-				ConduitController.A(doc, ActiveProposal.a(), false);
+				ConduitController.Hide(doc, ActiveProposal.Key(), false);
 			}
 		}
 		if (changed)
@@ -278,8 +278,8 @@ public sealed partial class AssistantSession
 	{
 		return new SnapshotMessage<bool, string, string, string, JsonArray, JsonObject, JsonObject, bool, int, bool, string, string, string>(
 			ActiveProposal != null,
-			ActiveProposal?.a(),
-			ActiveProposal?.B(),
+			ActiveProposal?.Key(),
+			ActiveProposal?.Title(),
 			GetTitle(),
 			ActiveProposal == null ? null : DescribeIds(ActiveProposal),
 			Metadata,
@@ -295,14 +295,14 @@ public sealed partial class AssistantSession
 	private ProposalTuple<string, string, string, string, long, int, JsonObject, bool, bool> ToTuple(ProposalEntry entry)
 	{
 		return new ProposalTuple<string, string, string, string, long, int, JsonObject, bool, bool>(
-			entry.a(),
-			entry.B(),
-			entry.b(),
-			entry.C(),
-			entry.E().ToUnixTimeMilliseconds(),
-			entry.d(),
-			entry.n_,
-			entry.f(),
-			entry.a() == DocumentName);
+			entry.Key(),
+			entry.Title(),
+			entry.DefinitionId(),
+			entry.VersionId(),
+			entry.CreatedAt().ToUnixTimeMilliseconds(),
+			entry.Revision(),
+			entry.Parameters,
+			entry.IsApplied(),
+			entry.Key() == DocumentName);
 	}
 }

@@ -10,7 +10,7 @@ public static class ProviderInfo
 {
     internal static string? Executable;
 
-    public static string? B() => Executable;
+    public static string? GetExecutable() => Executable;
 }
 
 public sealed partial class CliSession
@@ -32,7 +32,7 @@ public sealed partial class CliSession
     }
 
     /// <summary>The configured executable when it exists, else the one found without configuration, else null.</summary>
-    private static object e()
+    private static object FindDefaultClaudePath()
     {
         try { return ClaudeCli.FindExecutable(null); } catch { return null!; }
     }

@@ -189,7 +189,7 @@ public sealed partial class CliSession : IDisposable
         GetOptions().Model,
         GetOptions().Effort,
         SessionId,
-        ProviderInfo.B(),
+        ProviderInfo.GetExecutable(),
         totalCost,
         generation,
         LastError);
@@ -198,7 +198,7 @@ public sealed partial class CliSession : IDisposable
         provider == StringTable.DW() || provider == StringTable.Dw() ? ProbeCodexAsync(cliPath, apiKey) : ProbeClaudeAsync(cliPath, apiKey);
     private static async Task<object> ProbeClaudeAsync(string? claudePath, string? apiKey)
     {
-        object defaultPath = e();
+        object defaultPath = FindDefaultClaudePath();
         // If the path cannot be resolved, a failure payload carrying the resolver's message is
         // returned.
         string v; try { v = App.Validation.ClaudeCli.FindExecutable(claudePath); } catch (Exception v2) { return new ProviderFailurePayload<bool, bool, string, object>(false, false, v2.Message, defaultPath); }

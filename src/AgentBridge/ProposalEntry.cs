@@ -8,19 +8,19 @@ namespace AgentBridge;
 /// </summary>
 public sealed class ProposalEntry(string key, string title, string definitionId, string versionId, DateTimeOffset createdAt, int revision, JsonObject parameters, bool applied)
 {
-    public readonly JsonObject n_ = parameters;
+    public readonly JsonObject Parameters = parameters;
 
-    public string a() => key;
+    public string Key() => key;
 
-    public string B() => title;
+    public string Title() => title;
 
-    public string b() => definitionId;
+    public string DefinitionId() => definitionId;
 
-    public string C() => versionId;
+    public string VersionId() => versionId;
 
-    public DateTimeOffset E() => createdAt;
+    public DateTimeOffset CreatedAt() => createdAt;
 
-    public int d() => revision;
+    public int Revision() => revision;
 
-    public bool f() => applied;
+    public bool IsApplied() => applied;
 }

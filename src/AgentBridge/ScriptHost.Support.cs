@@ -3,17 +3,12 @@ using System.Reflection;
 namespace AgentBridge;
 
 /// <summary>Whether a running script must stop, and why.</summary>
-internal sealed record ExecutionStatus(bool StopRequested, string Reason)
-{
-    public bool a() => StopRequested;
-
-    public string c() => Reason;
-}
+internal sealed record ExecutionStatus(bool StopRequested, string Reason);
 
 internal static class StatusProvider
 {
     /// <summary>A script stops while the agent is running but paused.</summary>
-    public static ExecutionStatus A()
+    public static ExecutionStatus GetStatus()
     {
         var router = MessageRouter.Instance;
         return new ExecutionStatus(router.IsRunning && !router.IsReady, "The agent is paused.");
@@ -23,7 +18,7 @@ internal static class StatusProvider
 internal static class ReflectionInvoker
 {
     /// <summary>Calls the type's public static method that takes the runtime and returns a task.</summary>
-    public static Task A(Type type, object runtime)
+    public static Task InvokeTaskMethod(Type type, object runtime)
     {
         var method = type.GetMethods(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(m =>
                 m.GetParameters() is [var only] && only.ParameterType.IsInstanceOfType(runtime) && typeof(Task).IsAssignableFrom(m.ReturnType))

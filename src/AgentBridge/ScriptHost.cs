@@ -168,7 +168,7 @@ internal static class ScriptHost
                     ?? Assembly.Load(new AssemblyName(StringTable.GetString815()));
                 Type taskHostType = rhinoDevAssembly.GetType(StringTable.GetString820())
                     ?? throw new InvalidOperationException(StringTable.GetString821());
-                queuedOnRhinoUiThread.TrySetResult(ReflectionInvoker.A(taskHostType, runtime));
+                queuedOnRhinoUiThread.TrySetResult(ReflectionInvoker.InvokeTaskMethod(taskHostType, runtime));
             }
             catch (Exception exception)
             {
@@ -177,7 +177,7 @@ internal static class ScriptHost
         }));
         // Blocks the background worker, never the UI thread, until the queued work finishes.
         // Unwrap surfaces failures from both the UI-thread step and the task returned by
-        // ReflectionInvoker.A.
+        // ReflectionInvoker.InvokeTaskMethod.
         queuedOnRhinoUiThread.Task.Unwrap().GetAwaiter().GetResult();
     }
 
@@ -318,13 +318,13 @@ internal static class ScriptHost
                         return;
                     }
 
-                    ExecutionStatus checkpoint = StatusProvider.A();
+                    ExecutionStatus checkpoint = StatusProvider.GetStatus();
                     // A status that reports a stop ends the run at once, unless the command has
                     // already posted a result; in that case the result is delivered below instead
                     // of being lost.
-                    if (checkpoint.a() && (!driverInstalled || VelreLixRunAgentScriptCommand.LastResult is null))
+                    if (checkpoint.StopRequested && (!driverInstalled || VelreLixRunAgentScriptCommand.LastResult is null))
                     {
-                        settle(new ScriptResult(false, GetEngineStatus(), StringTable.x(), checkpoint.c(), 0, 0));
+                        settle(new ScriptResult(false, GetEngineStatus(), StringTable.x(), checkpoint.Reason, 0, 0));
                         return;
                     }
 
@@ -487,12 +487,12 @@ internal static class ScriptHost
             budget?.Dispose();
             wake?.Dispose();
             VelreLixRunAgentScriptCommand.PendingScript = null;
-            ExecutionStatus checkpoint = StatusProvider.A();
+            ExecutionStatus checkpoint = StatusProvider.GetStatus();
             // Wording depends on how far the run got. A reported stop wins. With zero passes, Idle
             // never fired. When driverInstalled is set, the message quotes the prelude count;
             // otherwise it quotes the stage count.
-            string ceiling = checkpoint.a()
-                ? checkpoint.c()
+            string ceiling = checkpoint.StopRequested
+                ? checkpoint.Reason
                 : driverPasses == 0
                     ? StringTable.EU()
                       + StringTable.GetString834()
