@@ -43,12 +43,12 @@ internal static class ScriptHost
 
     private static int CountObjects(RhinoDoc doc)
     {
-        int aet = 0;
-        foreach (RhinoObject aeu in doc.Objects)
+        int count = 0;
+        foreach (RhinoObject _ in doc.Objects)
         {
-            aet++;
+            count++;
         }
-        return aet;
+        return count;
     }
 
     private static string BuildDiagnostics()
@@ -515,8 +515,7 @@ internal static class ScriptHost
             // Unlike settle, this path does not detach a second time and completes the task
             // directly. The settled flag was already claimed above, so nothing else can complete
             // it.
-            TaskCompletionSource<ScriptResult> owner = result;
-            owner.TrySetResult(new ScriptResult(
+            result.TrySetResult(new ScriptResult(
                 false,
                 GetEngineStatus(),
                 StringTable.x(),
