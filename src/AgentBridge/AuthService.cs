@@ -36,9 +36,9 @@ public sealed class AuthService
     public bool HasSession() => session != null;
 
     // Email persisted from the last successful login. Null when not signed in.
-    public string? Email2 => email;
+    public string? Email => email;
     // Firebase UID of the signed-in partner. Null when not signed in.
-    public string? Uid2 => session?.Uid;
+    public string? Uid => session?.Uid;
 
     // Current path: settings file in the per-user ApplicationData folder. Saves always go here.
     //

@@ -79,7 +79,7 @@ public sealed partial class CliSession
         if (codex)
         {
             var exe = CliLaunchHelpers.ResolveExecutablePath(options.Executable());
-            var args = CliLaunchHelpers.BuildCliArguments(server.Endpoint, McpHttpServer.AgentHeader, server.SessionId, options.Model, options.Effort, SessionId!, workspace);
+            var args = CliLaunchHelpers.BuildCliArguments(server.Endpoint, McpHttpServer.AgentHeader, server.AuthToken, options.Model, options.Effort, SessionId!, workspace);
             startInfo = CliLaunchHelpers.CreateStartInfo(exe, args, workspace, options.ApiKey());
         }
         else

@@ -16,15 +16,15 @@ public sealed partial class MessageRouter
     const string Provider = BridgeProtocol.InvokePrefix + "agentProvider";
 
     /// <summary>The MCP server through which the agent calls the session's tools; it lives as long as the router.</summary>
-    readonly McpHttpServer _lifetime;
+    readonly McpHttpServer _mcpServer;
     /// <summary>The session the agent works on, once a CLI session has been started for it.</summary>
-    AssistantSession? _client;
+    AssistantSession? _startedSession;
     AgentCard? _card;
 
     MessageRouter()
     {
         _session = new AssistantSession(Publish);
-        _lifetime = new McpHttpServer(_session.DispatchAsync, VelreLixRhinoPlugin.GetVersionString(), () => _card?.ToolSchemas ?? new JsonArray());
+        _mcpServer = new McpHttpServer(_session.DispatchAsync, VelreLixRhinoPlugin.GetVersionString(), () => _card?.ToolSchemas ?? new JsonArray());
     }
 
     /// <summary>Answers a request of the web page that goes to the agent side.</summary>
@@ -69,8 +69,8 @@ public sealed partial class MessageRouter
             _card ??= await AgentCardClient.FetchAsync().ConfigureAwait(true);
             if (_cli is null)
             {
-                _cli = new CliSession(Publish, Source, options, _lifetime, _card.SystemPrompt);
-                _client = _session;
+                _cli = new CliSession(Publish, Source, options, _mcpServer, _card.SystemPrompt);
+                _startedSession = _session;
             }
             else
             {

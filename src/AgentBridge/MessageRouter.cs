@@ -157,7 +157,7 @@ public sealed partial class MessageRouter : IDisposable
     public void Dispose()
     {
         _cli?.Dispose();
-        _lifetime.Dispose();
+        _mcpServer.Dispose();
     }
 
     /// <summary>
@@ -166,7 +166,7 @@ public sealed partial class MessageRouter : IDisposable
     /// </summary>
     JsonArray CreateArtifactsForBridge()
     {
-        var snapshot = _client?.ArtifactsForFrontend();
+        var snapshot = _startedSession?.ArtifactsForFrontend();
         if (snapshot == null) return new JsonArray();
         return (JsonArray)snapshot.DeepClone();
     }

@@ -35,9 +35,9 @@ public static class SessionService
     public static SessionDto CreateSessionDto()
     {
         var auth = AuthService.GetInstance();
-        // Uid2 and Email2 are sent only when HasSession is true, so the panels never see an
+        // Uid and Email are sent only when HasSession is true, so the panels never see an
         // account without a session.
-        return new SessionDto(auth.HasSession(), auth.HasSession() ? auth.Uid2 : null, auth.HasSession() ? auth.Email2 : null);
+        return new SessionDto(auth.HasSession(), auth.HasSession() ? auth.Uid : null, auth.HasSession() ? auth.Email : null);
     }
 
     /// <summary>
@@ -80,7 +80,7 @@ public static class SessionService
         }
 
         // Resuelve el UID de Firebase: el del token, o el guardado antes.
-        return new SessionTokenDto(body.CustomToken, body.Uid ?? AuthService.GetInstance().Uid2 ?? StringTable.x(), body.Email);
+        return new SessionTokenDto(body.CustomToken, body.Uid ?? AuthService.GetInstance().Uid ?? StringTable.x(), body.Email);
     }
 
     /// <summary>
@@ -107,7 +107,7 @@ public static class SessionService
         try
         {
             await AuthService.GetInstance().SignInAsync(StringTable.fL()).ConfigureAwait(true);
-            RhinoApp.WriteLine(StringTable.fm() + AuthService.GetInstance().Email2 + StringTable.Ck());
+            RhinoApp.WriteLine(StringTable.fm() + AuthService.GetInstance().Email + StringTable.Ck());
         }
         catch (Exception ex)
         {
@@ -121,7 +121,7 @@ public static class SessionService
             DocumentWatcher.NotifySinks(CreateSessionDto());
         }
 
-        return new SessionPair<string, string>(AuthService.GetInstance().Uid2, AuthService.GetInstance().Email2);
+        return new SessionPair<string, string>(AuthService.GetInstance().Uid, AuthService.GetInstance().Email);
     }
 
     /// <summary>

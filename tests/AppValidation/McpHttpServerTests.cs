@@ -34,7 +34,7 @@ public sealed class McpHttpServerTests : IDisposable
     private async Task<JsonObject> RpcAsync(string method, JsonObject? parameters = null)
     {
         var body = new JsonObject { ["jsonrpc"] = "2.0", ["id"] = 7, ["method"] = method, ["params"] = parameters };
-        var response = await SendAsync(HttpMethod.Post, body.ToJsonString(), server.SessionId);
+        var response = await SendAsync(HttpMethod.Post, body.ToJsonString(), server.AuthToken);
         Assert.Equal(HttpStatusCode.OK, response.StatusCode);
         var reply = JsonNode.Parse(await response.Content.ReadAsStringAsync())!.AsObject();
         Assert.Equal(7, reply["id"]!.GetValue<int>());
@@ -78,10 +78,10 @@ public sealed class McpHttpServerTests : IDisposable
         const string call = """{"jsonrpc":"2.0","id":1,"method":"tools/list"}""";
         Assert.Equal(HttpStatusCode.Unauthorized, (await SendAsync(HttpMethod.Post, call, null)).StatusCode);
         Assert.Equal(HttpStatusCode.Unauthorized, (await SendAsync(HttpMethod.Post, call, "wrong")).StatusCode);
-        Assert.Equal(HttpStatusCode.Accepted, (await SendAsync(HttpMethod.Post, """{"jsonrpc":"2.0","method":"notifications/initialized"}""", server.SessionId)).StatusCode);
-        Assert.Equal(HttpStatusCode.BadRequest, (await SendAsync(HttpMethod.Post, "[1]", server.SessionId)).StatusCode);
-        Assert.Equal(HttpStatusCode.OK, (await SendAsync(HttpMethod.Get, null, server.SessionId)).StatusCode);
-        Assert.Equal(HttpStatusCode.MethodNotAllowed, (await SendAsync(HttpMethod.Delete, null, server.SessionId)).StatusCode);
+        Assert.Equal(HttpStatusCode.Accepted, (await SendAsync(HttpMethod.Post, """{"jsonrpc":"2.0","method":"notifications/initialized"}""", server.AuthToken)).StatusCode);
+        Assert.Equal(HttpStatusCode.BadRequest, (await SendAsync(HttpMethod.Post, "[1]", server.AuthToken)).StatusCode);
+        Assert.Equal(HttpStatusCode.OK, (await SendAsync(HttpMethod.Get, null, server.AuthToken)).StatusCode);
+        Assert.Equal(HttpStatusCode.MethodNotAllowed, (await SendAsync(HttpMethod.Delete, null, server.AuthToken)).StatusCode);
     }
 
     [Fact]
@@ -90,7 +90,7 @@ public sealed class McpHttpServerTests : IDisposable
         var plain = JsonNode.Parse(server.BuildConfigJson())!["mcpServers"]!.AsObject();
         var own = Assert.Single(plain).Value!;
         Assert.Equal(server.Endpoint, own["url"]!.GetValue<string>());
-        Assert.Equal(server.SessionId, own["headers"]![McpHttpServer.AgentHeader]!.GetValue<string>());
+        Assert.Equal(server.AuthToken, own["headers"]![McpHttpServer.AgentHeader]!.GetValue<string>());
 
         var both = JsonNode.Parse(server.BuildConfigJson(new McpToolCatalog("/opt/mcp/server", "http://127.0.0.1:1/")))!["mcpServers"]!.AsObject();
         Assert.Equal(2, both.Count);

@@ -44,13 +44,13 @@ public sealed class McpHttpServer : IDisposable
   readonly int _port;
   readonly string _authToken;
   readonly Dictionary<string,int> _callCounts = new();
-  readonly List<string> _activeMethods = new();
+  readonly List<string> _methodLog = new();
 
   public int Port => _port;
-  public string SessionId => _authToken;
+  public string AuthToken => _authToken;
   public string Endpoint => $"http://127.0.0.1:{Port}/";
   public Dictionary<string,int> CallCounts => _callCounts;
-  public List<string> MethodLog => _activeMethods;
+  public List<string> MethodLog => _methodLog;
 
   public McpHttpServer(
       Func<string, JsonObject, Task<JsonObject>> callTool,
@@ -66,7 +66,7 @@ public sealed class McpHttpServer : IDisposable
     // HttpListener claims it.
     _port = AllocateFreePort();
     _authToken = Guid.NewGuid().ToString("N");
-    _http.Prefixes.Add($"http://127.0.0.1:{Port}/");
+    _http.Prefixes.Add(Endpoint);
     _http.Start();
     Task.Run(LoopAsync);
   }
@@ -88,11 +88,11 @@ public sealed class McpHttpServer : IDisposable
   {
     var servers = new Dictionary<string, object>
     {
-      ["velrelix"] = new
+      [ServerName] = new
       {
         type = "http",
         url  = Endpoint,
-        headers = new Dictionary<string,string> { ["X-VelreLix-Agent"] = SessionId },
+        headers = new Dictionary<string,string> { [AgentHeader] = AuthToken },
         enabled = true,
       }
     };
@@ -132,7 +132,7 @@ public sealed class McpHttpServer : IDisposable
     try
     {
       // Reject anything without the per-process bridge token.
-      if (req.Headers[AgentHeader] != SessionId) { await WriteJsonAsync(res, 401, @"{""error"":""missing or invalid Mcp auth""}"); return; }
+      if (req.Headers[AgentHeader] != AuthToken) { await WriteJsonAsync(res, 401, @"{""error"":""missing or invalid Mcp auth""}"); return; }
       if (req.HttpMethod == "DELETE") { res.StatusCode = 405; res.Close(); return; }              // session termination
       if (req.HttpMethod == "GET")    { res.StatusCode = 200; res.Close(); return; }              // health
       if (req.HttpMethod != "POST")   { res.StatusCode = 405; res.Close(); return; }
@@ -149,11 +149,10 @@ public sealed class McpHttpServer : IDisposable
       string method = parsed["method"]?.GetValue<string>() ?? "";
 
       // Bump the per-method call counter.
-      var counts = CallCounts;
       // The counter is bumped before the id check, so notifications and unknown methods are
       // counted too, and a missing method counts under the empty string. CallCounts is exposed
       // publicly, so outside readers should lock the same dictionary.
-      lock (counts) { CallCounts[method] = CallCounts.GetValueOrDefault(method) + 1; }
+      lock (_callCounts) { _callCounts[method] = _callCounts.GetValueOrDefault(method) + 1; }
 
       var id   = parsed["id"];
       // Notifications carry no id and get an empty 202.
@@ -214,8 +213,7 @@ public sealed class McpHttpServer : IDisposable
     var toolArgs = p["arguments"] as JsonObject ?? new JsonObject();
 
     // Record the invoked tool name.
-    var activeList = MethodLog;
-    lock (activeList) { MethodLog.Add(name); }
+    lock (_methodLog) { _methodLog.Add(name); }
 
     bool isError = false;
     JsonObject raw;

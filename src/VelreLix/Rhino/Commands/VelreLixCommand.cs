@@ -94,7 +94,7 @@ public class VelreLixSignInCommand : global::Rhino.Commands.Command
     {
         if (AgentBridge.AuthService.GetInstance().HasSession())
         {
-            global::Rhino.RhinoApp.WriteLine(StringTable.CK() + AgentBridge.AuthService.GetInstance().Email2 + StringTable.Ck());
+            global::Rhino.RhinoApp.WriteLine(StringTable.CK() + AgentBridge.AuthService.GetInstance().Email + StringTable.Ck());
             return global::Rhino.Commands.Result.Success;
         }
         global::Rhino.RhinoApp.WriteLine(StringTable.CL());
