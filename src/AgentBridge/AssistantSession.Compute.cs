@@ -26,7 +26,7 @@ public sealed partial class AssistantSession
 	/// <summary>The result of the last computation, shown as the preview of the active proposal.</summary>
 	private ExportSession Geometry { get; set; }
 
-	private MetricsReader Evaluation => Geometry?.Options;
+	private MetricsReader Evaluation => Geometry?.Metrics;
 
 	/// <summary>Runs work on the host's user interface thread and hands back its result.</summary>
 	private static Task<T> InvokeAsync<T>(Func<T> work)

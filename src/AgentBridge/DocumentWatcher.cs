@@ -188,7 +188,7 @@ public static class DocumentWatcher
             };
 
             foreach(Action<string, object?> sink in clients_snapshot)
-                Notify(sink, GatewayRepository.NameForStimulator(StimuliNames.SelectionGeometry), context);
+                Notify(sink, EventNames.ForStimulus(StimuliNames.SelectionGeometry), context);
         }
 
         if(selectionDirty)
@@ -199,7 +199,7 @@ public static class DocumentWatcher
             var ctx = new { count = ids.Length, ids = ids };
 
             foreach(Action<string, object?> sink in clients_snapshot)
-                Notify(sink, GatewayRepository.NameForStimulator(StimuliNames.SelectionChanged), ctx);
+                Notify(sink, EventNames.ForStimulus(StimuliNames.SelectionChanged), ctx);
         }
     }
 
@@ -218,7 +218,7 @@ public static class DocumentWatcher
             clients_snapshot = clients.ToArray();
 
         foreach(Action<string, object?> sink in clients_snapshot)
-            Notify(sink, GatewayRepository.NameForStimulator(StimuliNames.SessionInit), sessionPayload);
+            Notify(sink, EventNames.ForStimulus(StimuliNames.SessionInit), sessionPayload);
     }
 
     private const int QuietWindowMilliseconds = 300;

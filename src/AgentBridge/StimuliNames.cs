@@ -14,12 +14,12 @@ public static class StimuliNames
 }
 
 /// <summary>The event names the web page listens for.</summary>
-public static class GatewayRepository
+public static class EventNames
 {
     /// <summary>
     /// Session changes go out under the session event the panel checks for sign-outs; every other
     /// stimulus goes out under its own name.
     /// </summary>
-    public static string NameForStimulator(string stimulus) =>
+    public static string ForStimulus(string stimulus) =>
         stimulus == StimuliNames.SessionInit ? StringTable.EventSessionUpdated : stimulus;
 }

@@ -61,7 +61,7 @@ public sealed class WebMessageBridge
             {
                 BridgeProtocol.HostInfo => HostInfoProvider.GetHostInfo(),
                 BridgeProtocol.ActiveModel => await ActiveModel(payload).ConfigureAwait(true),
-                BridgeProtocol.BakeFile => await ArmatureOnly(payload).ConfigureAwait(true),
+                BridgeProtocol.BakeFile => await BakeFile(payload).ConfigureAwait(true),
                 BridgeProtocol.EarthAnchor => EarthAnchorService.ApplyEarthAnchor(payload),
                 BridgeProtocol.SunPosition => SunController.SetSunPosition(payload),
                 BridgeProtocol.SaveFile => FileSaver.SaveBase64File(payload),
@@ -73,9 +73,9 @@ public sealed class WebMessageBridge
                 BridgeProtocol.MeshPack => await MeshPack(id, payload).ConfigureAwait(true),
                 BridgeProtocol.GetSelection => GetSelection(),
                 BridgeProtocol.Legend => ShowLegend(payload),
-                BridgeProtocol.LegendColors => BakeProfile(payload),
-                BridgeProtocol.ClearLegends => ProfileGeometry(payload),
-                BridgeProtocol.BakeModel => await BakeArmature(payload).ConfigureAwait(true),
+                BridgeProtocol.LegendColors => SetLegendColors(payload),
+                BridgeProtocol.ClearLegends => ClearLegends(payload),
+                BridgeProtocol.BakeModel => await BakeModel(payload).ConfigureAwait(true),
                 BridgeProtocol.Zoom => Zoom(payload),
                 _ => throw new InvalidOperationException("Unbekannte Aktion: " + name)
             };
@@ -139,7 +139,7 @@ public sealed class WebMessageBridge
         return ActiveModelExporter.ExportActiveModel(useDisplayed);
     }
 
-    private static async Task<BakeResultDto> ArmatureOnly(JsonElement payload)
+    private static async Task<BakeResultDto> BakeFile(JsonElement payload)
     {
         await EnsureVersionAsync().ConfigureAwait(true);
         // TryGetProperty throws InvalidOperationException if the payload is not an object. An
@@ -154,7 +154,7 @@ public sealed class WebMessageBridge
         return Baker.BakeFile(referenceString, profile, clearTarget);
     }
 
-    private static async Task<BakeResultDto> BakeArmature(JsonElement payload)
+    private static async Task<BakeResultDto> BakeModel(JsonElement payload)
     {
         await EnsureVersionAsync().ConfigureAwait(true);
         var doc = RhinoDoc.ActiveDoc ?? throw new InvalidOperationException("Kein aktives Rhino-Dokument.");
@@ -163,7 +163,7 @@ public sealed class WebMessageBridge
         var referenceString = payload.GetProperty(BridgeProtocol.FieldProfile).GetString() ?? "";
         var profile = payload.TryGetProperty(BridgeProtocol.FieldLayerRoot, out var p) ? p.GetString() ?? SpeckleSchema.ProfileArchi : SpeckleSchema.ProfileArchi;
         // Here clearTarget defaults to true and only an explicit false turns it off. This is the
-        // opposite of ArmatureOnly, where only an explicit true turns it on.
+        // opposite of BakeFile, where only an explicit true turns it on.
         var clearTarget = !(payload.TryGetProperty(BridgeProtocol.FieldClearTarget, out var ct) && ct.ValueKind == JsonValueKind.False);
         return ModelBaker.BakeStoredModel(doc, referenceString, profile, clearTarget);
     }
@@ -184,7 +184,7 @@ public sealed class WebMessageBridge
         return new { key = entry.Key, meshes = entry.Meshes.Count };
     }
 
-    private static object? BakeProfile(JsonElement payload)
+    private static object? SetLegendColors(JsonElement payload)
     {
         var profile = payload.GetProperty(BridgeProtocol.FieldProfile).GetString() ?? "";
         var bytes = Convert.FromBase64String(payload.GetProperty(BridgeProtocol.FieldBytes).GetString() ?? "");
@@ -201,7 +201,7 @@ public sealed class WebMessageBridge
         return null;
     }
 
-    private static object? ProfileGeometry(JsonElement payload)
+    private static object? ClearLegends(JsonElement payload)
     {
         // A missing or non-string profile passes null to Remove.
         var profile = (payload.ValueKind == JsonValueKind.Object && payload.TryGetProperty(BridgeProtocol.FieldProfile, out var p) && p.ValueKind == JsonValueKind.String) ? p.GetString() : null;

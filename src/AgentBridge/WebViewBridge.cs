@@ -8,10 +8,7 @@ namespace AgentBridge;
 
 public static class WebViewBridge
 {
-    /// <summary>
-    /// Same value as the literal in TryShareBuffer (256 KiB); changing one without the other splits
-    /// the rule.
-    /// </summary>
+    /// <summary>Payloads of at least this many bytes (256 KiB) go through a shared buffer.</summary>
     public const int SharedBufferThreshold = 262144;
 
     public static bool IsSupported(CoreWebView2? core)
@@ -40,7 +37,7 @@ public static class WebViewBridge
     public static bool TryShareBuffer(CoreWebView2 core, string id, byte[] bytes)
     {
         // Smaller payloads return false, so the caller must send them another way.
-        if (bytes.Length < 262144)
+        if (bytes.Length < SharedBufferThreshold)
         {
             return false;
         }

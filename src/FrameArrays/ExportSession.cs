@@ -18,7 +18,7 @@ public sealed class ExportBatch { public static ExportBatch FromFrames(IEnumerab
     public string Label = ""; public List<string> Tags = new(); }
 public sealed class ExportEntry { public int Order; public GeometryBase? Shape; public string Title = ""; public string Tag = ""; }
 public sealed class ExportSession
-{ public List<ExportEntry> Entries { get; } = new(); public App.Validation.MetricsReader Options { get; } = new();
+{ public List<ExportEntry> Entries { get; } = new(); public App.Validation.MetricsReader Metrics { get; } = new();
     /// <summary>
     /// Group names are case-sensitive. Bounds stays empty until something is added.
     /// </summary>

@@ -35,7 +35,7 @@ public sealed class StatisticsWriter
 
     void WriteStatistics(FrameDefinition def, ExportSession result, Dictionary<string, ExportBatch> values, ScaleContext ctx)
     {
-        JsonObject a = result.Options.Document;
+        JsonObject a = result.Metrics.Document;
 
         var area = 0.0;
         var volume = 0.0;
@@ -104,8 +104,8 @@ public sealed class StatisticsWriter
 
         // Cleared first so titles from an earlier run do not survive; tags are listed per title in
         // entry order.
-        result.Options.Groups.Clear();
+        result.Metrics.Groups.Clear();
         foreach (IGrouping<string, ExportEntry> group in result.Entries.GroupBy(entry => entry.Title))
-            result.Options.Groups[group.Key] = group.Select(entry => entry.Tag).ToList();
+            result.Metrics.Groups[group.Key] = group.Select(entry => entry.Tag).ToList();
     }
 }

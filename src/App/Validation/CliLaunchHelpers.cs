@@ -208,7 +208,7 @@ public static class CliLaunchHelpers
     /// Maps one codex JSONL line to the normalized event shape consumed by the session. Returns null for lines
     /// that need no forwarding.
     /// </summary>
-    public static JsonObject? TransformConfigNode(JsonObject frame)
+    public static JsonObject? ToSessionEvent(JsonObject frame)
     {
         // GetValue<string> throws if "type" is present but not a string, so a malformed frame
         // raises an exception here instead of returning null.
@@ -297,9 +297,9 @@ public static class CliLaunchHelpers
     /// <summary>
     /// Reads the text of a completed message item. Returns null for any other frame.
     /// </summary>
-    public static string? ReadNestedText(JsonObject frame)
+    public static string? ReadMessageText(JsonObject frame)
     {
-        // This matches the same frame and item types as the message branch of TransformConfigNode,
+        // This matches the same frame and item types as the message branch of ToSessionEvent,
         // so both read the same completed text.
         if (!(frame["type"]?.GetValue<string>() == StringTable.GetString535() && ((frame["item"] as JsonObject)?["type"]?.GetValue<string>() == StringTable.GetString544())))
         {

@@ -620,17 +620,17 @@ public static class DefinitionValidator
     {
         // Only checks recorded as not ok count. Any failure makes the verdict Fails, otherwise any
         // warning makes it Warns. Notes never change the verdict.
-        var fails = rep.Options.Where(c => c.GetCode() == StringTable.GetString20() && !c.GetEnabled()).ToList();
-        var warns = rep.Options.Where(c => c.GetCode() == StringTable.GetString9() && !c.GetEnabled()).ToList();
+        var fails = rep.Checks.Where(c => c.GetSeverity() == StringTable.GetString20() && !c.GetPassed()).ToList();
+        var warns = rep.Checks.Where(c => c.GetSeverity() == StringTable.GetString9() && !c.GetPassed()).ToList();
         rep.SetVerdict(fails.Count > 0 ? Verdict.Fails : warns.Count > 0 ? Verdict.Warns : Verdict.Succeeds);
 
         // Failures are listed before warnings.
         foreach (var c in fails.Concat(warns))
         {
-            rep.Tags.Add(StringTable.GetString182() + c.GetName() + StringTable.GetString183() + c.GetDescription());
+            rep.Problems.Add(StringTable.GetString182() + c.GetName() + StringTable.GetString183() + c.GetDescription());
         }
 
-        foreach (var c in rep.Options.Where(c => c.GetCode() == StringTable.GetString36() && !c.GetEnabled()))
+        foreach (var c in rep.Checks.Where(c => c.GetSeverity() == StringTable.GetString36() && !c.GetPassed()))
         {
             rep.Notes.Add(StringTable.GetString182() + c.GetName() + StringTable.GetString183() + c.GetDescription());
         }
@@ -645,13 +645,12 @@ public static class DefinitionValidator
     /// </summary>
     private static bool RecordCheck(VerificationReport report, string id, bool ok, string sev, string detail)
     {
-        var check = new ReportOptions();
+        var check = new ReportCheck();
         check.SetName(id);
-        // Enabled holds whether the check passed, which is what Summarize filters on.
-        check.SetEnabled(ok);
-        check.SetCode(sev);
+        check.SetPassed(ok);
+        check.SetSeverity(sev);
         check.SetDescription(detail);
-        report.Options.Add(check);
+        report.Checks.Add(check);
         return ok;
     }
 }

@@ -146,16 +146,16 @@ public class VelreLixGhostCommand : global::Rhino.Commands.Command
 
     protected override global::Rhino.Commands.Result RunCommand(global::Rhino.RhinoDoc doc, global::Rhino.Commands.RunMode mode)
     {
-        var plugin = AgentBridge.MessageRouter.Instance;
-        if (!plugin.IsRunning)
+        var router = AgentBridge.MessageRouter.Instance;
+        if (!router.IsRunning)
         {
             global::Rhino.RhinoApp.WriteLine(StringTable.CO());
             return global::Rhino.Commands.Result.Nothing;
         }
         // Reads the current state and flips it, so running the command twice returns to where it
         // started.
-        var paused = plugin.IsReady;
-        plugin.SetVisible(!paused);
+        var paused = router.IsReady;
+        router.SetVisible(!paused);
         global::Rhino.RhinoApp.WriteLine(paused ? StringTable.CP() : StringTable.Co());
         return global::Rhino.Commands.Result.Success;
     }

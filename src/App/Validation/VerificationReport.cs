@@ -7,9 +7,9 @@ using Localization;
 namespace App.Validation;
 
 /// <summary>
-/// One checked option as it appears in the report.
+/// One check as it appears in the report: its name, whether it passed, its severity and detail.
 /// </summary>
-public sealed class ReportOptions
+public sealed class ReportCheck
 {
     private string name = StringTable.GetString8();
 
@@ -23,28 +23,28 @@ public sealed class ReportOptions
         name = value;
     }
 
-    private bool enabled;
+    private bool passed;
 
-    public bool GetEnabled()
+    public bool GetPassed()
     {
-        return enabled;
+        return passed;
     }
 
-    public void SetEnabled(bool value)
+    public void SetPassed(bool value)
     {
-        enabled = value;
+        passed = value;
     }
 
-    private string code = StringTable.GetString9();
+    private string severity = StringTable.GetString9();
 
-    public string GetCode()
+    public string GetSeverity()
     {
-        return code;
+        return severity;
     }
 
-    public void SetCode(string value)
+    public void SetSeverity(string value)
     {
-        code = value;
+        severity = value;
     }
 
     private string description = StringTable.GetString8();
@@ -75,15 +75,15 @@ public sealed class VerificationReport
     }
 
     /// <summary>
-    /// The list is never replaced; callers add options through the Options property.
+    /// The list is never replaced; callers add checks through the Checks property.
     /// </summary>
-    private readonly List<ReportOptions> options = [];
+    private readonly List<ReportCheck> checks = [];
 
-    public List<ReportOptions> Options => options;
+    public List<ReportCheck> Checks => checks;
 
-    private readonly List<string> tags = [];
+    private readonly List<string> problems = [];
 
-    public List<string> Tags => tags;
+    public List<string> Problems => problems;
 
     private readonly List<string> notes = [];
 
@@ -101,28 +101,28 @@ public sealed class VerificationReport
         details = value;
     }
 
-    private ArchitectureDefinition header;
+    private ArchitectureDefinition definition;
 
-    public ArchitectureDefinition GetHeader()
+    public ArchitectureDefinition GetDefinition()
     {
-        return header;
+        return definition;
     }
 
-    public void SetHeader(ArchitectureDefinition value)
+    public void SetDefinition(ArchitectureDefinition value)
     {
-        header = value;
+        definition = value;
     }
 
-    private MetricsReader trailer;
+    private MetricsReader metrics;
 
-    public MetricsReader GetTrailer()
+    public MetricsReader GetMetrics()
     {
-        return trailer;
+        return metrics;
     }
 
-    public void SetTrailer(MetricsReader value)
+    public void SetMetrics(MetricsReader value)
     {
-        trailer = value;
+        metrics = value;
     }
 
     /// <summary>
@@ -136,18 +136,18 @@ public sealed class VerificationReport
         var json = new JsonObject
         {
             [StringTable.GetString10()] = GetVerdict().ToString().ToUpperInvariant(),
-            [StringTable.GetString11()] = new JsonArray([.. this.Options.Select(static c => (JsonNode)new JsonObject
+            [StringTable.GetString11()] = new JsonArray([.. this.Checks.Select(static c => (JsonNode)new JsonObject
             {
-                [StringTable.GetString353()] = c.GetName(), [StringTable.GetString590()] = c.GetEnabled(), [StringTable.GetString591()] = c.GetCode(), [StringTable.GetString592()] = c.GetDescription()
-            })]), [StringTable.GetString12()] = new JsonArray([.. this.Tags.Select(static f => (JsonNode)f)]), [StringTable.GetString13()] = new JsonArray([.. this.Notes.Select(static f => (JsonNode)f)])
+                [StringTable.GetString353()] = c.GetName(), [StringTable.GetString590()] = c.GetPassed(), [StringTable.GetString591()] = c.GetSeverity(), [StringTable.GetString592()] = c.GetDescription()
+            })]), [StringTable.GetString12()] = new JsonArray([.. this.Problems.Select(static f => (JsonNode)f)]), [StringTable.GetString13()] = new JsonArray([.. this.Notes.Select(static f => (JsonNode)f)])
         };
-        // The metrics key is written only when a trailer is set; otherwise it is left out rather
+        // The metrics key is written only when metrics are set; otherwise it is left out rather
         // than written as null.
-        if (this.GetTrailer() != null)
+        if (this.GetMetrics() != null)
         {
             // A JsonNode can belong to only one parent, so the metrics document is cloned;
             // attaching it directly would fail or tie this report to the reader's tree.
-            json[StringTable.GetString14()] = this.GetTrailer().Document.DeepClone();
+            json[StringTable.GetString14()] = this.GetMetrics().Document.DeepClone();
         }
         return json;
     }
