@@ -128,12 +128,12 @@ namespace AgentBridge
             builder.Append(StringTable.TextAt404()).Append(_definitionId);
             builder.Append(StringTable.GetString278()).Append(_name);
             builder.Append(StringTable.TextAt405()).Append(_mode);
-            builder.Append(StringTable.TextAt406()).Append((object)_json);
-            builder.Append(StringTable.TextAt407()).Append((object)_assumptions);
+            builder.Append(StringTable.TextAt406()).Append(_json);
+            builder.Append(StringTable.TextAt407()).Append(_assumptions);
             builder.Append(StringTable.TextAt408()).Append(_paramCount.ToString());
             builder.Append(StringTable.TextAt409()).Append(_createdAt.ToString());
-            builder.Append(StringTable.TextAt410()).Append((object)Metadata);
-            builder.Append(StringTable.TextAt411()).Append((object)Extras);
+            builder.Append(StringTable.TextAt410()).Append(Metadata);
+            builder.Append(StringTable.TextAt411()).Append(Extras);
             builder.Append(StringTable.TextAt412()).Append(_isLocked.ToString());
             return true;
         }

@@ -506,7 +506,7 @@ public static class GeometryBuilders
 
         // The product is taken in long so that it cannot overflow before being compared with the
         // 20000 cell cap.
-        if ((long)xs.Count * (long)ys.Count > 20000L)
+        if ((long)xs.Count * ys.Count > 20000L)
         {
             throw new ExportException($"{StringTable.GetCachedString21()}{reader.DefinitionId}{StringTable.GetCachedString129()}{xs.Count}{StringTable.GetCachedString130()}{ys.Count}{StringTable.GetCachedString131()}");
         }
@@ -1052,7 +1052,7 @@ public static class GeometryBuilders
             reader.HasValue(StringTable.GetCachedString126()) ? context.ToModelUnits(reader.GetNumber(StringTable.GetCachedString126(), (double?)null)) : 0.0,
             reader.HasValue(StringTable.GetCachedString127()) ? reader.GetNumber(StringTable.GetCachedString127(), (int?)null) : 0,
             out var cellY);
-        if ((long)xs.Count * (long)ys.Count > 20000L)
+        if ((long)xs.Count * ys.Count > 20000L)
         {
             throw new ExportException($"{StringTable.GetCachedString21()}{reader.DefinitionId}{StringTable.GetCachedString106()}{xs.Count}{StringTable.GetCachedString130()}{ys.Count}{StringTable.GetCachedString172()}");
         }
@@ -1211,7 +1211,7 @@ public static class GeometryBuilders
 
         // The cap applies to the total number of copies, count times items, computed in long so it
         // cannot overflow.
-        if ((long)count * (long)geo.Geometry.Count > 20000L)
+        if ((long)count * geo.Geometry.Count > 20000L)
         {
             throw new ExportException(StringTable.GetCachedString21() + reader.DefinitionId + StringTable.GetCachedString178());
         }
@@ -1391,7 +1391,7 @@ public static class GeometryBuilders
         for (var i = 0; i < count; i++)
         {
             var plane = new Plane(basePlane) { Origin = basePlane.Origin + direction * (start + spacing * i) };
-            var ratio = count > 1 ? (double)i / (double)(count - 1) : 0.0;
+            var ratio = count > 1 ? (double)i / (count - 1) : 0.0;
             // Each frame is a spacing-by-spacing square, and the ratio runs from 0 for the first
             // frame to 1 for the last.
             framesOut.Add(new SheetFrame(plane, spacing, spacing)
@@ -1429,7 +1429,7 @@ public static class GeometryBuilders
         }
         else
         {
-            if ((long)geo.Geometry.Count * (long)frames.Count > 20000L)
+            if ((long)geo.Geometry.Count * frames.Count > 20000L)
             {
                 throw new ExportException($"{StringTable.GetCachedString21()}{reader.DefinitionId}{StringTable.GetCachedString106()}{geo.Geometry.Count}{StringTable.GetCachedString184()}{frames.Count}{StringTable.GetCachedString185()}");
             }

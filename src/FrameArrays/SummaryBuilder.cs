@@ -50,7 +50,7 @@ public static class SummaryBuilder
                         // A normal within about 8° of vertical reads up or down. Otherwise its
                         // bearing runs clockwise from +Y in 45° sectors, e.g. (1,1,0) is 45°, so
                         // NE.
-                        JsonObject jo = new() { ["normal"] = new JsonArray { R(n.X), R(n.Y), R(n.Z) }, ["orientation"] = Math.Abs(n.Z) > 0.99 ? (n.Z > 0 ? "up" : "down") : Card[(int)(((Math.Atan2(n.X, n.Y) * 180 / Math.PI + 360) % 360 + 22.5) % 360 / 45)], ["size_m"] = Math.Abs(n.Z) > 0.99 ? (JsonNode)new JsonArray { R((fb.Max.X - fb.Min.X) * s), R((fb.Max.Y - fb.Min.Y) * s) } : new JsonArray { R(Math.Max(fb.Max.X - fb.Min.X, fb.Max.Y - fb.Min.Y) * s), R((fb.Max.Z - fb.Min.Z) * s) } };
+                        JsonObject jo = new() { ["normal"] = new JsonArray { R(n.X), R(n.Y), R(n.Z) }, ["orientation"] = Math.Abs(n.Z) > 0.99 ? (n.Z > 0 ? "up" : "down") : Card[(int)(((Math.Atan2(n.X, n.Y) * 180 / Math.PI + 360) % 360 + 22.5) % 360 / 45)], ["size_m"] = Math.Abs(n.Z) > 0.99 ? new JsonArray { R((fb.Max.X - fb.Min.X) * s), R((fb.Max.Y - fb.Min.Y) * s) } : new JsonArray { R(Math.Max(fb.Max.X - fb.Min.X, fb.Max.Y - fb.Min.Y) * s), R((fb.Max.Z - fb.Min.Z) * s) } };
                         var fam = AreaMassProperties.Compute(f.DuplicateFace(false), true, false, false, false); if (fam is not null) jo["area_m2"] = R(fam.Area * s * s);
                         // Only planar faces are listed, capped at 12.
                         faces.Add(jo); if (faces.Count >= 12) break;

@@ -76,14 +76,14 @@ namespace App.Validation
         {
             RuntimeHelpers.EnsureSufficientExecutionStack();
             builder.Append(StringTable.GetString331());
-            builder.Append((object?)GetId());
+            builder.Append(GetId());
             builder.Append(StringTable.GetString332());
-            builder.Append((object?)GetKind());
+            builder.Append(GetKind());
             builder.Append(StringTable.GetString333());
             // Appends the list's type name, not the GUIDs it holds.
-            builder.Append((object?)GetGuids());
+            builder.Append(GetGuids());
             builder.Append(StringTable.GetString334());
-            builder.Append((object?)GetRole());
+            builder.Append(GetRole());
             return true;
         }
 

@@ -93,16 +93,16 @@ namespace App.Validation
             // printing ever recurses deeply.
             RuntimeHelpers.EnsureSufficientExecutionStack();
             builder.Append(StringTable.GetString226());
-            builder.Append((object?)GetName());
+            builder.Append(GetName());
             builder.Append(StringTable.GetString236());
             // Arrays append their type name here, not their elements.
-            builder.Append((object?)GetInputs());
+            builder.Append(GetInputs());
             builder.Append(StringTable.GetString237());
-            builder.Append((object?)GetArgs());
+            builder.Append(GetArgs());
             builder.Append(StringTable.GetString238());
-            builder.Append((object?)GetOutput());
+            builder.Append(GetOutput());
             builder.Append(StringTable.GetString239());
-            builder.Append((object?)Group);
+            builder.Append(Group);
             return true;
         }
 
