@@ -606,13 +606,12 @@ internal static class ScriptHost
             if (!reflected.Ok && reflected.Error.StartsWith(StringTable.eS(), StringComparison.Ordinal))
             {
                 ScriptResult fallback = RunWithPythonScript(source);
-                ScriptResult merged = fallback with
+                return fallback with
                 {
                     Error = fallback.Ok
                         ? StringTable.et() + reflected.Error + StringTable.eU()
                         : StringTable.es() + reflected.Error + StringTable.eT() + fallback.Error,
                 };
-                return merged;
             }
 
             return reflected;

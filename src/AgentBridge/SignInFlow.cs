@@ -83,8 +83,7 @@ namespace AgentBridge
 
                 // Only the refresh token is passed on; the email from the query string replaces
                 // whatever Email the refreshed session carries.
-                var session = (await FirebaseAuthService.RefreshSessionAsync(refreshToken!).ConfigureAwait(false)) with { Email = email };
-                return session;
+                return (await FirebaseAuthService.RefreshSessionAsync(refreshToken!).ConfigureAwait(false)) with { Email = email };
             }
             finally
             {

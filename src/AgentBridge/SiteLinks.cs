@@ -16,11 +16,10 @@ namespace AgentBridge
             // Only null falls through to the next source, so a BaseUrl that is empty or only
             // slashes yields an empty string. Trailing slashes are trimmed before the suffixes are
             // appended.
-            var url = BaseUrl?.TrimEnd('/')
+            return BaseUrl?.TrimEnd('/')
                    ?? Environment.GetEnvironmentVariable(StringTable.GetString48())?.TrimEnd('/')
                    ?? Environment.GetEnvironmentVariable(StringTable.GetString49())?.TrimEnd('/')
                    ?? StringTable.GetString50();
-            return url;
         }
 
         public static string GetRootedUrl()

@@ -79,8 +79,7 @@ public static class Canonicalizer
                                 // Every number goes through double. Integers above 2^53 lose
                                 // precision, so 9007199254740993 and 9007199254740992 produce the
                                 // same text.
-                                double numDouble = elem.GetDouble();
-                                return numDouble.ToString(StringTable.TextString03(), CultureInfo.InvariantCulture);
+                                return elem.GetDouble().ToString(StringTable.TextString03(), CultureInfo.InvariantCulture);
                             }
                         case JsonValueKind.String:
                             // Strings are quoted and escaped as JSON, so they never read as another value.
