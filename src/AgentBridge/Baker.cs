@@ -129,8 +129,8 @@ public static class Baker
                 var destAttrs = obj.Attributes.Duplicate();
                 // Objects whose source layer was not mapped go to the document's current layer
                 // rather than being dropped.
-                destAttrs.LayerIndex = srcToDest.TryGetValue(destAttrs.LayerIndex, out var useWhenMissing)
-                    ? useWhenMissing
+                destAttrs.LayerIndex = srcToDest.TryGetValue(destAttrs.LayerIndex, out var mappedIndex)
+                    ? mappedIndex
                     : doc.Layers.CurrentLayerIndex;
                 destAttrs.ObjectId = Guid.Empty; // 让文档自己分配新 Guid
                 // This user string marks the object as belonging to a bake; DeleteLayerObjects

@@ -315,10 +315,10 @@ public sealed class LegendConduit : DisplayConduit
         // A missing or empty buffer gives zero bytes; every offset read after that must still fit
         // inside it.
         var data = Convert.FromBase64String(payload.GetProperty(StringTable.Bs()).GetString() ?? StringTable.x());
-        var value = payload.TryGetProperty(StringTable.bp(), out var lenEl) ? lenEl.GetInt32() : data.Length;
+        var declaredLength = payload.TryGetProperty(StringTable.bp(), out var lenEl) ? lenEl.GetInt32() : data.Length;
         // A declared length that disagrees with the decoded bytes fails the whole payload before
         // any entry is created or changed.
-        if (value != data.Length) throw new InvalidOperationException($"{StringTable.bQ()}{value}{StringTable.bq()}{data.Length}");
+        if (declaredLength != data.Length) throw new InvalidOperationException($"{StringTable.bQ()}{declaredLength}{StringTable.bq()}{data.Length}");
         // Payload coordinates are in metres; s converts them to the document's model units.
         var s = RhinoMath.UnitScale(UnitSystem.Meters, doc.ModelUnitSystem);
         var elevation = payload.TryGetProperty(StringTable.bR(), out var elevP) && elevP.ValueKind == JsonValueKind.Number
@@ -368,18 +368,18 @@ public sealed class LegendConduit : DisplayConduit
                 var off = l.GetProperty(StringTable.bY()).GetInt32();
                 var p = BufferReader.ReadPoints(data, off, vc, $"{StringTable.by()}{li}");
                 // Polylines get only the scale, not the elevation offset that meshes receive.
-                var mm = new Polyline(p.Select(q => { q.Transform(scaleXform); return q; }));
+                var polyline = new Polyline(p.Select(q => { q.Transform(scaleXform); return q; }));
                 // Thickness defaults to 2 pixels when absent or not a number.
                 var th = l.TryGetProperty(StringTable.bk(), out var thEl) && thEl.ValueKind == JsonValueKind.Number ? thEl.GetInt32() : 2;
-                entry.Polylines.Add((mm, ColorFromJson(l.GetProperty(StringTable.bZ())), th));
-                entry.Bounds.Union(mm.BoundingBox);
+                entry.Polylines.Add((polyline, ColorFromJson(l.GetProperty(StringTable.bZ())), th));
+                entry.Bounds.Union(polyline.BoundingBox);
                 li++;
             }
         }
-        if (payload.TryGetProperty(StringTable.bz(), out var pts2) && pts2.ValueKind == JsonValueKind.Array)
+        if (payload.TryGetProperty(StringTable.bz(), out var pointGroups) && pointGroups.ValueKind == JsonValueKind.Array)
         {
             var gi = 0;
-            foreach (var g in pts2.EnumerateArray())
+            foreach (var g in pointGroups.EnumerateArray())
             {
                 var vc = g.GetProperty(StringTable.CA()).GetInt32();
                 var off = g.GetProperty(StringTable.bY()).GetInt32();
@@ -414,23 +414,23 @@ public sealed class LegendConduit : DisplayConduit
 
     private static LegendInfo ParseLegend(JsonElement l, string title)
     {
-        var m = new LegendInfo { Title = title };
+        var info = new LegendInfo { Title = title };
         // A missing or null kind falls back to the default kind, which draws as a ramp.
-        m.Kind = l.TryGetProperty(StringTable.CC(), out var kEl) ? kEl.GetString() ?? StringTable.Cc() : StringTable.Cc();
+        info.Kind = l.TryGetProperty(StringTable.CC(), out var kEl) ? kEl.GetString() ?? StringTable.Cc() : StringTable.Cc();
         if (l.TryGetProperty(StringTable.CD(), out var ttlEl) && ttlEl.ValueKind == JsonValueKind.String)
-            m.Caption = ttlEl.GetString();
+            info.Caption = ttlEl.GetString();
         if (l.TryGetProperty(StringTable.Cd(), out var uEl) && uEl.ValueKind == JsonValueKind.String)
-            m.Unit = uEl.GetString() ?? StringTable.x();
+            info.Unit = uEl.GetString() ?? StringTable.x();
         if (l.TryGetProperty(StringTable.CE(), out var mnEl) && mnEl.ValueKind == JsonValueKind.Number)
-            m.LowerBound = mnEl.GetDouble();
+            info.LowerBound = mnEl.GetDouble();
         if (l.TryGetProperty(StringTable.Ce(), out var mxEl) && mxEl.ValueKind == JsonValueKind.Number)
-            m.UpperBound = mxEl.GetDouble();
+            info.UpperBound = mxEl.GetDouble();
         if (l.TryGetProperty(StringTable.CF(), out var sEl) && sEl.ValueKind == JsonValueKind.Array)
             foreach (var st in sEl.EnumerateArray())
-                m.Stops.Add((st.GetProperty(StringTable.Cf()).GetDouble(), ColorFromJson(st.GetProperty(StringTable.bZ()))));
+                info.Stops.Add((st.GetProperty(StringTable.Cf()).GetDouble(), ColorFromJson(st.GetProperty(StringTable.bZ()))));
         if (l.TryGetProperty(StringTable.CG(), out var swEl) && swEl.ValueKind == JsonValueKind.Array)
             foreach (var sw in swEl.EnumerateArray())
-                m.Labels.Add((sw.GetProperty(StringTable.CD()).GetString() ?? StringTable.x(), ColorFromJson(sw.GetProperty(StringTable.bZ()))));
-        return m;
+                info.Labels.Add((sw.GetProperty(StringTable.CD()).GetString() ?? StringTable.x(), ColorFromJson(sw.GetProperty(StringTable.bZ()))));
+        return info;
     }
 }
