@@ -32,15 +32,13 @@ public static class JsonPatch
             if (entry is not JsonObject operation)
                 throw new PatchException(StringTable.TextString12());
 
-            string? opValue = operation[StringTable.TextString13()]?.GetValue<string>();
-            if (opValue == null)
+            string? op = operation[StringTable.TextString13()]?.GetValue<string>();
+            if (op == null)
                 throw new PatchException(StringTable.TextString14());
-            string op = opValue;
 
-            string? pathValue = operation[StringTable.TextString15()]?.GetValue<string>();
-            if (pathValue == null)
+            string? path = operation[StringTable.TextString15()]?.GetValue<string>();
+            if (path == null)
                 throw new PatchException(StringTable.TextString16());
-            string path = pathValue;
 
             if (op == StringTable.TextString17())
             {
@@ -60,10 +58,9 @@ public static class JsonPatch
 
             if (op == StringTable.TextString18() || op == StringTable.TextString19())
             {
-                string? fromValue = operation[StringTable.TextString25()]?.GetValue<string>();
-                if (fromValue == null)
+                string? fromPath = operation[StringTable.TextString25()]?.GetValue<string>();
+                if (fromPath == null)
                     throw new PatchException(StringTable.TextString26());
-                string fromPath = fromValue;
                 JsonNode? value = null;
 
                 // The source is cloned before any removal, because a JsonNode can belong to only
@@ -101,9 +98,9 @@ public static class JsonPatch
                 // The value is cloned so the patch's own node is not re-parented into the result.
                 JsonNode? value = operation.ContainsKey(StringTable.TextString23()) ? operation[StringTable.TextString23()]?.DeepClone() : null;
 
-                // The operation used at line 69 without a value is the only one that may omit it.
-                // The other two require the member to be present, even when its value is JSON
-                // null.
+                // The operation that the branch above applies without a value is the only one that
+                // may omit it. The other two require the member to be present, even when its value
+                // is JSON null.
                 if (op != StringTable.TextString22() && !operation.ContainsKey(StringTable.TextString23()))
                     throw new PatchException(op + StringTable.TextString29());
 
