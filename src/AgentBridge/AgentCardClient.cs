@@ -27,13 +27,13 @@ public static partial class AgentCardClient
     /// </summary>
     private static readonly SemaphoreSlim _probeGate = new(1, 1);
 
-    private static string _cachedVerDiag = "";
+    private static string _requiredPluginVersion = "";
 
     /// <summary>Clear the cached port and diagnostics so the next call re-reads the card.</summary>
     public static void Reset()
     {
         _cachedSuccessPort = null;
-        _cachedVerDiag = "";
+        _requiredPluginVersion = "";
     }
 
     private sealed class ErrorResponse
@@ -84,7 +84,7 @@ public static partial class AgentCardClient
             if (!response.IsSuccessStatusCode)
             {
                 var error = await TryReadBridgeErrorAsync(response).ConfigureAwait(false);
-                _cachedVerDiag = error?.MinimumPluginVersion ?? "";
+                _requiredPluginVersion = error?.MinimumPluginVersion ?? "";
                 throw new App.Validation.AgentCardException(error?.Message ?? error?.Error ?? $"HTTP {(int)response.StatusCode}");
             }
             var card = App.Validation.AgentCardParser.ParseAndValidate(

@@ -7,7 +7,7 @@ using Rhino.Geometry;
 namespace FrameArrays;
 public static class SummaryBuilder
 {
-    static readonly string[] Card = { "N", "NE", "E", "SE", "S", "SW", "W", "NW" };
+    static readonly string[] CompassPoints = { "N", "NE", "E", "SE", "S", "SW", "W", "NW" };
     public static JsonObject Summarize(RhinoDoc doc, IEnumerable<Guid> ids)
     {
         // Factor from model units to metres, e.g. 0.001 for millimetres. A zero, negative or NaN
@@ -29,17 +29,17 @@ public static class SummaryBuilder
             BoundingBox bb = g.GetBoundingBox(true);
             // Labels count per kind from 1, e.g. "solid #2". Meshes and unmatched geometry get an
             // empty type.
-            JsonObject o = new() { ["label"] = kind + " #" + types[kind], ["id"] = id.ToString(), ["type"] = kind switch { "curve" => "curve", "solid" => "solid", "single-face" => "single-face", "surface" => "surface", _ => "" }, ["source"] = g.ObjectType.ToString(), ["layer"] = obj.Attributes.LayerIndex >= 0 && obj.Attributes.LayerIndex < doc.Layers.Count ? doc.Layers[obj.Attributes.LayerIndex].FullPath : "", ["object_name"] = obj.Name ?? "", ["bbox"] = new JsonObject { ["dx"] = R((bb.Max.X - bb.Min.X) * s), ["dy"] = R((bb.Max.Y - bb.Min.Y) * s), ["dz"] = R((bb.Max.Z - bb.Min.Z) * s), ["z_min"] = R(bb.Min.Z * s) } };
+            JsonObject o = new() { ["label"] = kind + " #" + types[kind], ["id"] = id.ToString(), ["type"] = kind switch { "curve" => "curve", "solid" => "solid", "single-face" => "single-face", "surface" => "surface", _ => "" }, ["source"] = g.ObjectType.ToString(), ["layer"] = obj.Attributes.LayerIndex >= 0 && obj.Attributes.LayerIndex < doc.Layers.Count ? doc.Layers[obj.Attributes.LayerIndex].FullPath : "", ["object_name"] = obj.Name ?? "", ["bbox"] = new JsonObject { ["dx"] = Round((bb.Max.X - bb.Min.X) * s), ["dy"] = Round((bb.Max.Y - bb.Min.Y) * s), ["dz"] = Round((bb.Max.Z - bb.Min.Z) * s), ["z_min"] = Round(bb.Min.Z * s) } };
             if (g is Curve c)
             {
-                o["length_m"] = R(c.GetLength() * s); o["closed"] = c.IsClosed; o["planar"] = c.IsPlanar(doc.ModelAbsoluteTolerance * 10);
+                o["length_m"] = Round(c.GetLength() * s); o["closed"] = c.IsClosed; o["planar"] = c.IsPlanar(doc.ModelAbsoluteTolerance * 10);
             }
             if (b is not null)
             {
-                var am = AreaMassProperties.Compute(b, true, false, false, false); if (am is not null) o["area_m2"] = R(am.Area * s * s);
+                var am = AreaMassProperties.Compute(b, true, false, false, false); if (am is not null) o["area_m2"] = Round(am.Area * s * s);
                 // Volume scales by s cubed. The absolute value keeps it positive regardless of
                 // face orientation.
-                if (b.IsSolid) { var vm = VolumeMassProperties.Compute(b, true, false, false, false); if (vm is not null) o["volume_m3"] = R(Math.Abs(vm.Volume) * s * s * s); }
+                if (b.IsSolid) { var vm = VolumeMassProperties.Compute(b, true, false, false, false); if (vm is not null) o["volume_m3"] = Round(Math.Abs(vm.Volume) * s * s * s); }
                 var faces = new JsonArray();
                 foreach (var f in b.Faces)
                 {
@@ -50,8 +50,8 @@ public static class SummaryBuilder
                         // A normal within about 8° of vertical reads up or down. Otherwise its
                         // bearing runs clockwise from +Y in 45° sectors, e.g. (1,1,0) is 45°, so
                         // NE.
-                        JsonObject jo = new() { ["normal"] = new JsonArray { R(n.X), R(n.Y), R(n.Z) }, ["orientation"] = Math.Abs(n.Z) > 0.99 ? (n.Z > 0 ? "up" : "down") : Card[(int)(((Math.Atan2(n.X, n.Y) * 180 / Math.PI + 360) % 360 + 22.5) % 360 / 45)], ["size_m"] = Math.Abs(n.Z) > 0.99 ? new JsonArray { R((fb.Max.X - fb.Min.X) * s), R((fb.Max.Y - fb.Min.Y) * s) } : new JsonArray { R(Math.Max(fb.Max.X - fb.Min.X, fb.Max.Y - fb.Min.Y) * s), R((fb.Max.Z - fb.Min.Z) * s) } };
-                        var fam = AreaMassProperties.Compute(f.DuplicateFace(false), true, false, false, false); if (fam is not null) jo["area_m2"] = R(fam.Area * s * s);
+                        JsonObject jo = new() { ["normal"] = new JsonArray { Round(n.X), Round(n.Y), Round(n.Z) }, ["orientation"] = Math.Abs(n.Z) > 0.99 ? (n.Z > 0 ? "up" : "down") : CompassPoints[(int)(((Math.Atan2(n.X, n.Y) * 180 / Math.PI + 360) % 360 + 22.5) % 360 / 45)], ["size_m"] = Math.Abs(n.Z) > 0.99 ? new JsonArray { Round((fb.Max.X - fb.Min.X) * s), Round((fb.Max.Y - fb.Min.Y) * s) } : new JsonArray { Round(Math.Max(fb.Max.X - fb.Min.X, fb.Max.Y - fb.Min.Y) * s), Round((fb.Max.Z - fb.Min.Z) * s) } };
+                        var fam = AreaMassProperties.Compute(f.DuplicateFace(false), true, false, false, false); if (fam is not null) jo["area_m2"] = Round(fam.Area * s * s);
                         // Only planar faces are listed, capped at 12.
                         faces.Add(jo); if (faces.Count >= 12) break;
                     }
@@ -72,5 +72,5 @@ public static class SummaryBuilder
     /// <summary>
     /// Three decimals are millimetres for metre values.
     /// </summary>
-    static double R(double v) => Math.Round(v, 3);
+    static double Round(double v) => Math.Round(v, 3);
 }
