@@ -54,7 +54,7 @@ public class VelreLixRhinoPlugin : PlugIn
         UpdateChecker.ProductName = StringTable.aL();
         UpdateChecker.UpdateFooter = StringTable.al();
         string savedUrl = Settings.GetString(StringTable.aM(), StringTable.x());
-        // A blank saved value leaves ApiConfig.BaseUrl at whatever it already holds, rather than
+        // A blank saved value leaves SiteLinks.BaseUrl at whatever it already holds, rather than
         // clearing it.
         if (!string.IsNullOrWhiteSpace(savedUrl))
             SiteLinks.BaseUrl = savedUrl;
