@@ -15,7 +15,7 @@ public static partial class AgentCardClient
 {
     private const string CardPath = "/api/velrelix/agent/card";
     public const int SchemaVersion = 1;
-    public const string SchemaId = "velrelix.agent.card/1";
+    public const string SchemaId = App.Validation.AgentCardParser.SupportedSchema;
 
     private static readonly HttpClient _http = new()
     {
