@@ -11,7 +11,7 @@ namespace AgentBridge;
 /// Client for the local agent card endpoint: holds the card schema
 /// constants, the shared HTTP client and the cached probe state.
 /// </summary>
-public static partial class AgentCardClient
+public static class AgentCardClient
 {
     private const string CardPath = "/api/velrelix/agent/card";
     public const int SchemaVersion = 1;
@@ -62,10 +62,7 @@ public static partial class AgentCardClient
             return null;
         }
     }
-}
 
-public static partial class AgentCardClient
-{
     /// <summary>The port that last served a card; later fetches go there until Reset.</summary>
     private static int? _cachedSuccessPort;
 
