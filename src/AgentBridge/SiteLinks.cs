@@ -52,10 +52,7 @@ namespace AgentBridge
             }
         }
     }
-}
 
-namespace AgentBridge
-{
     public static class ServerDefaults
     {
         /// <summary>The server used when neither the settings nor the environment name one.</summary>
